@@ -1,0 +1,8 @@
+namespace CommonLibrary.Enums
+{
+    public enum LanguageCode
+    {
+        Ko,
+        En
+    }
+}

@@ -1,0 +1,7 @@
+namespace CommonLibrary.Models.Request
+{
+    public class CommonRequestDTO
+    {
+        public string Key { get; set; }  
+    }
+}

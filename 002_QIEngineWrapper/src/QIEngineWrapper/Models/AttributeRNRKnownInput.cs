@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+namespace QIEngineWrapper.Models
+{
+    public class AttributeRNRKnownInput
+    {
+        public IList<string> Appraisers { get; set; }
+        public IList<string> Attributes { get; set; }
+        public IList<string> KnownStandard { get; set; }
+        public IList<string> Samples { get; set; }
+        public IList<string> SuccessValue { get; set; }
+
+        public string Tolerance { get; set; }
+
+    }
+}

@@ -1,0 +1,17 @@
+using System.Collections.Generic;
+
+namespace QIEngineWrapper.Models
+{
+    public class AttributeRNRKnownSignalInput
+    {
+        public IList<string> Appraisers { get; set; }
+        public IList<string> Attributes { get; set; }
+        public IList<string> KnownStandard { get; set; }
+        public IList<string> KnownStandard2 { get; set; }
+        public IList<string> Samples { get; set; }
+        public IList<string> SuccessValue { get; set; }
+
+        public string Tolerance { get; set; }
+
+    }
+}

@@ -1,0 +1,7 @@
+namespace QIEngineWrapper.Models.Base
+{
+    public class RootInput
+    {
+        public string RequestId { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+namespace QIEngineWrapper.Models
+{
+    public class BasicStatisticsInput
+    {
+        public string ConfidenceLevel { get; set; }
+
+        public IList<string> Values { get; set; }
+    }
+}

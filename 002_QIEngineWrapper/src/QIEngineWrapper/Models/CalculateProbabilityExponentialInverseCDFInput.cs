@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+namespace QIEngineWrapper.Models
+{
+    public class CalculateProbabilityExponentialInverseCDFInput
+    {
+        public int CalculateMode { set; get; }
+
+        public int DistributionCode { set; get; }
+        public string FailureRate { get; set; }
+        public string Location { get; set; }
+        public string Scale { get; set; }
+
+        public IList<string> Values { get; set; }
+
+    }
+}

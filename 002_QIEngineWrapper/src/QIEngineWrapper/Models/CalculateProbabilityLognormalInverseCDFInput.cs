@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+namespace QIEngineWrapper.Models
+{
+    public class CalculateProbabilityLognormalInverseCDFInput
+    {
+        public int CalculateMode { set; get; }
+
+        public int DistributionCode { set; get; }
+
+        public string Location { get; set; }
+        public IList<string> Values { get; set; }
+        public string lnXMean { get; set; }
+        public string lnXStandardDeviation { get; set; }
+    }
+}

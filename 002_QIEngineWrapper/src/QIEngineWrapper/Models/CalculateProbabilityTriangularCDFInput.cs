@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+namespace QIEngineWrapper.Models
+{
+    public class CalculateProbabilityTriangularCDFInput
+    {
+        public int CalculateMode { set; get; }
+
+        public int DistributionCode { set; get; }
+
+        public string MaxValue { set; get; }
+        public string MinValue { set; get; }
+        public string Mode { set; get; }
+        public IList<string> Values { get; set; }
+    }
+}

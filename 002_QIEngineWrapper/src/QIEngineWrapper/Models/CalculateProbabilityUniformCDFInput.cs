@@ -1,0 +1,14 @@
+using System.Collections.Generic;
+namespace QIEngineWrapper.Models
+{
+    public class CalculateProbabilityUniformCDFInput
+    {
+        public int CalculateMode { set; get; }
+
+        public int DistributionCode { set; get; }
+
+        public string MaxValue { set; get; }
+        public string MinValue { set; get; }
+        public IList<string> Values { get; set; }
+    }
+}

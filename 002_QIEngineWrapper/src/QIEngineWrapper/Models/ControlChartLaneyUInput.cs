@@ -1,0 +1,15 @@
+using System.Collections.Generic;
+namespace QIEngineWrapper.Models
+{
+    public class ControlChartLaneyUInput
+    {
+
+        public IList<string> Measures { get; set; }
+
+        public string StandardDeviationFromCenterLine { get; set; }
+
+        public IList<string> SubgroupSizes { get; set; }
+
+        public int UseLaney { get; set; }
+    }
+}

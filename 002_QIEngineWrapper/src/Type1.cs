@@ -1,0 +1,117 @@
+using System;
+using System.Collections.Generic;
+using System.Dynamic;
+using System.Net.Http;
+using Newtonsoft.Json;
+using CommonLibrary;
+using NLog;
+using Newtonsoft.Json.Linq;
+
+namespace QIEngineWrapper.Models
+{
+    #region -- ReliabilityType1 --
+    #region input
+    public class ReliabilityType1Input
+    {
+        public string BearingLifeTime { get; set; }
+
+        /// <summary>
+        /// 신뢰수준
+        /// </summary>
+        public string ConfidenceLevel { get; set; }
+
+        /// <summary>
+        /// 추정방법
+        /// </summary>
+        public int EstimatedMode { get; set; }
+
+        /// <summary>
+        /// 수명데이터
+        /// </summary>
+        public IList<string> Measures { get; set; }
+
+        public int ReliabilityMode { get; set; }
+
+        /// <summary>
+        /// 측정기간
+        /// </summary>
+        public string TimeForReliability { get; set; }
+
+        /// <summary>
+        /// Type 1 중도 정시중단
+        /// </summary>
+        public string Type1CensoredTime { get; set; }
+
+    }
+
+    #endregion
+
+    #region output contents
+
+
+
+    public class ReliabilityType1OutputBearingLife
+    {
+        public string FailedRatio { get; set; }
+        public string Time { get; set; }
+    }
+
+    public class ReliabilityType1OutputReliabilityAndFailureRate
+    {
+        public string FailureRate { get; set; }
+        public string Reliability { get; set; }
+        public string Time { get; set; }
+    }
+
+    public class ReliabilityType1OutputReliability
+    {
+        public ReliabilityType1OutputBearingLife BearingLife { get; set; }
+        public string MTBF { get; set; }
+        public ReliabilityType1OutputReliabilityAndFailureRate ReliabilityAndFailureRate { get; set; }
+        public string StandardDeviation { get; set; }
+        public string StandardError { get; set; }
+    }
+
+    public class ReliabilityType1OutputGuideLine
+    {
+        public string CenterValue { get; set; }
+        public string LowerValue { get; set; }
+        public string ProbabilityReference { get; set; }
+        public string UpperValue { get; set; }
+        public string ZReference { get; set; }
+    }
+
+    public class ReliabilityType1OutputPoints
+    {
+        public string Value { get; set; }
+        public string Z { get; set; }
+    }
+
+    public class ReliabilityType1OutputWeibull
+    {
+        public string AD { get; set; }
+        public string ADStar { get; set; }
+        public IList<ReliabilityType1OutputGuideLine> GuideLine { get; set; }
+        public string N { get; set; }
+        public string P { get; set; }
+        public IList<ReliabilityType1OutputPoints> Points { get; set; }
+        public string RSquare { get; set; }
+        public string Scale { get; set; }
+        public string Shape { get; set; }
+    }
+
+    public class ReliabilityType1OutputContents
+    {
+        public ReliabilityType1OutputReliability Reliability { get; set; }
+        public ReliabilityType1OutputWeibull Weibull { get; set; }
+    }
+
+    #endregion
+
+    public class ReliabilityType1Output : RootOutput
+    {
+        public Models.ReliabilityType1OutputContents Contents { get; set; }
+    }
+
+    #endregion
+}

@@ -1,0 +1,6 @@
+namespace QI4A {
+  public enum ReliabilitySampleSizeOptionElementType {
+    confidenceLevel,
+    requiredReliability,
+  }
+}

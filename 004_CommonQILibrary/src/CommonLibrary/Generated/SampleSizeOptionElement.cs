@@ -1,0 +1,9 @@
+namespace QI4A {
+  public enum SampleSizeOptionElementType {
+    tailMode,
+    confidenceLevel,
+    statisticalPower,
+    option1,
+    option2,
+  }
+}

@@ -1,0 +1,8 @@
+namespace QI4A {
+  public enum SampleSizeType {
+    P1,
+    P2,
+    T,
+    Z,
+  }
+}

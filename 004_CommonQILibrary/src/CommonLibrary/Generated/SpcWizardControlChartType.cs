@@ -1,0 +1,7 @@
+namespace QI4A {
+  public enum SpcWizardControlChartType {
+    auto,
+    XbarR,
+    XbarS,
+  }
+}

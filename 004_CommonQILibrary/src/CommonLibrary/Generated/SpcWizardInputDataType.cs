@@ -1,0 +1,6 @@
+namespace QI4A {
+  public enum SpcWizardInputDataType {
+    InputNewData,
+    InputSheetData,
+  }
+}

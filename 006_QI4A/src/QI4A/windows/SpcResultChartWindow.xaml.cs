@@ -1,0 +1,98 @@
+using CommonQILibrary.Enums;
+using CommonQILibrary.Utils;
+using NLog;
+using OxyPlot;
+using OxyPlot.Annotations;
+using OxyPlot.Axes;
+using OxyPlot.Series;
+using QICommon.Convert.Spc;
+using QIEngineWrapper.Models;
+using QiLibrary.Enums;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace QI4A
+{
+    /// <summary>
+    /// Interaction logic for SpcResultChartWindow.xaml
+    /// </summary>
+    public partial class SpcResultChartWindow : Window
+    {
+        private ControlChartViewUserControl controlChartViewUserControl;
+        private BasicStatisticsNormalityTestChartUserControl basicStatisticsNormalityTestChartUserControl;
+        private CapabilityAnalysisNormalChartUserControl capabilityAnalysisNormalChartUserControl;
+
+        private static readonly Logger log = LogManager.GetCurrentClassLogger();
+
+        public SpcResultChartWindow(SpcWizardModel spcWizardModel)
+        {
+            InitializeComponent();
+
+            ChartManager.initChartWindow(this);
+            ChartManager.initChartWindowSize(this);
+            ChartManager.initChartWindowEvent(this);
+
+            titleTextBlock.Text = string.IsNullOrEmpty(ProjectManager.Config.Qda.SpcWizard.SpcWizardOptions.Title.Value) ? "SPC 마법사 최종 리포트" : ProjectManager.Config.Qda.SpcWizard.SpcWizardOptions.Title.Value;
+
+            dynamic controlchartParamsUserInput;
+            dynamic config;
+            if (spcWizardModel.controlChartType == ControlChartType.XbarR)
+            {
+                controlchartParamsUserInput = ProjectManager.Config.Qda.ControlChart.XbarR.XbarRWindow;
+                config = ProjectManager.Config.Qda.ControlChart.XbarR.XbarROptions;
+            }
+            else
+            {
+                controlchartParamsUserInput = ProjectManager.Config.Qda.ControlChart.XbarS.XbarSWindow;
+                config = ProjectManager.Config.Qda.ControlChart.XbarS.XbarSOptions;
+            }
+
+            controlChartViewUserControl = new ControlChartViewUserControl(
+                                        new ControlChartParams(
+                                                                spcWizardModel.controlChartType,
+                                                                ControlChartNormalityTestCapabilityAnalysisNormalCallerType.SpcWizardFinish,
+                                                                controlchartParamsUserInput,
+                                                                config,
+                                                                spcWizardModel.controlChartResultA,
+                                                                spcWizardModel.controlChartResultB
+                                                                )
+                                       );
+            controlChart.Content = controlChartViewUserControl;
+
+            basicStatisticsNormalityTestChartUserControl = new BasicStatisticsNormalityTestChartUserControl(
+                                        new BasicStatisticsNormalityTestChartParams(
+                                                                                    spcWizardModel.distributionTestNormalOutputContents,
+                                                                                    spcWizardModel.userInput,
+                                                                                    ControlChartNormalityTestCapabilityAnalysisNormalCallerType.SpcWizardFinish
+                                                                                    )
+                                                                                    );
+            basicStatisticsNormalityTestChart.Content = basicStatisticsNormalityTestChartUserControl;
+
+            if (spcWizardModel.capabilityAnalysisType == CapabilityAnalysisType.Normal)
+            {
+
+                capabilityAnalysisNormalChartUserControl = new CapabilityAnalysisNormalChartUserControl(
+                                            new CapabilityAnalysisParams(
+                                                                         CapabilityAnalysisType.Normal,
+                                                                         spcWizardModel.processCapabilityNormalOutputContents,
+                                                                         spcWizardModel.capabilityAnalysisNormalDataList,
+                                                                         ControlChartNormalityTestCapabilityAnalysisNormalCallerType.SpcWizardFinish,
+                                                                         spcWizardModel.capabilityAnalysisNormalDistributionTestNormalOutputContents)
+                                            );
+
+                capabilityAnalysisNormalChart.Content = capabilityAnalysisNormalChartUserControl;
+                return;
+            }
+
+            capabilityAnalysisNormalChartUserControl = new CapabilityAnalysisNormalChartUserControl(
+                                            new CapabilityAnalysisParams(
+                                                                         CapabilityAnalysisType.ONonnormalLINES,
+                                                                         spcWizardModel.processCapabilityNonnormalOutputContents,
+                                                                         spcWizardModel.dataList,
+                                                                         ControlChartNormalityTestCapabilityAnalysisNormalCallerType.SpcWizardFinish,
+                                                                         (DistributionTestNormalOutputContents)null));
+
+            capabilityAnalysisNormalChart.Content = capabilityAnalysisNormalChartUserControl;
+        }
+    }
+}

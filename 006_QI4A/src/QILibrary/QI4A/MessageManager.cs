@@ -1,0 +1,7 @@
+namespace QI4A
+{
+    public class MessageManager
+    {
+        public MessageManager() { }
+    }
+}

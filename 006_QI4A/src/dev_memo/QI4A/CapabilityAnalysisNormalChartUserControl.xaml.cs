@@ -1,0 +1,55 @@
+using OxyPlot;
+using OxyPlot.Wpf;
+using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.CapabilityAnalysis;
+using QIEngineWrapper.Models.CapabilityAnalysis.ProcessCababilityConfig;
+using QIEngineWrapper.Models.CapabilityAnalysis.ProcessCababilityOptions;
+using System.Linq;
+using System.Windows;
+using System.Windows.Controls;
+
+namespace QI4A
+{
+    public partial class CapabilityAnalysisNormalChartUserControl : UserControl
+    {
+        private string characteristicItem;
+
+        public System.Collections.Generic.IList<ObrazoDataPoint> dataLinearBarPoints { get; set; } = new System.Collections.Generic.List<ObrazoDataPoint>();
+        private object configElement { get; set; }
+        private object configOptionsElement { get; set; }
+
+        public System.Collections.Generic.IList<DataPoint> lslLinePoints { get; set; } = new System.Collections.Generic.List<DataPoint>();
+        public int isPpmPNum = 0;
+
+        private MainWindow mainWindow = System.Windows.Application.Current.Windows.OfType<MainWindow>().Single();
+
+        public System.Collections.Generic.IList<DataPoint> overallLinePoints { get; set; } = new System.Collections.Generic.List<DataPoint>();
+        public CapabilityAnalysisType type;
+        public string title;
+        public System.Collections.Generic.IList<DataPoint> uslLinePoints { get; set; } = new System.Collections.Generic.List<DataPoint>();
+        public System.Collections.Generic.IList<DataPoint> withinLinePoints { get; set; } = new System.Collections.Generic.List<DataPoint>();
+
+        public CapabilityAnalysisNormalChartUserControl(CapabilityAnalysisParams capabilityAnalysisParams)
+        {
+            InitializeComponent();
+            DataContext = this;
+            type = capabilityAnalysisParams.Type;
+            resetContainer();
+            ChartManager.initPlot(processCapabilityNormalPlot, true);
+            setConfigElementAndCharacteristicItem(capabilityAnalysisParams.CallerType);
+            setPlotDesign(capabilityAnalysisParams.Results, capabilityAnalysisParams.DataList, capabilityAnalysisParams.CallerType);
+            setPpmPNum(capabilityAnalysisParams.Results);
+            setTextBlockValues(capabilityAnalysisParams.Results, capabilityAnalysisParams.NormalTestResult);
+            setUIelement(capabilityAnalysisParams.CallerType);
+        }
+
+        private void resetContainer()
+        {
+            lslLinePoints.Clear();
+            uslLinePoints.Clear();
+            dataLinearBarPoints.Clear();
+            withinLinePoints.Clear();
+            overallLinePoints.Clear();
+        }
+    }
+}
