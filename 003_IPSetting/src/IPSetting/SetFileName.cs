@@ -14,10 +14,12 @@ namespace OBVETRA.UpdateConfig
         public static  string server_projectDir = "OBVETRA_project";
         public static  string updateFileName = "UpdateList.xml";
         public static  string versionFileName = "version.xml";
+        public static  string updateZipFileName = "update.zip";
 
         public static readonly string serverUrl = serverIP + server_projectDir + "/";
         public static readonly string serverUpdateListUrl = serverUrl + "/" + updateFileName;
         public static readonly string serverVersionFileUrl = serverUrl + versionFileName;
+        public static readonly string serverUpdateZipUrl = serverUrl + updateZipFileName;
 
     }
 }

@@ -6,7 +6,7 @@ namespace QIEngineWrapper.Models
     {
         public string Uuid { get; set; }
 
-        public LanguageCode? LanguageCode { get; set; } = CommonLibrary.Enums.LanguageCode.English;
+        public LanguageCode? LanguageCode { get; set; } = CommonLibrary.Enums.LanguageCode.En;
 
     }
 }
