@@ -313,9 +313,25 @@ namespace QIEngineWrapper.Models
         public string LowerBound { get; set; }
         public string UpperBound { get; set; }
     }
+    public class TestEstimation1POPMEANOutputPoints
+    {
+        public string X { get; set; }
+        public string Y { get; set; }
+    }
+    public class TestEstimation1POPMEANOutputRejectRegion
+    {
+        public string X { get; set; }
+        public string Y { get; set; }
+    }
+    public class TestEstimation1POPMEANOutputGraph
+    {
+        public IList<TestEstimation1POPMEANOutputPoints> Points { get; set; }
+        public IList<TestEstimation1POPMEANOutputRejectRegion> RejectRegion { get; set; }
+    }
     public class TestEstimation1POPMEANOutputContents
     {
         public TestEstimation1POPMEANOutputConfidenceInterval ConfidenceInterval { get; set; }
+        public TestEstimation1POPMEANOutputGraph Graph { get; set; }
         public string Mean { get; set; }
         public string N { get; set; }
         public string P { get; set; }

@@ -5,6 +5,8 @@ namespace QIEngineWrapper.Models
     {
         public int CalculateMode { set; get; }
 
+        public string DecimalPlace { get; set; }
+
         public int DistributionCode { set; get; }
 
         public string Location { get; set; }

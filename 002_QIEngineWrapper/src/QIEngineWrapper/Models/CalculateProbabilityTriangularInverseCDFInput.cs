@@ -6,6 +6,8 @@ namespace QIEngineWrapper.Models
         
         public int CalculateMode { set; get; }
 
+        public string DecimalPlace { get; set; }
+
         public int DistributionCode { set; get; }
 
         public string MaxValue { set; get; }

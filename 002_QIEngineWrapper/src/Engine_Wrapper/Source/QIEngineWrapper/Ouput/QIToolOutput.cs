@@ -625,6 +625,8 @@ namespace QIEngineWrapper.Models
     {
         public string Count { get; set; }
 
+        public string DecimalPoint { get; set; }
+
         public int DistributionCode { get; set; }
 
         public string FailureRate { get; set; }
@@ -658,6 +660,8 @@ namespace QIEngineWrapper.Models
     public class RandomGenerateGammaInput
     {
         public string Count { get; set; }
+
+        public string DecimalPoint { get; set; }
 
         public int DistributionCode { get; set; }
 
@@ -695,6 +699,8 @@ namespace QIEngineWrapper.Models
     {
         public string Count { get; set; }
 
+        public string DecimalPoint { get; set; }
+
         public int DistributionCode { get; set; }
 
         public string Location { get; set; }
@@ -729,6 +735,8 @@ namespace QIEngineWrapper.Models
     {
         public string Count { get; set; }
 
+        public string DecimalPoint { get; set; }
+
         public int DistributionCode { get; set; }
 
         public string Mean { get; set; }
@@ -760,6 +768,8 @@ namespace QIEngineWrapper.Models
     public class RandomGenerateTriangularInput
     {
         public string Count { get; set; }
+
+        public string DecimalPoint { get; set; }
 
         public int DistributionCode { get; set; }
 
@@ -795,6 +805,8 @@ namespace QIEngineWrapper.Models
     {
         public string Count { get; set; }
 
+        public string DecimalPoint { get; set; }
+
         public int DistributionCode { get; set; }
 
         public string MaxValue { get; set; }
@@ -826,6 +838,8 @@ namespace QIEngineWrapper.Models
     public class RandomGenerateWeibullInput
     {
         public string Count { get; set; }
+
+        public string DecimalPoint { get; set; }
 
         public int DistributionCode { get; set; }
 
