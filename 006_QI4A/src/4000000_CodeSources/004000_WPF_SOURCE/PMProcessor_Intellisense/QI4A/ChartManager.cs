@@ -1,11 +1,8 @@
 #nullable disable
-using AvalonDock.Controls;
 using CefSharp;
 
 using CommonQILibrary;
 
-using CommonQILibrary.Converter;
-using CommonQILibrary.Model;
 
 using MahApps.Metro.Controls;
 
@@ -17,8 +14,6 @@ using OxyPlot;
 using OxyPlot.Axes;
 using OxyPlot.Series;
 using OxyPlot.Wpf;
-using QDA.License;
-using QI4A.Modal;
 using QI4A.Properties;
 using QIApiServer.WebClient;
 using QIEngineWrapper.Models;
@@ -38,6 +33,7 @@ using System.Windows.Media.Imaging;
 using System.Windows.Threading;
 
 using Point = System.Windows.Point;
+using VerticalAlignment = System.Windows.VerticalAlignment;
 using RadioButton = System.Windows.Controls.RadioButton;
 using LineSeries = OxyPlot.Wpf.LineSeries;
 using ScatterSeries = OxyPlot.Wpf.ScatterSeries;
