@@ -6,7 +6,7 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Navigation;
 
-namespace OBVETRA
+namespace QI4A
 {
     public partial class OptionsWindow : Window
     {

@@ -1,11 +1,10 @@
 using CefSharp;
 using NLog;
-using OBVETRA.Commons;
-using OBVETRA.Models;
+using QI4A.Models;
 using System.ComponentModel;
 using System.Windows;
 
-namespace OBVETRA
+namespace QI4A
 {
     /// <summary>
     /// ResultReportWebBrowser.xaml에 대한 상호 작용 논리
