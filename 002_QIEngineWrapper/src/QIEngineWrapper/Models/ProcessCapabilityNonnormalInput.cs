@@ -1,18 +1,7 @@
-using System.Collections.Generic;
 namespace QIEngineWrapper.Models
 {
-    public class ProcessCapabilityNonnormalInput
+    // 비정규 공정능력분석의 입력은 정규 공정능력분석과 같습니다 (DistributionCode로 분포를 고릅니다).
+    public class ProcessCapabilityNonnormalInput : ProcessCapabilityNormalInput
     {
-        public int DistributionCode { get; set; }
-        public string LowerSpecLimit { get; set; }
-        public IList<string> Measures { get; set; }
-        public string MovingRange { get; set; }
-        public int StandardDeviationEstimateMode { get; set; }
-        public string SubgroupSize { get; set; }
-        public string Target { get; set; }
-        public string Tolerance { get; set; }
-        public string UpperSpecLimit { get; set; }
-        public int UseUBCForOverallAnalysis { get; set; }
-        public int UseUBCForWithinSubgroupAnalysis { get; set; }
     }
 }
