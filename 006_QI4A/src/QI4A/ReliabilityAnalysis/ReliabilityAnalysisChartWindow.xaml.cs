@@ -126,9 +126,9 @@ namespace QI4A
                 dynamic reliability = results.Reliability;
                 reliabilityTextBlock.Text = string.Format("Reliability R (t = {0})", reliability.ReliabilityAndFailureRate.Time);
                 failureRateTextBlock.Text = string.Format("Failure rate λ (t = {0})", reliability.ReliabilityAndFailureRate.Time);
-                bearingLifeTimeTextBlock.Text = string.Format("{0}", reliability.FailedRatio.BearingLife);
-                bearingLifeTimeTextBlock2.Text = string.Format("(α = {0})", reliability.FailedRatio.BearingLife);
-                bearingLifeTimeTextBlock3.Text = string.Format("{0}", reliability.FailedRatio.BearingLife);
+                bearingLifeTimeTextBlock.Text = string.Format("{0}", reliability.BearingLife.FailedRatio);
+                bearingLifeTimeTextBlock2.Text = string.Format("(α = {0})", reliability.BearingLife.FailedRatio);
+                bearingLifeTimeTextBlock3.Text = string.Format("{0}", reliability.BearingLife.FailedRatio);
 
                 dynamic weibull = results.Weibull;
                 textBlock.Text = weibull.Shape;
@@ -235,7 +235,7 @@ namespace QI4A
                 resultDataStackPanel.Children.Add(new TextBlock() { 
                     Text = "Weibull",
                     TextWrapping = TextWrapping.Wrap,
-                    HorizontalAlignment = HorizontalAlignment.Stretch,
+                    HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch,
                     Foreground = ResourceManager.IndigoTableTextBrush,
                     FontFamily = new FontFamily("Arial"),
                     FontSize = 13, Margin = new Thickness(10, 5, 10, 5),
@@ -245,7 +245,7 @@ namespace QI4A
                 resultDataStackPanel.Children.Add(new TextBlock() { 
                     Text = "AD* = " + results.Weibull.ADStar,
                     TextWrapping = TextWrapping.Wrap, 
-                    HorizontalAlignment = HorizontalAlignment.Stretch, 
+                    HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, 
                     Foreground = ResourceManager.IndigoTableTextBrush, 
                     FontFamily = new FontFamily("Arial"), 
                     FontSize = 12, 
@@ -255,7 +255,7 @@ namespace QI4A
                 resultDataStackPanel.Children.Add(new TextBlock() { 
                     Text = "P-Value = " + results.Weibull.P, 
                     TextWrapping = TextWrapping.Wrap, 
-                    HorizontalAlignment = HorizontalAlignment.Stretch, 
+                    HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, 
                     Foreground = ResourceManager.IndigoTableTextBrush, 
                     FontFamily = new FontFamily("Arial"), 
                     FontSize = 12, 
@@ -265,7 +265,7 @@ namespace QI4A
                 resultDataStackPanel.Children.Add(new TextBlock() { 
                     Text = "R^2 = " + results.Weibull.RSquare,
                     TextWrapping = TextWrapping.Wrap, 
-                    HorizontalAlignment = HorizontalAlignment.Stretch, 
+                    HorizontalAlignment = System.Windows.HorizontalAlignment.Stretch, 
                     Foreground = ResourceManager.IndigoTableTextBrush, 
                     FontFamily = new FontFamily("Arial"),
                     FontSize = 12, 

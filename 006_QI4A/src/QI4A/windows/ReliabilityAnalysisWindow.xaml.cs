@@ -1,5 +1,4 @@
 using CommonQILibrary.Models;
-using CommonQILibrary.Parser;
 using MahApps.Metro.Controls;
 using MahApps.Metro.Controls.Dialogs;
 using NLog;

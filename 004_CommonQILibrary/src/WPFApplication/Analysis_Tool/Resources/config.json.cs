@@ -147,6 +147,7 @@ namespace CommonQILibrary.Models
         public OptionNameValue Option1 { get; set; }
         public OptionNameValue Option2 { get; set; }
         public OptionNameValue Option3 { get; set; }
+        public Option DecimalPlace { get; set; }
     }
 
     public class RandomDataDistribution
@@ -171,6 +172,8 @@ namespace CommonQILibrary.Models
         public OptionNameValue Option2 { get; set; }
 
         public OptionNameValue Option3 { get; set; }
+
+        public IntegerOption DecimalPoint { get; set; }
     }
 
     public class OptionNameValue

@@ -403,8 +403,8 @@ namespace QI4A
             switch(type)
             {
                 case SampleSizeType.P1:
-                    tableRowName.Add("허용 오차");
                     tableRowName.Add("응답률");
+                    tableRowName.Add("허용 오차");
                     break;
                 case SampleSizeType.P2:
                     tableRowName.Add("응답률 1");

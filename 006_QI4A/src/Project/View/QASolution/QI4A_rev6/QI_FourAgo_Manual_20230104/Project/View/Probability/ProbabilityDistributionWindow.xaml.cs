@@ -1,10 +1,7 @@
 using CommonQILibrary.Models;
-using CommonQILibrary.Service;
 using NLog;
 using QI4A.Classes;
-using QIEngineWrapper.Extensions;
 using QIEngineWrapper.Models;
-using ReoGridWrapper;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -114,25 +111,25 @@ namespace QI4A
             // Title
             //-----------------------------------------------------------//
             switch (type) {
-                case ProbabilityDistributionType.UNIFORM:
+                case ProbabilityDistributionType.Uniform:
                     titleTextBlock.Text = ResourceManager.resources.GetString("menuUniform");
                     break;
-                case ProbabilityDistributionType.NORMAL:
+                case ProbabilityDistributionType.Normal:
                     titleTextBlock.Text = ResourceManager.resources.GetString("menuNormal");
                     break;
-                case ProbabilityDistributionType.GAMMA:
+                case ProbabilityDistributionType.Gamma:
                     titleTextBlock.Text = ResourceManager.resources.GetString("menuGamma");
                     break;
-                case ProbabilityDistributionType.TRIANGULAR:
+                case ProbabilityDistributionType.Triangular:
                     titleTextBlock.Text = ResourceManager.resources.GetString("menuTriangular");
                     break;
-                case ProbabilityDistributionType.EXPONENTIAL:
+                case ProbabilityDistributionType.Exponential:
                     titleTextBlock.Text = ResourceManager.resources.GetString("menuExponential");
                     break;
-                case ProbabilityDistributionType.LOG_NORMAL:
+                case ProbabilityDistributionType.Lognormal:
                     titleTextBlock.Text = ResourceManager.resources.GetString("menuLognormal");
                     break;
-                case ProbabilityDistributionType.WEIBULL:
+                case ProbabilityDistributionType.Weibull:
                     titleTextBlock.Text = ResourceManager.resources.GetString("menuWeibull");
                     break;
 
@@ -179,7 +176,7 @@ namespace QI4A
                         }
                     case 3:
                         {
-                            if (type.Equals(ProbabilityDistributionType.LOG_NORMAL))
+                            if (type.Equals(ProbabilityDistributionType.Lognormal))
                             {
                                 optionTextBlock1.Text = "ln(X) " + ResourceManager.resources.GetString("textBlockMean");
                                 optionTextBlock2.Text = "ln(X) " + ResourceManager.resources.GetString("textBlockStandardDeviation");
@@ -201,16 +198,16 @@ namespace QI4A
 
                 switch (type)
                 {
-                    case ProbabilityDistributionType.UNIFORM:
-                    case ProbabilityDistributionType.NORMAL:
-                    case ProbabilityDistributionType.LOG_NORMAL:
-                    case ProbabilityDistributionType.TRIANGULAR:
+                    case ProbabilityDistributionType.Uniform:
+                    case ProbabilityDistributionType.Normal:
+                    case ProbabilityDistributionType.Lognormal:
+                    case ProbabilityDistributionType.Triangular:
                         scaleAndFailureRateComboBox.Visibility = Visibility.Collapsed;
                         optionTextBlock1.Visibility = Visibility.Visible;
                         break;
-                    case ProbabilityDistributionType.EXPONENTIAL:
-                    case ProbabilityDistributionType.WEIBULL:
-                    case ProbabilityDistributionType.GAMMA:
+                    case ProbabilityDistributionType.Exponential:
+                    case ProbabilityDistributionType.Weibull:
+                    case ProbabilityDistributionType.Gamma:
                         scaleAndFailureRateComboBox.Visibility = Visibility.Visible;
                         optionTextBlock1.Visibility = Visibility.Collapsed;
                         break;
@@ -243,25 +240,25 @@ namespace QI4A
 
             switch (type)
             {
-                case ProbabilityDistributionType.UNIFORM:
+                case ProbabilityDistributionType.Uniform:
                     configElement = configs.Uniform;
                     break;
-                case ProbabilityDistributionType.NORMAL:
+                case ProbabilityDistributionType.Normal:
                     configElement = configs.Normal;
                     break;
-                case ProbabilityDistributionType.GAMMA:
+                case ProbabilityDistributionType.Gamma:
                     configElement = configs.Gamma;
                     break;
-                case ProbabilityDistributionType.TRIANGULAR:
+                case ProbabilityDistributionType.Triangular:
                     configElement = configs.Triangular;
                     break;
-                case ProbabilityDistributionType.EXPONENTIAL:
+                case ProbabilityDistributionType.Exponential:
                     configElement = configs.Exponential;
                     break;
-                case ProbabilityDistributionType.LOG_NORMAL:
+                case ProbabilityDistributionType.Lognormal:
                     configElement = configs.Lognormal;
                     break;
-                case ProbabilityDistributionType.WEIBULL:
+                case ProbabilityDistributionType.Weibull:
                     configElement = configs.Weibull;
                     break;
                 default:
@@ -290,6 +287,7 @@ namespace QI4A
                 {
                     configElement.ProbabilityCalculationMode.Value = (int)ProbabilityCalculationModeType.InverseCDF;
                 }
+                configElement.DecimalPlace.Value = decimalPlaceTextBox.Text;
                 
 
                 int inputTypeCount = Convert.ToInt32(configElement.InputTypeCount.Value);
@@ -562,7 +560,7 @@ namespace QI4A
             {
                 switch (type)
                 {
-                    case ProbabilityDistributionType.UNIFORM:
+                    case ProbabilityDistributionType.Uniform:
                         {
                             switch (configElement.ProbabilityCalculationMode.Value)
                             {
@@ -638,7 +636,7 @@ namespace QI4A
                             }
                             break;
                         }
-                    case ProbabilityDistributionType.NORMAL:
+                    case ProbabilityDistributionType.Normal:
                         {
                             switch (configElement.ProbabilityCalculationMode.Value)
                             {
@@ -714,7 +712,7 @@ namespace QI4A
                             }
                             break;
                         }
-                    case ProbabilityDistributionType.EXPONENTIAL:
+                    case ProbabilityDistributionType.Exponential:
                         {
                             switch (configElement.ProbabilityCalculationMode.Value)
                             {
@@ -793,7 +791,7 @@ namespace QI4A
                             }
                             break;
                         }
-                    case ProbabilityDistributionType.LOG_NORMAL:
+                    case ProbabilityDistributionType.Lognormal:
                         {
                             switch (configElement.ProbabilityCalculationMode.Value)
                             {
@@ -872,7 +870,7 @@ namespace QI4A
                             }
                             break;
                         }
-                    case ProbabilityDistributionType.TRIANGULAR:
+                    case ProbabilityDistributionType.Triangular:
                         {
                             switch (configElement.ProbabilityCalculationMode.Value)
                             {
@@ -951,7 +949,7 @@ namespace QI4A
                             }
                             break;
                         }
-                    case ProbabilityDistributionType.WEIBULL:
+                    case ProbabilityDistributionType.Weibull:
                         {
                             switch (configElement.ProbabilityCalculationMode.Value)
                             {
@@ -1033,7 +1031,7 @@ namespace QI4A
                             }
                             break;
                         }
-                    case ProbabilityDistributionType.GAMMA:
+                    case ProbabilityDistributionType.Gamma:
                         {
                             switch (configElement.ProbabilityCalculationMode.Value)
                             {
@@ -1045,7 +1043,7 @@ namespace QI4A
                                             DistributionCode = 7,
                                             CalculateMode = (int)ProbabilityCalculationModeType.PDF,
                                             Values = column,
-                                            Shape = configElement.Option1.Value,
+                                            Shape = configElement.Option2.Value,
                                             FailureRate = scaleAndFailureRateComboBox.SelectedItem == FailureRateComboBoxItem ? configElement.Option1.Value : string.Empty,
                                             Scale = scaleAndFailureRateComboBox.SelectedItem == ScaleComboBoxItem ? configElement.Option1.Value : string.Empty,
                                             Location = configElement.Option3.Value,
@@ -1068,7 +1066,7 @@ namespace QI4A
                                             DistributionCode = 7,
                                             CalculateMode = (int)ProbabilityCalculationModeType.CDF,
                                             Values = column,
-                                            Shape = configElement.Option1.Value,
+                                            Shape = configElement.Option2.Value,
                                             FailureRate = scaleAndFailureRateComboBox.SelectedItem == FailureRateComboBoxItem ? configElement.Option1.Value : string.Empty,
                                             Scale = scaleAndFailureRateComboBox.SelectedItem == ScaleComboBoxItem ? configElement.Option1.Value : string.Empty,
                                             Location = configElement.Option3.Value,
@@ -1128,7 +1126,7 @@ namespace QI4A
 
             string logString = "Probability Distribution 결과입니다.";
             log.Debug(logString);
-            _ = ResponseManager.SetStateTextAsync(logString, StateTextType.NORMAL);
+            ResponseManager.SetStateTextAsync(logString, StateTextType.NORMAL);
             //-----------------------------------------------------------//
             // 해당 영역에 맞게 변환하고 DataTable로 변환시킨다.
             //-----------------------------------------------------------//
@@ -1177,7 +1175,7 @@ namespace QI4A
             try
             {
                 switch (type) {
-                    case ProbabilityDistributionType.UNIFORM:
+                    case ProbabilityDistributionType.Uniform:
                         {
                             if (Convert.ToDouble(configElement.Option1.Value) >= Convert.ToDouble(configElement.Option2.Value))
                             {
@@ -1188,7 +1186,7 @@ namespace QI4A
                             }
                             break;
                         }
-                    case ProbabilityDistributionType.NORMAL:
+                    case ProbabilityDistributionType.Normal:
                         {
                             if (Convert.ToDouble(configElement.Option2.Value) <= 0)
                             {
@@ -1198,7 +1196,7 @@ namespace QI4A
                             }
                             break;
                         }
-                    case ProbabilityDistributionType.EXPONENTIAL:
+                    case ProbabilityDistributionType.Exponential:
                         {
                             if (Convert.ToDouble(configElement.Option1.Value) <= 0)
                             {
@@ -1209,7 +1207,7 @@ namespace QI4A
 
                             break;
                         }
-                    case ProbabilityDistributionType.LOG_NORMAL:
+                    case ProbabilityDistributionType.Lognormal:
                         {
                             if (Convert.ToDouble(configElement.Option2.Value) <= 0)
                             {
@@ -1219,7 +1217,7 @@ namespace QI4A
                             }
                             break;
                         }
-                    case ProbabilityDistributionType.TRIANGULAR:
+                    case ProbabilityDistributionType.Triangular:
                         {
                             if (Convert.ToDouble(configElement.Option1.Value) >= Convert.ToDouble(configElement.Option2.Value))
                             {
@@ -1241,7 +1239,7 @@ namespace QI4A
                             
                             break;
                         }
-                    case ProbabilityDistributionType.WEIBULL:
+                    case ProbabilityDistributionType.Weibull:
                         {
                             if (Convert.ToDouble(configElement.Option1.Value) <= 0)
                             {
@@ -1258,7 +1256,7 @@ namespace QI4A
 
                             break;
                         }
-                    case ProbabilityDistributionType.GAMMA:
+                    case ProbabilityDistributionType.Gamma:
                         {
                             if (Convert.ToDouble(configElement.Option1.Value) <= 0)
                             {
