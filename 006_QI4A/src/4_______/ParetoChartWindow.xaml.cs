@@ -418,7 +418,7 @@ namespace QI4A
         {
             var view = paretoPlot;
             var point = results.pointsParetoForGrid;
-            var barYAxis = new LinearAxis();
+            var barYAxis = new ParetoLeftLinearAxis();
             var xAxis = new LinearAxis();
             var lineYAxis = new LinearAxis();
             var barSeries = new LinearBarSeries();

@@ -9,9 +9,8 @@ using System.Windows.Threading;
 using System.Windows.Media.Effects;
 using System.Windows;
 using NLog;
-using QIEngineModels.UserControls;
 
-namespace OBVETRA
+namespace QI4A
 {
     /// <summary>
     /// ParetoChartPlotUserControl.xaml에 대한 상호 작용 논리

@@ -7,9 +7,7 @@ using System.Windows.Input;
 using NLog;
 using OxyPlot;
 
-using QIAnalysis;
 using CommonQILibrary.Models;
-using QIModels;
 
 namespace QI4A
 {
@@ -30,7 +28,7 @@ namespace QI4A
         {
             InitializeComponent();
             Owner = caller;
-            callerWindow = caller as QbtChartWindow;
+            callerWindow = caller as QbtBoxPlotWindow;
             if (null == callerWindow)
             {
                 callerWindow = caller as QbtBoxPlotWindow;

@@ -1,6 +1,5 @@
 using CommonQILibrary.Models;
-using QIEngine.ADT;
-using SheetManager;
+using static QI4A.SheetManager;
 using System;
 using System.Collections.Generic;
 

@@ -10,5 +10,9 @@ namespace CommonQILibrary.Models
         public OptionDefaultValue OneDataTitleText { get; set; }
         public OptionDefaultValue twoDataTitleText1 { get; set; }
         public OptionDefaultValue twoDataTitleText2 { get; set; }
+        public IntegerOption PercentCountComboBoxSelectedIndex { get; set; }
+        public IntegerOption EtcCountData { get; set; }
+        public OptionDefaultValue AttributeValueText { get; set; }
+        public OptionIsCheckedDefaultValue AttributeValueChecked { get; set; }
     }
 }

@@ -120,6 +120,9 @@ namespace CommonQILibrary.Models
         public OptionIsCheckedDefaultValue Mode { get; set; }
         public OptionIsCheckedDefaultValue NForMode { get; set; }
         public OptionIsCheckedDefaultValue SumOfSquares { get; set; }
+        public OptionIsCheckedDefaultValue PopulationStandardDeviation { get; set; }
+        public OptionIsCheckedDefaultValue PopulationVariance { get; set; }
+        public OptionIsCheckedDefaultValue DeviationSumOfSquares { get; set; }
     }
 
     public class NormalityTest

@@ -7,8 +7,6 @@ using NLog;
 using Newtonsoft.Json;
 using OxyPlot.Wpf;
 using QI4A.Classes;
-using QI4A.Resource;
-using QI4A.Runtime;
 using System;
 using System.CodeDom;
 using System.Collections.Generic;
@@ -76,6 +74,7 @@ namespace QI4A
         private void initValues()
         {
             configOptionsElement = ProjectManager.Config.Qda.QbtChart.BoxPlot;
+            type = QbtChartType.BoxPlot;
             targetControl = TargetType.MultiListItemWrapPanel;
             originBackgroundBrush = multiListItemWrapPanel.Background;
             setSelectionChangedComboBoxUI(withGroupComboBox.SelectedIndex);
@@ -85,7 +84,7 @@ namespace QI4A
         {
             try
             {
-                displayedOnOneScreenCheckBox.IsChecked = configOptionsElement.DisplayedOptionChecked.IsChecked;
+                displayedOnOneScreenCheckBox.IsChecked = configOptionsElement.DisplayedOnOneScreenChecked.IsChecked;
             }
             catch (Exception e)
             {
@@ -315,7 +314,7 @@ namespace QI4A
 
         private void optionsButton_Click(object sender, RoutedEventArgs e)
         {
-            new Windows.QbtChartOptionsWindow(this).ShowDialog();
+            new QbtChartOptionsWindow(this).ShowDialog();
         }
 
         private void okButton_Click(object sender, RoutedEventArgs e)
@@ -325,9 +324,9 @@ namespace QI4A
                 return;
             }
 
-            if (type == QbtChartType.ONE)
+            if (type == QbtChartType.BoxPlot)
             {
-                configOptionsElement.DisplayedOptionChecked.IsChecked = displayedOnOneScreenCheckBox.IsChecked;
+                configOptionsElement.DisplayedOnOneScreenChecked.IsChecked = displayedOnOneScreenCheckBox.IsChecked;
             }
 
             Worksheet sheet = SheetManager.getCurSheet();
@@ -346,7 +345,7 @@ namespace QI4A
                         return;
                     }
 
-                    if (configOptionsElement.DisplayedOptionChecked.IsChecked == true)
+                    if (configOptionsElement.DisplayedOnOneScreenChecked.IsChecked == true)
                     {
                         IList<List<string>> _list = new List<List<string>>();
                         IList<string> _columnNameList = new List<string>();

@@ -1,14 +1,10 @@
 using CommonQILibrary;
 using CommonQILibrary.Models;
-using ExcelOpenXmlManager2;
-using HistogramLib;
-using HistogramLib.NET;
 using NLog;
 using OxyPlot;
 using OxyPlot.Wpf;
-using PowerPointManager;
 using QIEngineWrapper.Models;
-using SheetManager;
+using static QI4A.SheetManager;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -29,7 +25,7 @@ namespace QI4A
 
         private GraphSummary options { get; set; }
 
-        public IList<ObrazoDataPoint> dataLinearBarPoints { get; set; } = new List<ObrazoDataPoint>() { };
+        public IList<QdaDataPoint> dataLinearBarPoints { get; set; } = new List<QdaDataPoint>() { };
 
         private MainWindow mainWindow = Application.Current.Windows.OfType<MainWindow>().Single();
 
@@ -98,8 +94,8 @@ namespace QI4A
             pValueTextBlock.Text = distributionTestNormalOutput.P;
 
             meanTextBlock.Text = basicStatisticsOutput.Mean;
-            sampleStDevTextBlock.Text = basicStatisticsOutput.SampleStandardDeviation;
-            sampleVarianceTextBlock.Text = basicStatisticsOutput.SampleVariance;
+            sampleStDevTextBlock.Text = basicStatisticsOutput.StandardDeviation;
+            sampleVarianceTextBlock.Text = basicStatisticsOutput.Variance;
             skewnessTextBlock.Text = basicStatisticsOutput.Skewness;
             kurtosisTextBlock.Text = basicStatisticsOutput.Kurtosis;
             nTextBlock.Text = basicStatisticsOutput.TotalCount;
@@ -119,8 +115,8 @@ namespace QI4A
             confidenceIntervalForMedianLowerTextBlock.Text = basicStatisticsOutput.MedianLower;
             confidenceIntervalForMedianUpperTextBlock.Text = basicStatisticsOutput.MedianUpper;
 
-            confidenceIntervalForStdevLowerTextBlock.Text = basicStatisticsOutput.SampleStandardDeviationLower;
-            confidenceIntervalForStdevUpperTextBlock.Text = basicStatisticsOutput.SampleStandardDeviationUpper;
+            confidenceIntervalForStdevLowerTextBlock.Text = basicStatisticsOutput.StandardDeviationLower;
+            confidenceIntervalForStdevUpperTextBlock.Text = basicStatisticsOutput.StandardDeviationUpper;
         }
 
         private void setPlotDesign(IList<string> dataList, BasicStatisticsOutputContents basicStatisticsOutput)
@@ -243,7 +239,7 @@ namespace QI4A
 
             strConclusion += getCharacteristicItem() + "은(는) 유의 확률(P)값=" + distributionTestNormalOutput.P + "로 정규분포에 ";
             strConclusion += Convert.ToDouble(distributionTestNormalOutput.P) >= 0.05 ? "따르며, " : "따르지 않아 Box-cox 변환이 필요하며, ";
-            strConclusion += "평균은 " + basicStatisticsOutput.Mean + ",  표본 표준편차는 " + basicStatisticsOutput.SampleStandardDeviation + "이다.";
+            strConclusion += "평균은 " + basicStatisticsOutput.Mean + ",  표본 표준편차는 " + basicStatisticsOutput.StandardDeviation + "이다.";
 
             conclusionTextBlock.Text = strConclusion;
         }

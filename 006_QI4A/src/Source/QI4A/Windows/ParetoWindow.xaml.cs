@@ -131,7 +131,7 @@ namespace QI4A
             verticalTextBox.Text = configElement.VerticalText.Value;
             pieChartTextBox.Text = configElement.PieChartText.Value;
             dataTextBox.Text = configElement.AttributeText.Value;
-            etcPercentSlider.Value = configElement.EtcPercentData.Value;
+            etcPercentSlider.Value = Convert.ToDouble(configElement.EtcPercentText.Value);
             percentCountComboBox.SelectedIndex = configElement.PercentCountComboBoxSelectedIndex.Value;
             countTextBox.Text = configElement.EtcCountData.Value.ToString();
             setSelectionChangedPercentCountComboBoxUI(percentCountComboBox.SelectedIndex);
@@ -651,12 +651,12 @@ namespace QI4A
                 configElement.PieChartText.Value = pieChartTextBox.Text;
                 configElement.AttributeText.Value = dataTextBox.Text;
                 configElement.OneDataTitleText.Value = oneDataTitleTextBox.Text;
-                configElement.TwoDataTitleText1.Value = twoDataTitleTextBox1.Text;
-                configElement.TwoDataTitleText2.Value = twoDataTitleTextBox2.Text;
+                configElement.twoDataTitleText1.Value = twoDataTitleTextBox1.Text;
+                configElement.twoDataTitleText2.Value = twoDataTitleTextBox2.Text;
                 configElement.PercentCountComboBoxSelectedIndex.Value = percentCountComboBox.SelectedIndex;
                 if (percentCountComboBox.SelectedIndex == 0)
                 {
-                    configElement.EtcPercentData.Value = etcPercentSlider.Value;
+                    configElement.EtcPercentText.Value = etcPercentSlider.Value.ToString();
                 }
                 else
                 {

@@ -4,7 +4,6 @@ using System.Linq;
 using System.Collections;
 using System.Windows.Controls;
 using System.Windows;
-using LanguageSupporter;
 using NLog;
 
 
