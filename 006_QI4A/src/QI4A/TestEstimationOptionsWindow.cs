@@ -41,19 +41,19 @@ namespace QI4A
 
                 switch (this.type)
                 {
-                    case TestEstimationTestType.OneSampleNonconformity:
+                    case TestEstimationTestType.OnePopulationNonConformity:
                         this.configElement = ProjectManager.Config.Qda.TestingAndEstimation.OneSampleNonconformity;
                         break;
 
-                    case TestEstimationTestType.OneSampleDefects:
+                    case TestEstimationTestType.OnePopulationDefects:
                         this.configElement = ProjectManager.Config.Qda.TestingAndEstimation.OneSampleDefects;
                         break;
 
-                    case TestEstimationTestType.OneSampleZtest:
+                    case TestEstimationTestType.OneSampleZTest:
                         this.configElement = ProjectManager.Config.Qda.TestingAndEstimation.OneSampleZtest;
                         break;
 
-                    case TestEstimationTestType.OneSampleTtest:
+                    case TestEstimationTestType.OneSampleTTest:
                         this.configElement = ProjectManager.Config.Qda.TestingAndEstimation.OneSampleTtest;
                         break;
 
@@ -61,39 +61,39 @@ namespace QI4A
                         this.configElement = ProjectManager.Config.Qda.TestingAndEstimation.OneVariance;
                         break;
 
-                    case TestEstimationTestType.OneSampleProportion:
+                    case TestEstimationTestType.OnePopulationProportion:
                         this.configElement = ProjectManager.Config.Qda.TestingAndEstimation.OneSampleProportion;
                         break;
 
-                    case TestEstimationTestType.OneSampleRate:
+                    case TestEstimationTestType.OnePopulationRate:
                         this.configElement = ProjectManager.Config.Qda.TestingAndEstimation.OneSampleRate;
                         break;
 
-                    case TestEstimationTestType.TwoSampleNonconformity:
+                    case TestEstimationTestType.TwoPopulationNonConformity:
                         this.configElement = ProjectManager.Config.Qda.TestingAndEstimation.TwoSampleNonconformity;
                         break;
 
-                    case TestEstimationTestType.TwoSampleDefects:
+                    case TestEstimationTestType.TwoPopulationDefects:
                         this.configElement = ProjectManager.Config.Qda.TestingAndEstimation.TwoSampleDefects;
                         break;
 
-                    case TestEstimationTestType.TwoSampleZtest:
+                    case TestEstimationTestType.TwoSampleZTest:
                         this.configElement = ProjectManager.Config.Qda.TestingAndEstimation.TwoSampleZtest;
                         break;
 
-                    case TestEstimationTestType.TwoSampleTtest:
+                    case TestEstimationTestType.TwoSampleTTest:
                         this.configElement = ProjectManager.Config.Qda.TestingAndEstimation.TwoSampleTtest;
                         break;
 
-                    case TestEstimationTestType.PairedTtest:
+                    case TestEstimationTestType.PairedTTest:
                         this.configElement = ProjectManager.Config.Qda.TestingAndEstimation.PairedTtest;
                         break;
 
-                    case TestEstimationTestType.TwoSampleProportion:
+                    case TestEstimationTestType.TwoPopulationProportion:
                         this.configElement = ProjectManager.Config.Qda.TestingAndEstimation.TwoSampleProportion;
                         break;
 
-                    case TestEstimationTestType.TwoSampleRate:
+                    case TestEstimationTestType.TwoPopulationRate:
                         this.configElement = ProjectManager.Config.Qda.TestingAndEstimation.TwoSampleRate;
                         break;
 
@@ -120,40 +120,40 @@ namespace QI4A
         {
             switch (this.type)
             {
-                case TestEstimationTestType.OneSampleNonconformity:
+                case TestEstimationTestType.OnePopulationNonConformity:
                     this.titleTextBlock.Text = ResourceManager.resources.GetString("menu1PopulationDefectiveTestNP");
                     break;
-                case TestEstimationTestType.OneSampleProportion:
+                case TestEstimationTestType.OnePopulationProportion:
                     this.titleTextBlock.Text = ResourceManager.resources.GetString("menu1PopulationDefectRateTestP");
                     break;
-                case TestEstimationTestType.OneSampleDefects:
+                case TestEstimationTestType.OnePopulationDefects:
                     this.titleTextBlock.Text = ResourceManager.resources.GetString("menu1PopulationDefectsC");
                     break;
-                case TestEstimationTestType.OneSampleZtest:
+                case TestEstimationTestType.OneSampleZTest:
                     this.titleTextBlock.Text = ResourceManager.resources.GetString("menu1PopulationZtestKnown");
                     break;
-                case TestEstimationTestType.OneSampleTtest:
+                case TestEstimationTestType.OneSampleTTest:
                     this.titleTextBlock.Text = ResourceManager.resources.GetString("menu1PopulationTtestUnknown");
                     break;
-                case TestEstimationTestType.PairedTtest:
+                case TestEstimationTestType.PairedTTest:
                     this.titleTextBlock.Text = ResourceManager.resources.GetString("menuPairedTtestUnknown");
                     break;
-                case TestEstimationTestType.TwoSampleNonconformity:
+                case TestEstimationTestType.TwoPopulationNonConformity:
                     this.titleTextBlock.Text = ResourceManager.resources.GetString("menu2PopulationDefectiveTestNP");
                     break;
-                case TestEstimationTestType.TwoSampleProportion:
+                case TestEstimationTestType.TwoPopulationProportion:
                     this.titleTextBlock.Text = ResourceManager.resources.GetString("menu2PopulationDefectRateTestP");
                     break;
-                case TestEstimationTestType.TwoSampleDefects:
+                case TestEstimationTestType.TwoPopulationDefects:
                     this.titleTextBlock.Text = ResourceManager.resources.GetString("menu2PopulationDefectsC");
                     break;
-                case TestEstimationTestType.TwoSampleRate:
+                case TestEstimationTestType.TwoPopulationRate:
                     this.titleTextBlock.Text = ResourceManager.resources.GetString("menu2PopulationDefectsPerUnitU");
                     break;
-                case TestEstimationTestType.TwoSampleZtest:
+                case TestEstimationTestType.TwoSampleZTest:
                     this.titleTextBlock.Text = ResourceManager.resources.GetString("menu2PopulationZtestKnown");
                     break;
-                case TestEstimationTestType.TwoSampleTtest:
+                case TestEstimationTestType.TwoSampleTTest:
                     this.titleTextBlock.Text = ResourceManager.resources.GetString("menu2PopulationTtestUnknown");
                     break;
 
@@ -161,7 +161,7 @@ namespace QI4A
                     this.titleTextBlock.Text = ResourceManager.resources.GetString("menu1PopulationX2test");
                     break;
 
-                case TestEstimationTestType.OneSampleRate:
+                case TestEstimationTestType.OnePopulationRate:
                     this.titleTextBlock.Text = ResourceManager.resources.GetString("menu1PopulationDefectsPerUnitU");
                     break;
 
@@ -180,22 +180,22 @@ namespace QI4A
 
             switch (this.type)
             {
-                case TestEstimationTestType.OneSampleNonconformity:
-                case TestEstimationTestType.OneSampleProportion:
-                case TestEstimationTestType.OneSampleDefects:
-                case TestEstimationTestType.OneSampleZtest:
-                case TestEstimationTestType.OneSampleTtest:
-                case TestEstimationTestType.OneSampleRate:
+                case TestEstimationTestType.OnePopulationNonConformity:
+                case TestEstimationTestType.OnePopulationProportion:
+                case TestEstimationTestType.OnePopulationDefects:
+                case TestEstimationTestType.OneSampleZTest:
+                case TestEstimationTestType.OneSampleTTest:
+                case TestEstimationTestType.OnePopulationRate:
                 case TestEstimationTestType.OneVariance:
                     characteristicItemTextBlock.Text = ResourceManager.resources.GetString("textBlockCharacteristicItem");
                     break;
-                case TestEstimationTestType.TwoSampleNonconformity:
-                case TestEstimationTestType.TwoSampleProportion:
-                case TestEstimationTestType.TwoSampleDefects:
-                case TestEstimationTestType.TwoSampleRate:
-                case TestEstimationTestType.TwoSampleZtest:
-                case TestEstimationTestType.TwoSampleTtest:
-                case TestEstimationTestType.PairedTtest:
+                case TestEstimationTestType.TwoPopulationNonConformity:
+                case TestEstimationTestType.TwoPopulationProportion:
+                case TestEstimationTestType.TwoPopulationDefects:
+                case TestEstimationTestType.TwoPopulationRate:
+                case TestEstimationTestType.TwoSampleZTest:
+                case TestEstimationTestType.TwoSampleTTest:
+                case TestEstimationTestType.PairedTTest:
                 case TestEstimationTestType.TwoVariance:
                     characteristicItemTextBlock.Text = ResourceManager.resources.GetString("textBlockCharacteristicItem1");
                     characteristicItem2TextBlock.Text = ResourceManager.resources.GetString("textBlockCharacteristicItem2");
@@ -207,21 +207,21 @@ namespace QI4A
 
             switch (this.type)
             {
-                case TestEstimationTestType.OneSampleNonconformity:
-                case TestEstimationTestType.TwoSampleNonconformity:
-                case TestEstimationTestType.OneSampleDefects:
-                case TestEstimationTestType.TwoSampleDefects:
-                case TestEstimationTestType.OneSampleZtest:
-                case TestEstimationTestType.OneSampleTtest:
+                case TestEstimationTestType.OnePopulationNonConformity:
+                case TestEstimationTestType.TwoPopulationNonConformity:
+                case TestEstimationTestType.OnePopulationDefects:
+                case TestEstimationTestType.TwoPopulationDefects:
+                case TestEstimationTestType.OneSampleZTest:
+                case TestEstimationTestType.OneSampleTTest:
                     this.alternativeHypothesisComboBoxItem1.Content = ResourceManager.resources.GetString("comboBoxItemAlternativeHypothesisMean1");
                     this.alternativeHypothesisComboBoxItem2.Content = ResourceManager.resources.GetString("comboBoxItemAlternativeHypothesisMean2");
                     this.alternativeHypothesisComboBoxItem3.Content = ResourceManager.resources.GetString("comboBoxItemAlternativeHypothesisMean3");
 
                     break;
 
-                case TestEstimationTestType.TwoSampleZtest:
-                case TestEstimationTestType.TwoSampleTtest:
-                case TestEstimationTestType.PairedTtest:
+                case TestEstimationTestType.TwoSampleZTest:
+                case TestEstimationTestType.TwoSampleTTest:
+                case TestEstimationTestType.PairedTTest:
                     this.alternativeHypothesisComboBoxItem1.Content = ResourceManager.resources.GetString("comboBoxItemAlternativeHypothesisDifference1");
                     this.alternativeHypothesisComboBoxItem2.Content = ResourceManager.resources.GetString("comboBoxItemAlternativeHypothesisDifference2");
                     this.alternativeHypothesisComboBoxItem3.Content = ResourceManager.resources.GetString("comboBoxItemAlternativeHypothesisDifference3");
@@ -246,10 +246,10 @@ namespace QI4A
                     }
                     break;
 
-                case TestEstimationTestType.OneSampleProportion:
-                case TestEstimationTestType.TwoSampleProportion:
-                case TestEstimationTestType.OneSampleRate:
-                case TestEstimationTestType.TwoSampleRate:
+                case TestEstimationTestType.OnePopulationProportion:
+                case TestEstimationTestType.TwoPopulationProportion:
+                case TestEstimationTestType.OnePopulationRate:
+                case TestEstimationTestType.TwoPopulationRate:
                 case TestEstimationTestType.TwoVariance:
                     this.alternativeHypothesisComboBoxItem1.Content = ResourceManager.resources.GetString("comboBoxItemAlternativeHypothesisRatio1");
                     this.alternativeHypothesisComboBoxItem2.Content = ResourceManager.resources.GetString("comboBoxItemAlternativeHypothesisRatio2");
@@ -272,8 +272,8 @@ namespace QI4A
 
             switch (this.type)
             {
-                case TestEstimationTestType.TwoSampleZtest:
-                case TestEstimationTestType.TwoSampleTtest:
+                case TestEstimationTestType.TwoSampleZTest:
+                case TestEstimationTestType.TwoSampleTTest:
                     this.assumeEqualVariancesGrid.Visibility = Visibility.Visible;
                     break;
                 default:
@@ -283,22 +283,22 @@ namespace QI4A
 
             switch (this.type)
             {
-                case TestEstimationTestType.OneSampleNonconformity:
-                case TestEstimationTestType.OneSampleProportion:
-                case TestEstimationTestType.OneSampleDefects:
-                case TestEstimationTestType.OneSampleZtest:
-                case TestEstimationTestType.OneSampleTtest:
-                case TestEstimationTestType.OneSampleRate:
+                case TestEstimationTestType.OnePopulationNonConformity:
+                case TestEstimationTestType.OnePopulationProportion:
+                case TestEstimationTestType.OnePopulationDefects:
+                case TestEstimationTestType.OneSampleZTest:
+                case TestEstimationTestType.OneSampleTTest:
+                case TestEstimationTestType.OnePopulationRate:
                 case TestEstimationTestType.OneVariance:
                     this.characteristicItem2Grid.Visibility = Visibility.Collapsed;
                     break;
-                case TestEstimationTestType.TwoSampleNonconformity:
-                case TestEstimationTestType.TwoSampleProportion:
-                case TestEstimationTestType.TwoSampleDefects:
-                case TestEstimationTestType.TwoSampleRate:
-                case TestEstimationTestType.TwoSampleZtest:
-                case TestEstimationTestType.TwoSampleTtest:
-                case TestEstimationTestType.PairedTtest:
+                case TestEstimationTestType.TwoPopulationNonConformity:
+                case TestEstimationTestType.TwoPopulationProportion:
+                case TestEstimationTestType.TwoPopulationDefects:
+                case TestEstimationTestType.TwoPopulationRate:
+                case TestEstimationTestType.TwoSampleZTest:
+                case TestEstimationTestType.TwoSampleTTest:
+                case TestEstimationTestType.PairedTTest:
                 case TestEstimationTestType.TwoVariance:
                     this.characteristicItem2Grid.Visibility = Visibility.Visible;
                     break;
@@ -320,23 +320,23 @@ namespace QI4A
                 switch (this.type)
                 {
 
-                    case TestEstimationTestType.TwoSampleNonconformity:
-                    case TestEstimationTestType.TwoSampleProportion:
-                    case TestEstimationTestType.TwoSampleDefects:
-                    case TestEstimationTestType.TwoSampleRate:
-                    case TestEstimationTestType.TwoSampleZtest:
-                    case TestEstimationTestType.TwoSampleTtest:
-                    case TestEstimationTestType.PairedTtest:
+                    case TestEstimationTestType.TwoPopulationNonConformity:
+                    case TestEstimationTestType.TwoPopulationProportion:
+                    case TestEstimationTestType.TwoPopulationDefects:
+                    case TestEstimationTestType.TwoPopulationRate:
+                    case TestEstimationTestType.TwoSampleZTest:
+                    case TestEstimationTestType.TwoSampleTTest:
+                    case TestEstimationTestType.PairedTTest:
                     case TestEstimationTestType.TwoVariance:
                         characteristicItem2TextBox.Text = configElement.CharacteristicItem2.Value;
                         break;
 
-                    case TestEstimationTestType.OneSampleNonconformity:
-                    case TestEstimationTestType.OneSampleProportion:
-                    case TestEstimationTestType.OneSampleDefects:
-                    case TestEstimationTestType.OneSampleZtest:
-                    case TestEstimationTestType.OneSampleTtest:
-                    case TestEstimationTestType.OneSampleRate:
+                    case TestEstimationTestType.OnePopulationNonConformity:
+                    case TestEstimationTestType.OnePopulationProportion:
+                    case TestEstimationTestType.OnePopulationDefects:
+                    case TestEstimationTestType.OneSampleZTest:
+                    case TestEstimationTestType.OneSampleTTest:
+                    case TestEstimationTestType.OnePopulationRate:
                     case TestEstimationTestType.OneVariance:
                         break;
 
@@ -384,23 +384,23 @@ namespace QI4A
 
             switch (this.type)
             {
-                case TestEstimationTestType.TwoSampleNonconformity:
-                case TestEstimationTestType.TwoSampleProportion:
-                case TestEstimationTestType.TwoSampleDefects:
-                case TestEstimationTestType.TwoSampleRate:
-                case TestEstimationTestType.TwoSampleZtest:
-                case TestEstimationTestType.TwoSampleTtest:
-                case TestEstimationTestType.PairedTtest:
+                case TestEstimationTestType.TwoPopulationNonConformity:
+                case TestEstimationTestType.TwoPopulationProportion:
+                case TestEstimationTestType.TwoPopulationDefects:
+                case TestEstimationTestType.TwoPopulationRate:
+                case TestEstimationTestType.TwoSampleZTest:
+                case TestEstimationTestType.TwoSampleTTest:
+                case TestEstimationTestType.PairedTTest:
                 case TestEstimationTestType.TwoVariance:
                     configElement.CharacteristicItem2.Value = characteristicItem2TextBox.Text;
                     break;
 
-                case TestEstimationTestType.OneSampleNonconformity:
-                case TestEstimationTestType.OneSampleProportion:
-                case TestEstimationTestType.OneSampleDefects:
-                case TestEstimationTestType.OneSampleZtest:
-                case TestEstimationTestType.OneSampleTtest:
-                case TestEstimationTestType.OneSampleRate:
+                case TestEstimationTestType.OnePopulationNonConformity:
+                case TestEstimationTestType.OnePopulationProportion:
+                case TestEstimationTestType.OnePopulationDefects:
+                case TestEstimationTestType.OneSampleZTest:
+                case TestEstimationTestType.OneSampleTTest:
+                case TestEstimationTestType.OnePopulationRate:
                 case TestEstimationTestType.OneVariance:
                     break;
 
@@ -409,7 +409,7 @@ namespace QI4A
                     return;
             }
 
-            if (this.type.Equals(TestEstimationTestType.TwoSampleZtest) || this.type.Equals(TestEstimationTestType.TwoSampleTtest))
+            if (this.type.Equals(TestEstimationTestType.TwoSampleZTest) || this.type.Equals(TestEstimationTestType.TwoSampleTTest))
             {
                 configElement.EqualVariance.IsChecked = assumeEqualVariancesCheckBox.IsChecked;
             }

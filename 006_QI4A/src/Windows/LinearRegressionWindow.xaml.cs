@@ -400,7 +400,7 @@ namespace QI4A
                     case 0:
                         //리스트 형식으로 쌓았으니 첫번째 회귀, 오차, 전체의 레코드가 만들어진다.
                         contentsList.Add("회귀");
-                        dataList.Add(reg.DegreesOfFreedom);
+                        dataList.Add(reg.DegreeOfFreedom);
                         dataList.Add(reg.SumOfSquares);
                         dataList.Add(reg.MeanSquares);
                         dataList.Add(reg.F);
@@ -408,7 +408,7 @@ namespace QI4A
                         break;
                     case 1:
                         contentsList.Add("오차");
-                        dataList.Add(error.DegreesOfFreedom);
+                        dataList.Add(error.DegreeOfFreedom);
                         dataList.Add(error.SumOfSquares);
                         dataList.Add(error.MeanSquares);
                         dataList.Add("");
@@ -416,7 +416,7 @@ namespace QI4A
                         break;
                     case 2:
                         contentsList.Add("전체");
-                        dataList.Add(total.DegreesOfFreedom);
+                        dataList.Add(total.DegreeOfFreedom);
                         dataList.Add(total.SumOfSquares);
                         dataList.Add("");
                         dataList.Add("");

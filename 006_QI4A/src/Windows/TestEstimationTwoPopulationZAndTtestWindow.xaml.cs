@@ -1,6 +1,6 @@
 using CommonQILibrary.Models;
 using NLog;
-using OBVETRA.Classes;
+using QI4A.Classes;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -12,7 +12,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using unvell.ReoGrid;
 
-namespace OBVETRA
+namespace QI4A
 {
 
     /// <summary>
@@ -69,11 +69,11 @@ namespace OBVETRA
 
             switch (type)
             {
-                case TestEstimationTestType.MENU_2POPULATION_ZTEST:
+                case TestEstimationTestType.TwoSampleZTest:
                     titleTextBlock.Text = ResourceManager.resources.GetString("menu2PopulationZtestKnown");
                     summarizedDataComboBoxItem1.Content = ResourceManager.resources.GetString("comboBoxItemSummarizedData");
                     break;
-                case TestEstimationTestType.MENU_2POPULATION_TTEST:
+                case TestEstimationTestType.TwoSampleTTest:
                     titleTextBlock.Text = ResourceManager.resources.GetString("menu2PopulationTtestUnknown");
                     summarizedDataComboBoxItem1.Content = ResourceManager.resources.GetString("comboBoxItemSummarizedDataStandardDeviation");
                     summarizedDataComboBoxItem2.Content = ResourceManager.resources.GetString("comboBoxItemSummarizedDataVariance");
@@ -107,13 +107,13 @@ namespace OBVETRA
 
             switch (_type)
             {
-                case TestEstimationTestType.MENU_2POPULATION_ZTEST:
-                    type = TestEstimationTestType.MENU_2POPULATION_ZTEST;
+                case TestEstimationTestType.TwoSampleZTest:
+                    type = TestEstimationTestType.TwoSampleZTest;
                     configElement = ProjectManager.Config.Qda.TestingAndEstimation.TwoSampleZtest;
                     this.HelpDocumentKeyType = HelpDocumentKeyType.TWO_SAMPLE_Z_TEST;
                     break;
-                case TestEstimationTestType.MENU_2POPULATION_TTEST:
-                    type = TestEstimationTestType.MENU_2POPULATION_TTEST;
+                case TestEstimationTestType.TwoSampleTTest:
+                    type = TestEstimationTestType.TwoSampleTTest;
                     configElement = ProjectManager.Config.Qda.TestingAndEstimation.TwoSampleTtest;
                     this.HelpDocumentKeyType = HelpDocumentKeyType.TWO_SAMPLE_T_TEST;
                     break;
@@ -127,13 +127,13 @@ namespace OBVETRA
 
             switch (type)
             {
-                case TestEstimationTestType.MENU_2POPULATION_ZTEST:
+                case TestEstimationTestType.TwoSampleZTest:
                     // summarizedDataComboBoxItem1는 초기화 했으므로 하지 않는다.
                     summarizedDataComboBoxItem2.Visibility = Visibility.Hidden;
                     summarizedDataComboBoxItem3.Visibility = Visibility.Hidden;
                     knownStandardDeviationGrid.Visibility = Visibility.Visible;
                     break;
-                case TestEstimationTestType.MENU_2POPULATION_TTEST:
+                case TestEstimationTestType.TwoSampleTTest:
                     summarizedDataComboBoxItem2.Visibility = Visibility.Visible;
                     summarizedDataComboBoxItem3.Visibility = Visibility.Visible;
                     knownStandardDeviationGrid.Visibility = Visibility.Hidden;
@@ -174,11 +174,11 @@ namespace OBVETRA
                         // 열기 버튼 비활성화
                         selectButton.IsEnabled = false;
                     }
-                    if (type == TestEstimationTestType.MENU_2POPULATION_ZTEST)
+                    if (type == TestEstimationTestType.TwoSampleZTest)
                     {
                         knownStandardDeviationGrid.Visibility = Visibility.Visible;
                     }
-                    else if (type == TestEstimationTestType.MENU_2POPULATION_TTEST)
+                    else if (type == TestEstimationTestType.TwoSampleTTest)
                     {
                         knownStandardDeviationGrid.Visibility = Visibility.Hidden;
                     }
@@ -190,12 +190,12 @@ namespace OBVETRA
                     okButton.IsEnabled = true;
                     alertTextBlockState(false);
 
-                    if (type == TestEstimationTestType.MENU_2POPULATION_ZTEST)
+                    if (type == TestEstimationTestType.TwoSampleZTest)
                     {
                         knownStandardDeviationGrid.Visibility = Visibility.Visible;
                         sampleTTestDataGrid.Visibility = Visibility.Hidden;
                     }
-                    else if (type == TestEstimationTestType.MENU_2POPULATION_TTEST)
+                    else if (type == TestEstimationTestType.TwoSampleTTest)
                     {
                         knownStandardDeviationGrid.Visibility = Visibility.Hidden;
                         sampleTTestDataGrid.Visibility = Visibility.Visible;
@@ -209,12 +209,12 @@ namespace OBVETRA
                     okButton.IsEnabled = true;
                     alertTextBlockState(false);
 
-                    if (type == TestEstimationTestType.MENU_2POPULATION_ZTEST)
+                    if (type == TestEstimationTestType.TwoSampleZTest)
                     {
                         knownStandardDeviationGrid.Visibility = Visibility.Visible;
                         sampleTTestDataGrid.Visibility = Visibility.Hidden;
                     }
-                    else if (type == TestEstimationTestType.MENU_2POPULATION_TTEST)
+                    else if (type == TestEstimationTestType.TwoSampleTTest)
                     {
                         knownStandardDeviationGrid.Visibility = Visibility.Hidden;
                         sampleTTestDataGrid.Visibility = Visibility.Visible;
@@ -228,12 +228,12 @@ namespace OBVETRA
                     okButton.IsEnabled = true;
                     alertTextBlockState(false);
 
-                    if (type == TestEstimationTestType.MENU_2POPULATION_ZTEST)
+                    if (type == TestEstimationTestType.TwoSampleZTest)
                     {
                         knownStandardDeviationGrid.Visibility = Visibility.Visible;
                         sampleTTestDataGrid.Visibility = Visibility.Hidden;
                     }
-                    else if (type == TestEstimationTestType.MENU_2POPULATION_TTEST)
+                    else if (type == TestEstimationTestType.TwoSampleTTest)
                     {
                         knownStandardDeviationGrid.Visibility = Visibility.Hidden;
                         sampleTTestDataGrid.Visibility = Visibility.Visible;
@@ -329,11 +329,11 @@ namespace OBVETRA
                 sampleMean2TextBox.Text = configElement.SampleMean2.Value;
                 switch (type)
                 {
-                    case TestEstimationTestType.MENU_2POPULATION_ZTEST:
+                    case TestEstimationTestType.TwoSampleZTest:
                         knownStandardDeviation1TextBox.Text = configElement.KnownStandardDeviation.Value;
                         knownStandardDeviation2TextBox.Text = configElement.KnownStandardDeviation2.Value;
                         break;
-                    case TestEstimationTestType.MENU_2POPULATION_TTEST:
+                    case TestEstimationTestType.TwoSampleTTest:
                         sampleTTestData1TextBox.Text = configElement.SampleTTestData.Value;
                         sampleTTestData2TextBox.Text = configElement.SampleTTestData2.Value;
                         break;
@@ -417,7 +417,7 @@ namespace OBVETRA
         private void setConfig()
         {
             configElement.ComboBoxSelectedIndex.Value = inputTypeSelectionComboBox.SelectedIndex;
-            if (type == TestEstimationTestType.MENU_2POPULATION_ZTEST)
+            if (type == TestEstimationTestType.TwoSampleZTest)
             {
                 configElement.KnownStandardDeviation.Value = knownStandardDeviation1TextBox.Text;
                 configElement.KnownStandardDeviation2.Value = knownStandardDeviation2TextBox.Text;
@@ -432,7 +432,7 @@ namespace OBVETRA
                 configElement.SampleMean.Value = sampleMean1TextBox.Text;
                 configElement.SampleCount2.Value = sampleSize2TextBox.Text;
                 configElement.SampleMean2.Value = sampleMean2TextBox.Text;
-                if (type == TestEstimationTestType.MENU_2POPULATION_TTEST)
+                if (type == TestEstimationTestType.TwoSampleTTest)
                 {
                     configElement.SampleTTestData.Value = sampleTTestData1TextBox.Text;
                     configElement.SampleTTestData2.Value = sampleTTestData2TextBox.Text;
@@ -508,8 +508,8 @@ namespace OBVETRA
                         Measures2 = measures2,
                         HypothesizedMeanDifference = configElement.HypothesizedMeanDifference.Value,
                         EqualVarianceMode = configElement.EqualVariance.IsChecked.GetValueOrDefault() ? 1 : 0,
-                        KnownStandardDeviation = type == TestEstimationTestType.MENU_2POPULATION_ZTEST ? configElement.KnownStandardDeviation.Value : "", // 표준편차를 아는 2모집단의 평균 검정 추정 탭일때만 사용된다.
-                        KnownStandardDeviation2 = type == TestEstimationTestType.MENU_2POPULATION_ZTEST ? configElement.KnownStandardDeviation2.Value : "", // 표준편차를 아는 2모집단의 평균 검정 추정 탭일때만 사용된다.
+                        KnownStandardDeviation = type == TestEstimationTestType.TwoSampleZTest ? configElement.KnownStandardDeviation.Value : "", // 표준편차를 아는 2모집단의 평균 검정 추정 탭일때만 사용된다.
+                        KnownStandardDeviation2 = type == TestEstimationTestType.TwoSampleZTest ? configElement.KnownStandardDeviation2.Value : "", // 표준편차를 아는 2모집단의 평균 검정 추정 탭일때만 사용된다.
                         ConfidenceLevel = configElement.ConfidenceLevel.Value,
                         HypothesisTest = configElement.HypothesisTestIsChecked.IsChecked.GetValueOrDefault() ? 1 : 1, // 체크 여부와 관계없이 항상 1이 적용된다.
                         EstimationMode = configElement.EstimationMode.Value
@@ -532,16 +532,16 @@ namespace OBVETRA
                         SampleCount2 = configElement.SampleCount2.Value,
                         SampleMean = configElement.SampleMean.Value,
                         SampleMean2 = configElement.SampleMean2.Value,
-                        SampleStandardDeviation = configElement.ComboBoxSelectedIndex.Value == 1 && type == TestEstimationTestType.MENU_2POPULATION_TTEST ? configElement.SampleTTestData.Value : "", // 다음 조건에서 쓰인다. 표준편차를 모르는 2모집단의 평균 검정 추정 && inputTypeSelectionComboBox.SelectedIndex == 1
-                        SampleStandardDeviation2 = configElement.ComboBoxSelectedIndex.Value == 1 && type == TestEstimationTestType.MENU_2POPULATION_TTEST ? configElement.SampleTTestData2.Value : "", // 다음 조건에서 쓰인다. 표준편차를 모르는 2모집단의 평균 검정 추정 && inputTypeSelectionComboBox.SelectedIndex == 1
-                        SampleVariance = configElement.ComboBoxSelectedIndex.Value == 2 && type == TestEstimationTestType.MENU_2POPULATION_TTEST ? configElement.SampleTTestData.Value : "", // 다음 조건에서 쓰인다. 표준편차를 모르는 2모집단의 평균 검정 추정 && inputTypeSelectionComboBox.SelectedIndex == 2
-                        SampleVariance2 = configElement.ComboBoxSelectedIndex.Value == 2 && type == TestEstimationTestType.MENU_2POPULATION_TTEST ? configElement.SampleTTestData2.Value : "", // 다음 조건에서 쓰인다. 표준편차를 모르는 2모집단의 평균 검정 추정 && inputTypeSelectionComboBox.SelectedIndex == 2
-                        SampleSumOfSquares = configElement.ComboBoxSelectedIndex.Value == 3 && type == TestEstimationTestType.MENU_2POPULATION_TTEST ? configElement.SampleTTestData.Value : "", // 다음 조건에서 쓰인다. 표준편차를 모르는 2모집단의 평균 검정 추정 && inputTypeSelectionComboBox.SelectedIndex == 3
-                        SampleSumOfSquares2 = configElement.ComboBoxSelectedIndex.Value == 3 && type == TestEstimationTestType.MENU_2POPULATION_TTEST ? configElement.SampleTTestData2.Value : "", // 다음 조건에서 쓰인다. 표준편차를 모르는 2모집단의 평균 검정 추정 && inputTypeSelectionComboBox.SelectedIndex == 3
+                        SampleStandardDeviation = configElement.ComboBoxSelectedIndex.Value == 1 && type == TestEstimationTestType.TwoSampleTTest ? configElement.SampleTTestData.Value : "", // 다음 조건에서 쓰인다. 표준편차를 모르는 2모집단의 평균 검정 추정 && inputTypeSelectionComboBox.SelectedIndex == 1
+                        SampleStandardDeviation2 = configElement.ComboBoxSelectedIndex.Value == 1 && type == TestEstimationTestType.TwoSampleTTest ? configElement.SampleTTestData2.Value : "", // 다음 조건에서 쓰인다. 표준편차를 모르는 2모집단의 평균 검정 추정 && inputTypeSelectionComboBox.SelectedIndex == 1
+                        SampleVariance = configElement.ComboBoxSelectedIndex.Value == 2 && type == TestEstimationTestType.TwoSampleTTest ? configElement.SampleTTestData.Value : "", // 다음 조건에서 쓰인다. 표준편차를 모르는 2모집단의 평균 검정 추정 && inputTypeSelectionComboBox.SelectedIndex == 2
+                        SampleVariance2 = configElement.ComboBoxSelectedIndex.Value == 2 && type == TestEstimationTestType.TwoSampleTTest ? configElement.SampleTTestData2.Value : "", // 다음 조건에서 쓰인다. 표준편차를 모르는 2모집단의 평균 검정 추정 && inputTypeSelectionComboBox.SelectedIndex == 2
+                        SampleSumOfSquares = configElement.ComboBoxSelectedIndex.Value == 3 && type == TestEstimationTestType.TwoSampleTTest ? configElement.SampleTTestData.Value : "", // 다음 조건에서 쓰인다. 표준편차를 모르는 2모집단의 평균 검정 추정 && inputTypeSelectionComboBox.SelectedIndex == 3
+                        SampleSumOfSquares2 = configElement.ComboBoxSelectedIndex.Value == 3 && type == TestEstimationTestType.TwoSampleTTest ? configElement.SampleTTestData2.Value : "", // 다음 조건에서 쓰인다. 표준편차를 모르는 2모집단의 평균 검정 추정 && inputTypeSelectionComboBox.SelectedIndex == 3
                         HypothesizedMeanDifference = configElement.HypothesizedMeanDifference.Value,
                         EqualVarianceMode = configElement.EqualVariance.IsChecked.GetValueOrDefault() ? 1 : 0,
-                        KnownStandardDeviation = type == TestEstimationTestType.MENU_2POPULATION_ZTEST ? configElement.KnownStandardDeviation.Value : "", // 표준편차를 아는 2모집단의 평균 검정 추정 탭일때만 사용된다.
-                        KnownStandardDeviation2 = type == TestEstimationTestType.MENU_2POPULATION_ZTEST ? configElement.KnownStandardDeviation2.Value : "", // 표준편차를 아는 2모집단의 평균 검정 추정 탭일때만 사용된다.
+                        KnownStandardDeviation = type == TestEstimationTestType.TwoSampleZTest ? configElement.KnownStandardDeviation.Value : "", // 표준편차를 아는 2모집단의 평균 검정 추정 탭일때만 사용된다.
+                        KnownStandardDeviation2 = type == TestEstimationTestType.TwoSampleZTest ? configElement.KnownStandardDeviation2.Value : "", // 표준편차를 아는 2모집단의 평균 검정 추정 탭일때만 사용된다.
                         ConfidenceLevel = configElement.ConfidenceLevel.Value,
                         HypothesisTest = configElement.HypothesisTestIsChecked.IsChecked.GetValueOrDefault() ? 1 : 1, // 체크 여부와 관계없이 항상 1이 적용된다.
                         EstimationMode = configElement.EstimationMode.Value,
@@ -557,10 +557,10 @@ namespace OBVETRA
                     results = engineTestEstimation2POPMEANSUMMARYOutput.Contents;
                 }
             }
-            catch (QdaEngineException e)
+            catch (QdaEngineException ex)
             {
-                log.Error(e);
-                ResponseManager.popUpErrorUserMessageBox(e.Message);
+                log.Error(ex);
+                ResponseManager.popUpErrorUserMessageBox(ex.Message);
                 return;
             }
             log.Debug("결과 데이터를 정상적으로 정의하였습니다. 결과를 표시합니다.");
@@ -569,10 +569,10 @@ namespace OBVETRA
             string title = string.Empty;
             switch (type)
             {
-                case TestEstimationTestType.MENU_2POPULATION_ZTEST:
+                case TestEstimationTestType.TwoSampleZTest:
                     title = "표준편차를 아는 두 모집단의 평균 검정 추정";
                     break;
-                case TestEstimationTestType.MENU_2POPULATION_TTEST:
+                case TestEstimationTestType.TwoSampleTTest:
                     title = "표준편차를 모르는 두 모집단의 평균 검정 추정";
                     break;
             }
@@ -738,7 +738,7 @@ namespace OBVETRA
             }
             switch (type)
             {
-                case TestEstimationTestType.MENU_2POPULATION_ZTEST:
+                case TestEstimationTestType.TwoSampleZTest:
                     title = _confidenceIntervalString + $"의 평균 차이에 대한 Z 검정 : {configElement.HypothesizedMeanDifference.Value} (vs {operation})";
                     columnList.Add("Zo");
                     columnList.Add("유의 확률(p-값)");
@@ -750,7 +750,7 @@ namespace OBVETRA
                         _rowListTemp2.Add(string.Format("{0}", results.DegreeOfFreedom));
                     }
                     break;
-                case TestEstimationTestType.MENU_2POPULATION_TTEST:
+                case TestEstimationTestType.TwoSampleTTest:
                     title = _confidenceIntervalString + $"의 평균 차이에 대한 t 검정 = {configElement.HypothesizedMeanDifference.Value} (vs {operation})";
                     columnList.Add("to");
                     columnList.Add("유의 확률(p-값)");
@@ -870,7 +870,7 @@ namespace OBVETRA
             }
             switch (type)
             {
-                case TestEstimationTestType.MENU_2POPULATION_ZTEST:
+                case TestEstimationTestType.TwoSampleZTest:
                     if (inputTypeSelectionComboBox.SelectedIndex != 0)
                     {
                         if (sampleSize1TextBox.Text == "" || sampleSize2TextBox.Text == "")
@@ -895,7 +895,7 @@ namespace OBVETRA
                         return false;
                     }
                     break;
-                case TestEstimationTestType.MENU_2POPULATION_TTEST:
+                case TestEstimationTestType.TwoSampleTTest:
                     if (inputTypeSelectionComboBox.SelectedIndex != 0)
                     {
                         if (sampleSize1TextBox.Text == "" || sampleSize2TextBox.Text == "")

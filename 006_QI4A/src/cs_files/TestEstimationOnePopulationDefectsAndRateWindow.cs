@@ -9,7 +9,6 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
 using System.Linq;
-using System.Runtime.Remoting.Contexts;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Windows;
@@ -65,15 +64,15 @@ namespace QI4A
 
             switch (this.type)
             {
-                case TestEstimationTestType.PopDefect:
+                case TestEstimationTestType.OnePopulationDefects:
                     configElement = ProjectManager.Config.Qda.TestingAndEstimation.OneSampleDefects;
-                    engineType = QI4AEngineType.TestEstimation1POPDEFECT;
+                    engineType = QI4AEngineType.TestEstimation1PopDefects;
                     this.HelpDocumentKeyType = HelpDocumentKeyType.one_pop_defect;
                     break;
 
-                case TestEstimationTestType.PopDefectsRate:
+                case TestEstimationTestType.OnePopulationRate:
                     configElement = ProjectManager.Config.Qda.TestingAndEstimation.OneSampleRate;
-                    engineType = QI4AEngineType.TestEstimation1POPDEFECTRATE;
+                    engineType = QI4AEngineType.TestEstimation1PopRate;
                     this.HelpDocumentKeyType = HelpDocumentKeyType.one_pop_rate;
                     break;
             }
@@ -94,12 +93,12 @@ namespace QI4A
 
             switch (this.type)
             {
-                case TestEstimationTestType.PopDefect:
+                case TestEstimationTestType.OnePopulationDefects:
                     this.titleTextBlock.Text = ResourceManager.resources.GetString("menu1PopulationDefectsC");
                     this.hypothesizedDataTextBlock.Text = ResourceManager.resources.GetString("textBlockHypothesizedSize");
                     break;
 
-                case TestEstimationTestType.PopDefectsRate:
+                case TestEstimationTestType.OnePopulationRate:
                     this.titleTextBlock.Text = ResourceManager.resources.GetString("menu1PopulationDefectsPerUnitU");
                     this.hypothesizedDataTextBlock.Text = ResourceManager.resources.GetString("textBlockHypothesizedRatio");
                     break;
@@ -527,7 +526,7 @@ namespace QI4A
 
                         switch (this.engineType)
                         {
-                            case QI4AEngineType.TestEstimation1POPDEFECT:
+                            case QI4AEngineType.TestEstimation1PopDefects:
                                 TestEstimation1POPDEFECTInput testDefectInput = new TestEstimation1POPDEFECTInput
                                 {
                                     TestMode = 10,
@@ -551,7 +550,7 @@ namespace QI4A
                                 appendResultTableResultTr(resultsTestDefect.Contents, ref resultTableTbody_td, ref resultTableTbody_th, ref resultText, multiColumnIndexList[i]);
                                 break;
 
-                            case QI4AEngineType.TestEstimation1POPDEFECTRATE:
+                            case QI4AEngineType.TestEstimation1PopRate:
                                 TestEstimation1POPDEFECTRATEInput testDefectRateInput = new TestEstimation1POPDEFECTRATEInput
                                 {
                                     TestMode = 12,
@@ -584,7 +583,7 @@ namespace QI4A
                 {
                     switch (this.engineType)
                     {
-                        case QI4AEngineType.TestEstimation1POPDEFECT:
+                        case QI4AEngineType.TestEstimation1PopDefects:
                             TestEstimation1POPDEFECTSUMMARYInput testDefectSummaryInput = new TestEstimation1POPDEFECTSUMMARYInput
                             {
                                 TestMode = 10,
@@ -608,7 +607,7 @@ namespace QI4A
                             appendResultTableResultTr(resultsTestPDSummary.Contents, ref resultTableTbody_td, ref resultTableTbody_th, ref resultText);
                             break;
 
-                        case QI4AEngineType.TestEstimation1POPDEFECTRATE:
+                        case QI4AEngineType.TestEstimation1PopRate:
                             TestEstimation1POPDEFECTRATESUMMARYInput testDefectRateSummaryInput = new TestEstimation1POPDEFECTRATESUMMARYInput
                             {
                                 TestMode = 12,
@@ -652,8 +651,8 @@ namespace QI4A
 
             switch (this.type)
             {
-                case TestEstimationTestType.PopDefect: reportTitle = "Test and CI for One Defect"; break;
-                case TestEstimationTestType.PopDefectsRate: reportTitle = "Test and CI for One Rate"; break;
+                case TestEstimationTestType.OnePopulationDefects: reportTitle = "Test and CI for One Defect"; break;
+                case TestEstimationTestType.OnePopulationRate: reportTitle = "Test and CI for One Rate"; break;
             }
 
             string msg = $"{reportTitle}를 표시합니다."; // 메세지 표시
@@ -693,8 +692,8 @@ namespace QI4A
 
                 switch (this.type)
                 {
-                    case TestEstimationTestType.PopDefect: description2 = "d"; break;
-                    case TestEstimationTestType.PopDefectsRate: description2 = "rate"; break;
+                    case TestEstimationTestType.OnePopulationDefects: description2 = "d"; break;
+                    case TestEstimationTestType.OnePopulationRate: description2 = "rate"; break;
                 }
 
                 switch (this.configElement.EstimationMode.Value)
@@ -819,7 +818,7 @@ namespace QI4A
 
             switch (this.type)
             {
-                case TestEstimationTestType.PopDefect:
+                case TestEstimationTestType.OnePopulationDefects:
                     resultTableThead.Add("Sample");
                     resultTableThead.Add("X");
                     resultTableThead.Add("N");
@@ -836,7 +835,7 @@ namespace QI4A
                     }
                     break;
 
-                case TestEstimationTestType.PopDefectsRate:
+                case TestEstimationTestType.OnePopulationRate:
                     resultTableThead.Add("Sample");
 
                     if (inputTypeSelectionComboBox.SelectedIndex != 0)
@@ -903,7 +902,7 @@ namespace QI4A
 
             switch (this.type)
             {
-                case TestEstimationTestType.PopDefect:
+                case TestEstimationTestType.OnePopulationDefects:
                     resultTableTbody_td.Add((string)results.Event);
                     resultTableTbody_td.Add((string)results.Count);
 
@@ -936,7 +935,7 @@ namespace QI4A
                     }
                     break;
 
-                case TestEstimationTestType.PopDefectsRate:
+                case TestEstimationTestType.OnePopulationRate:
                     if (inputTypeSelectionComboBox.SelectedIndex != 0)
                     {
                         resultTableTbody_td.Add(this.configElement.EventCount.Value);

@@ -63,17 +63,17 @@ namespace QI4A
 
             switch (type)
             {
-                case TestEstimationTestType.TWO_Z:
+                case TestEstimationTestType.TwoPopulationDefects:
                     configElement = ProjectManager.Config.Qda.TestingAndEstimation.TwoSampleDefects;
                     htmlName = "twoSampleDefects_result.html";
-                    engineType = QI4AEngineType.TWO_POPULATION_DEFECT;
+                    engineType = QI4AEngineType.TestEstimation2PopDefects;
                     this.HelpDocumentKeyType = HelpDocumentKeyType.TestingAndEstimation_TWO_Z;
                     break;
 
-                case TestEstimationTestType.TWO_RATE:
+                case TestEstimationTestType.TwoPopulationRate:
                     configElement = ProjectManager.Config.Qda.TestingAndEstimation.TwoSampleRate;
                     htmlName = "twoSampleRate_result.html";
-                    engineType = QI4AEngineType.TWO_POPULATION_DEFECT_PER_UNIT;
+                    engineType = QI4AEngineType.TestEstimation2PopRate;
                     this.HelpDocumentKeyType = HelpDocumentKeyType.TestingAndEstimation_TWO_RATE;
                     break;
             }
@@ -95,12 +95,12 @@ namespace QI4A
 
             switch (type)
             {
-                case TestEstimationTestType.TWO_Z:
+                case TestEstimationTestType.TwoPopulationDefects:
                     titleTextBlock.Text = ResourceManager.resources.GetString("menu2PopulationDefectsC");
                     hypothesizedDataDifferenceTextBlock.Text = ResourceManager.resources.GetString("textBlockHypothesizedSizeDifference");
                     break;
 
-                case TestEstimationTestType.TWO_RATE:
+                case TestEstimationTestType.TwoPopulationRate:
                     titleTextBlock.Text = ResourceManager.resources.GetString("menu2PopulationDefectsPerUnitU");
                     hypothesizedDataDifferenceTextBlock.Text = ResourceManager.resources.GetString("textBlockHypothesizedRatioDifference");
                     break;
@@ -386,7 +386,7 @@ namespace QI4A
             {
                 switch (engineType)
                 {
-                    case QI4AEngineType.TWO_POPULATION_DEFECT:
+                    case QI4AEngineType.TestEstimation2PopDefects:
                         if (isSheetDataType)
                         {
                             var input = new TestEstimation2POPDEFECTInput
@@ -445,7 +445,7 @@ namespace QI4A
 
                         break;
 
-                    case QI4AEngineType.TWO_POPULATION_DEFECT_PER_UNIT:
+                    case QI4AEngineType.TestEstimation2PopRate:
                         if (isSheetDataType)
                         {
                             var input = new TestEstimation2POPDEFECTRATEInput()
@@ -517,11 +517,11 @@ namespace QI4A
 
             switch (type)
             {
-                case TestEstimationTestType.TWO_Z:
+                case TestEstimationTestType.TwoPopulationDefects:
                     title = "Test and CI for Two Defect";
                     break;
 
-                case TestEstimationTestType.TWO_RATE:
+                case TestEstimationTestType.TwoPopulationRate:
                     title = "Test and CI for Two Rate";
                     break;
             }
@@ -568,7 +568,7 @@ namespace QI4A
 
             switch (type)
             {
-                case TestEstimationTestType.TWO_Z:
+                case TestEstimationTestType.TwoPopulationDefects:
                     xTableTitle.Add("Sample");
                     xTableTitle.Add("X");
 
@@ -578,19 +578,19 @@ namespace QI4A
                         {
                             case 0:
                                 xTableSampleNames.Add(characteristicNames[0]);
-                                xTableData.Add((string)results.Event.Sample1);
+                                xTableData.Add((string)results.Sample1.Event);
                                 break;
 
                             case 1:
                                 xTableSampleNames.Add(characteristicNames[1]);
-                                xTableData.Add((string)results.Event.Sample2);
+                                xTableData.Add((string)results.Sample2.Event);
                                 break;
                         }
                     }
 
                     break;
 
-                case TestEstimationTestType.TWO_RATE:
+                case TestEstimationTestType.TwoPopulationRate:
                     xTableTitle.Add("Sample");
 
                     if (inputTypeSelectionComboBox.SelectedIndex != (int)TestEstimationColumnUserInputType.PREVIOUSLY_OPENED_WORKSEET)
@@ -614,7 +614,7 @@ namespace QI4A
                                     xTableData.Add(configElement.SampleCount.Value);
                                 }
 
-                                xTableData.Add((string)results.Ratio.Sample1);
+                                xTableData.Add((string)results.Sample1.Ratio);
                                 break;
 
                             case 1:
@@ -626,7 +626,7 @@ namespace QI4A
                                     xTableData.Add(configElement.SampleCount2.Value);
                                 }
 
-                                xTableData.Add((string)results.Ratio.Sample2);
+                                xTableData.Add((string)results.Sample2.Ratio);
                                 break;
                         }
                     }
@@ -638,11 +638,11 @@ namespace QI4A
 
             switch (type)
             {
-                case TestEstimationTestType.TWO_Z:
+                case TestEstimationTestType.TwoPopulationDefects:
                     symbolOfDifference = "d";
                     break;
 
-                case TestEstimationTestType.TWO_RATE:
+                case TestEstimationTestType.TwoPopulationRate:
                     symbolOfDifference = "rate";
                     break;
             }
@@ -653,12 +653,12 @@ namespace QI4A
             var title = string.Empty;
             switch (type)
             {
-                case TestEstimationTestType.TWO_Z:
+                case TestEstimationTestType.TwoPopulationDefects:
                     title = "Test and CI for Two Defect";
                     shortResultData.Add(string.Format("Sample Size = {0}, Difference = {1}", (object)results.Count, xTableDifference));
                     break;
 
-                case TestEstimationTestType.TWO_RATE:
+                case TestEstimationTestType.TwoPopulationRate:
                     title = "Test and CI for Two Rate";
                     shortResultData.Add("Difference = " + xTableDifference);
                     break;
@@ -696,9 +696,9 @@ namespace QI4A
 
             IList<string> resultText = new List<string>();
 
-            if (type.Equals(TestEstimationTestType.TWO_RATE))
+            if (type.Equals(TestEstimationTestType.TwoPopulationRate))
             {
-                decimal estmation = (decimal)System.Convert.ToDouble(results.Ratio.Sample1) - (decimal)System.Convert.ToDouble(results.Ratio.Sample2);
+                decimal estmation = (decimal)System.Convert.ToDouble(results.Sample1.Ratio) - (decimal)System.Convert.ToDouble(results.Sample2.Ratio);
 
                 tableTitle.Add("Estimated");
                 tableData.Add(string.Format("{0}", estmation));
@@ -798,12 +798,12 @@ namespace QI4A
 
                 switch (type)
                 {
-                    case TestEstimationTestType.TWO_Z:
+                    case TestEstimationTestType.TwoPopulationDefects:
                         resultText.Add(string.Format("{0}, {1}(은)는 P={2}(으)로 H<span class=\"fs9\">0</span>(귀무가설) {3}, {4}의 모부적합품수는 {5}의 모부적합품수{6}",
                                     characteristicNames[0], characteristicNames[1], results.P, is_hypothesis, sample1TextBox.Text, sample2TextBox.Text, pvalue_decision));
                         break;
 
-                    case TestEstimationTestType.TWO_RATE:
+                    case TestEstimationTestType.TwoPopulationRate:
                         resultText.Add(string.Format("{0}, {1}(은)는 P={2}(으)로 H<span class=\"fs9\">0</span>(귀무가설) {3}, {4}의 모불량률은 {5}의 모불량률{6}",
                                     characteristicNames[0], characteristicNames[1], results.P, is_hypothesis, sample1TextBox.Text, sample2TextBox.Text, pvalue_decision));
                         break;
@@ -870,7 +870,7 @@ namespace QI4A
 
                 switch (type)
                 {
-                    case TestEstimationTestType.TWO_Z:
+                    case TestEstimationTestType.TwoPopulationDefects:
                         if (int.Parse(numberOfTrials1TextBox.Text) != int.Parse(numberOfTrials2TextBox.Text))
                         {
                             alertTextBlockState(true, "두 표본의 시행 횟수는 동일해야 합니다.");
@@ -878,7 +878,7 @@ namespace QI4A
                         }
                         break;
 
-                    case TestEstimationTestType.TWO_P:
+                    case TestEstimationTestType.TwoPopulationRate:
                         if (double.Parse(hypothesizedDataDifferenceTextBox.Text) <= -1 ||
                             double.Parse(hypothesizedDataDifferenceTextBox.Text) >= 1)
                         {

@@ -57,16 +57,16 @@ namespace QI4A
 
             switch (type)
             {
-                case TestEstimationTestType.NONCONFORMITY_ANALYST_TO_ANALYST_COMP:
+                case TestEstimationTestType.TwoPopulationNonConformity:
                     this.configElement = ProjectManager.Config.Qda.TestingAndEstimation.TwoSampleNonconformity;
                     htmlName = "twoSampleNonconformity_result.html";
-                    this.engineType = QI4AEngineType.TEST_ESTIMATION_TWO_POPULATION_NON_CONFORMING;
+                    this.engineType = QI4AEngineType.TestEstimation2PopNonconformity;
                     this.HelpDocumentKeyType = HelpDocumentKeyType.HELP_MENU_CONTENTS_TWO_POPULATION_NON_CONFORMING;
                     break;
-                case TestEstimationTestType.PROPORTION_ANALYST_TO_ANALYST_COMP:
+                case TestEstimationTestType.TwoPopulationProportion:
                     this.configElement = ProjectManager.Config.Qda.TestingAndEstimation.TwoSampleProportion;
                     htmlName = "twoSampleProportion_result.html";
-                    this.engineType = QI4AEngineType.TEST_ESTIMATION_TWO_POPULATION_PROPORTION;
+                    this.engineType = QI4AEngineType.TestEstimation2PopProportion;
                     this.HelpDocumentKeyType = HelpDocumentKeyType.HELP_MENU_CONTENTS_TWO_POPULATION_PROPORTION;
                     break;
                 default:
@@ -86,11 +86,11 @@ namespace QI4A
 
             switch (type)
             {
-                case TestEstimationTestType.NONCONFORMITY_ANALYST_TO_ANALYST_COMP:
+                case TestEstimationTestType.TwoPopulationNonConformity:
                     titleTextBlock.Text = ResourceManager.resources.GetString("menu2PopulationDefectiveTestNP");
                     hypothesizedDataDifferenceTextBlock.Text = ResourceManager.resources.GetString("textBlockHypothesizedSizeDifference");
                     break;
-                case TestEstimationTestType.PROPORTION_ANALYST_TO_ANALYST_COMP:
+                case TestEstimationTestType.TwoPopulationProportion:
                     titleTextBlock.Text = ResourceManager.resources.GetString("menu2PopulationDefectRateTestP");
                     hypothesizedDataDifferenceTextBlock.Text = ResourceManager.resources.GetString("textBlockHypothesizedRatioDifference");
                     break;
@@ -308,7 +308,7 @@ namespace QI4A
         /// </summary>
         private void optionsButton_Click(object sender, RoutedEventArgs e)
         {
-            TestEstimationOptionsWindow teow = new TestEstimationOptionsWindow(this, this.type, EngineFunctionType.NONE);
+            TestEstimationOptionsWindow teow = new TestEstimationOptionsWindow(this, this.type, (int)EngineFunctionType.NONE);
             teow.ShowDialog();
         }
 
@@ -354,7 +354,7 @@ namespace QI4A
             {
                 switch (engineType)
                 {
-                    case QI4AEngineType.TEST_ESTIMATION_TWO_POPULATION_NON_CONFORMING:
+                    case QI4AEngineType.TestEstimation2PopNonconformity:
                         if (useCellInputLogic)
                         {
                             var apiParam_2PopNonConf = new TestEstimation2POPNONCONFORMINGInput
@@ -408,7 +408,7 @@ namespace QI4A
                             createConfidenceIntervalsAndTestsTableAndMakeResult(res_2PopNonConfSummary.Contents, ref htmlTXT);
                         }
                         break;
-                    case QI4AEngineType.TEST_ESTIMATION_TWO_POPULATION_PROPORTION:
+                    case QI4AEngineType.TestEstimation2PopProportion:
                         if (useCellInputLogic)
                         {
                             var apiParam_2PopProp = new TestEstimation2POPPROPORTIONInput
@@ -478,10 +478,10 @@ namespace QI4A
             string name = string.Empty;
             switch (type)
             {
-                case TestEstimationTestType.NONCONFORMITY_ANALYST_TO_ANALYST_COMP:
+                case TestEstimationTestType.TwoPopulationNonConformity:
                     name = "Test and CI for Two non-conformity";
                     break;
-                case TestEstimationTestType.PROPORTION_ANALYST_TO_ANALYST_COMP:
+                case TestEstimationTestType.TwoPopulationProportion:
                     name = "Test and CI for Two Proportion";
                     break;
             }
@@ -519,7 +519,7 @@ namespace QI4A
             
             switch (type)
             {
-                case TestEstimationTestType.NONCONFORMITY_ANALYST_TO_ANALYST_COMP:
+                case TestEstimationTestType.TwoPopulationNonConformity:
                     header.Add("Sample");
                     header.Add("X");
                     header.Add("Sample p");
@@ -541,7 +541,7 @@ namespace QI4A
                         }
                     }
                     break;
-                case TestEstimationTestType.PROPORTION_ANALYST_TO_ANALYST_COMP:
+                case TestEstimationTestType.TwoPopulationProportion:
                     header.Add("Sample");
                     header.Add("X");
                     header.Add("N");
@@ -573,10 +573,10 @@ namespace QI4A
             string name = string.Empty;
             switch (type)
             {
-                case TestEstimationTestType.NONCONFORMITY_ANALYST_TO_ANALYST_COMP:
+                case TestEstimationTestType.TwoPopulationNonConformity:
                     name = "N";
                     break;
-                case TestEstimationTestType.PROPORTION_ANALYST_TO_ANALYST_COMP:
+                case TestEstimationTestType.TwoPopulationProportion:
                     name = "P";
                     break;
             }
@@ -588,11 +588,11 @@ namespace QI4A
             string appendTitle = string.Empty;
             switch (type)
             {
-                case TestEstimationTestType.NONCONFORMITY_ANALYST_TO_ANALYST_COMP:
+                case TestEstimationTestType.TwoPopulationNonConformity:
                     appendTitle = "Test and CI for Two non-conformity";
                     resultText.Add(string.Format("Sample Size = {0}, Difference = {1}", results.Count, title));
                     break;
-                case TestEstimationTestType.PROPORTION_ANALYST_TO_ANALYST_COMP:
+                case TestEstimationTestType.TwoPopulationProportion:
                     appendTitle = "Test and CI for Two Proportion";
                     resultText.Add("Difference = " + title);
                     break;
@@ -628,10 +628,10 @@ namespace QI4A
             header.Add("Estimated");
             switch (type)
             {
-                case TestEstimationTestType.NONCONFORMITY_ANALYST_TO_ANALYST_COMP:
+                case TestEstimationTestType.TwoPopulationNonConformity:
                     bodyString.Add(string.Format("{0}", results.EstimatedCountDifference));
                     break;
-                case TestEstimationTestType.PROPORTION_ANALYST_TO_ANALYST_COMP:
+                case TestEstimationTestType.TwoPopulationProportion:
                     bodyString.Add(string.Format("{0}", results.EstimatedRatioDifference));
                     break;
             }
@@ -722,11 +722,11 @@ namespace QI4A
 
                 switch (type)
                 {
-                    case TestEstimationTestType.NONCONFORMITY_ANALYST_TO_ANALYST_COMP:
+                    case TestEstimationTestType.TwoPopulationNonConformity:
                         testCoditionTitle.Add(string.Format("{0}, {1}(은)는 P={2}(으)로 H<span class=\"fs9\">0</span>(귀무가설) {3}, {4}의 모부적합품수는 {5}의 모부적합품수{6}"
                             , characteristicItemName[0], characteristicItemName[1], (string)results.P, reject, characteristicItemName[0], characteristicItemName[1], testCondiction));
                         break;
-                    case TestEstimationTestType.PROPORTION_ANALYST_TO_ANALYST_COMP:
+                    case TestEstimationTestType.TwoPopulationProportion:
                         testCoditionTitle.Add(string.Format("{0}, {1}(은)는 P={2}(으)로 H<span class=\"fs9\">0</span>(귀무가설) {3}, {4}의 모불량률은 {5}의 모불량률{6}"
                             , characteristicItemName[0], characteristicItemName[1], (string)results.P, reject, characteristicItemName[0], characteristicItemName[1], testCondiction));
                         break;
@@ -794,14 +794,14 @@ namespace QI4A
                 {
                     switch (type)
                     {
-                        case TestEstimationTestType.NONCONFORMITY_ANALYST_TO_ANALYST_COMP:
+                        case TestEstimationTestType.TwoPopulationNonConformity:
                             if (int.Parse(numberOfTrials1TextBox.Text) != int.Parse(numberOfTrials2TextBox.Text))
                             {
                                 alertTextBlockState(true, "두 표본의 시행 횟수는 동일해야 합니다.");
                                 return false;
                             }
                             break;
-                        case TestEstimationTestType.PROPORTION_ANALYST_TO_ANALYST_COMP:
+                        case TestEstimationTestType.TwoPopulationProportion:
                             if (double.Parse(hypothesizedDataDifferenceTextBox.Text) <= -1 || double.Parse(hypothesizedDataDifferenceTextBox.Text) >= 1)
                             {
                                 alertTextBlockState(true, "귀무 가설에서의 비율 차이는 -1보다 크고 1보다 작아야 합니다.");

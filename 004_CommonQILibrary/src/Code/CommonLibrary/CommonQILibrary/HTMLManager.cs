@@ -105,6 +105,46 @@ namespace QI4A
         }
 
         #region html table code
+        // 화면들이 부르는 이름(Pascal)으로 아래의 표 생성 메서드를 그대로 연결한다.
+        public static StringBuilder CreateIncludeThTableHTML(IList<String> thead, IList<String> tbody_th, IList<String> tbody_td,
+            String h2 = null, String h3 = null, IList<String> bottom_text = null)
+        {
+            return createIncludeThTableHTML(thead, tbody_th, tbody_td, h2, h3, bottom_text);
+        }
+
+        public static StringBuilder CreateIncludeThTfootTableHTML(IList<String> thead, IList<String> th, IList<String> td,
+           String h2 = null, String h3 = null, IList<String> bottom_text = null)
+        {
+            return createIncludeThTfootTableHTML(thead, th, td, h2, h3, bottom_text);
+        }
+
+        public static StringBuilder CreateUnincludeThTableHTML(IList<String> thead, IList<String> tbody_td,
+            String h2 = null, String h3 = null, IList<String> bottom_text = null)
+        {
+            return createUnincludeThTableHTML(thead, tbody_td, h2, h3, bottom_text);
+        }
+
+        public static StringBuilder CreateResultTextHTML(IList<string> result_text = null)
+        {
+            return createResultTextHTML(result_text);
+        }
+
+        public static string CreateResultsTableHTML(IList<String> result_text, double firstColWidthPercent = 20.0)
+        {
+            return createResultsTableHTML(result_text, firstColWidthPercent);
+        }
+
+        public static string CreateResultsTableHTML(String result_text, double firstColWidthPercent = 20.0)
+        {
+            return createResultsTableHTML(result_text, firstColWidthPercent);
+        }
+
+        public static StringBuilder CreateCovarianceResultTableHTML(IList<String> thead, IList<String> tbody_th,
+                IList<String> resultTableTbody_td, String header0 = "", String header1 = "")
+        {
+            return createCovarianceResultTableHTML(thead, tbody_th, resultTableTbody_td, header0, header1);
+        }
+
         /// <summary>
         /// 왼쪽 th 포함 table tag를 생성한다.
         /// </summary>

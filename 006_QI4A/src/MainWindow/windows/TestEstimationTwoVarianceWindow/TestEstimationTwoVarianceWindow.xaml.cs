@@ -3,7 +3,7 @@ using MahApps.Metro.IconPacks;
 using NLog;
 using QI4A.Classes;
 using QIEngineWrapper.Models;
-using SheetManager;
+using static QI4A.SheetManager;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -144,9 +144,9 @@ namespace QI4A
         {
             listItemContainer.Clear();
             itemListBox.Items.Clear();
-            unvell.ReoGrid.Worksheet worksheet = SheetManager.SheetManager.getCurSheet();
+            unvell.ReoGrid.Worksheet worksheet = SheetManager.getCurSheet();
 
-            if (!SheetManager.SheetManager.setCurrentAllValidContents(worksheet))
+            if (!SheetManager.setCurrentAllValidContents(worksheet))
             {
 
                 log.Debug("현재 시트에 유효한 셀이 없습니다.");
@@ -156,7 +156,7 @@ namespace QI4A
                 return 0;
             }
 
-            foreach (Cell curCell in SheetManager.SheetManager.sheetAllValidCells)
+            foreach (Cell curCell in SheetManager.sheetAllValidCells)
             {
                 var curCol = curCell.Column;
                 bool isExist = false;
@@ -180,7 +180,7 @@ namespace QI4A
                         }
 
                         var item = new ColumnItemForList(curCol,
-                            SheetManager.SheetManager.sheetColumns.Where(z => z.Item1 == curCol).Single().Item2,
+                            SheetManager.sheetColumns.Where(z => z.Item1 == curCol).Single().Item2,
                             filerdCellValue);
 
                         listItemContainer.Add(item);
@@ -325,7 +325,7 @@ namespace QI4A
 
         private void optionsButton_Click(object sender, RoutedEventArgs e)
         {
-            TestEstimationOptionsWindow testEstimationOptionsWindow = new TestEstimationOptionsWindow(this, TestEstimationTestType.TwoPopulationVariance, 0);
+            TestEstimationOptionsWindow testEstimationOptionsWindow = new TestEstimationOptionsWindow(this, TestEstimationTestType.TwoVariance, 0);
 
             testEstimationOptionsWindow.ShowDialog();
 
@@ -357,9 +357,9 @@ namespace QI4A
             List<string> sampleData1 = new List<string>(); List<string> sampleData2 = new List<string>();
             if (inputTypeSelectionComboBox.SelectedIndex == 0)
             {
-                SheetManager.SheetManager.setCurrentAllValidContents(SheetManager.SheetManager.getCurSheet());
-                SheetManager.SheetManager.getColValidDataString(TextboxTool.getColumnIndex(this.listItemContainer, sample1TextBox.Text), ref sampleData1);
-                SheetManager.SheetManager.getColValidDataString(TextboxTool.getColumnIndex(this.listItemContainer, sample2TextBox.Text), ref sampleData2);
+                SheetManager.setCurrentAllValidContents(SheetManager.getCurSheet());
+                SheetManager.getColValidDataString(TextboxTool.getColumnIndex(this.listItemContainer, sample1TextBox.Text), ref sampleData1);
+                SheetManager.getColValidDataString(TextboxTool.getColumnIndex(this.listItemContainer, sample2TextBox.Text), ref sampleData2);
             }
 
             setConfig();
@@ -402,7 +402,7 @@ namespace QI4A
                 {
                     TestEstimation2POPVARIANCESUMMARYInput input = new TestEstimation2POPVARIANCESUMMARYInput
                     {
-                        TestMode = 11, // 2모분산 검정
+                        TestMode = 5, // 2모분산 검정
                         SampleCount = configElement.SampleCount.Value,
                         SampleCount2 = configElement.SampleCount2.Value,
                         SampleStandardDeviation

@@ -13,7 +13,6 @@ using OxyPlot.Wpf;
 using OxyPlot.Series;
 using System.Windows.Media;
 using OxyPlot.Axes;
-using QACommonWrapper;
 using System.Xml.Serialization;
 using Microsoft.Expression.Media;
 using LineSeries = OxyPlot.Wpf.LineSeries;

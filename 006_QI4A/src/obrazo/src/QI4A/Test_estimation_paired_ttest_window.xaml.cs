@@ -36,7 +36,7 @@ namespace QI4A
         // XML 설정 정보를 조합한 리스트 컨테이너.
         public List<SheetManager.ColumnItemForList> listItemContainer { get; private set; } = new List<SheetManager.ColumnItemForList>();
 
-        public PairedTtest configElement { get; set; } = ProjectManager.Config.Obrazo.TestingAndEstimation.PairedTtest;
+        public PairedTtest configElement { get; set; } = ProjectManager.Config.Qda.TestingAndEstimation.PairedTtest;
 
         private string htmlName = string.Empty;
 
@@ -302,7 +302,7 @@ namespace QI4A
 
         private void optionsButton_Click(object sender, RoutedEventArgs e)
         {
-            TestEstimationOptionsWindow _teow = new TestEstimationOptionsWindow(this, TestEstimationTestType.PAIRED_SAMPLE);
+            TestEstimationOptionsWindow _teow = new TestEstimationOptionsWindow(this, TestEstimationTestType.PairedTTest);
             _teow.ShowDialog();
         }
 
@@ -436,7 +436,7 @@ namespace QI4A
                         break;
                 }
             }
-            catch (ObrazoEngineException exception)
+            catch (QdaEngineException exception)
             {
                 log.Error(exception);
                 ResponseManager.popUpErrorUserMessageBox(exception.Message);
@@ -512,25 +512,25 @@ namespace QI4A
                     case 0:
                         if (inputTypeSelectionComboBox.SelectedIndex != 0) continue;
                         rowname.Add(sample1TextBox.Text);
-                        colvalue.Add((string)results.N.Group1);
-                        colvalue.Add((string)results.Mean.Group1);
-                        colvalue.Add((string)results.StandardDeviation.Group1);
-                        colvalue.Add((string)results.SEMean.Group1);
+                        colvalue.Add((string)results.Group1.N);
+                        colvalue.Add((string)results.Group1.Mean);
+                        colvalue.Add((string)results.Group1.StandardDeviation);
+                        colvalue.Add((string)results.Group1.SEMean);
                         break;
                     case 1:
                         if (inputTypeSelectionComboBox.SelectedIndex != 0) continue;
                         rowname.Add(sample2TextBox.Text);
-                        colvalue.Add((string)results.N.Group2);
-                        colvalue.Add((string)results.Mean.Group2);
-                        colvalue.Add((string)results.StandardDeviation.Group2);
-                        colvalue.Add((string)results.SEMean.Group2);
+                        colvalue.Add((string)results.Group2.N);
+                        colvalue.Add((string)results.Group2.Mean);
+                        colvalue.Add((string)results.Group2.StandardDeviation);
+                        colvalue.Add((string)results.Group2.SEMean);
                         break;
                     case 2:
                         rowname.Add("차이");
-                        colvalue.Add((string)results.N.Difference);
-                        colvalue.Add((string)results.Mean.Difference);
-                        colvalue.Add((string)results.StandardDeviation.Difference);
-                        colvalue.Add((string)results.SEMean.Difference);
+                        colvalue.Add((string)results.Difference.N);
+                        colvalue.Add((string)results.Difference.Mean);
+                        colvalue.Add((string)results.Difference.StandardDeviation);
+                        colvalue.Add((string)results.Difference.SEMean);
                         break;
                     default:
                         break;
@@ -557,15 +557,15 @@ namespace QI4A
             {
                 case 1:
                     colname.Add(string.Format("{0}% 신뢰 구간", confidenceT));
-                    colvalue.Add(string.Format("({0}, {1})", results.ConfidenceInterval.Difference.LowerBound, results.ConfidenceInterval.Difference.UpperBound));
+                    colvalue.Add(string.Format("({0}, {1})", results.Difference.ConfidenceInterval.LowerBound, results.Difference.ConfidenceInterval.UpperBound));
                     break;
                 case 2:
                     colname.Add(string.Format("{0}% 신뢰 구간 상한", confidenceT));
-                    colvalue.Add(string.Format("{0}", results.ConfidenceInterval.Difference.UpperBound));
+                    colvalue.Add(string.Format("{0}", results.Difference.ConfidenceInterval.UpperBound));
                     break;
                 case 3:
                     colname.Add(string.Format("{0}% 신뢰 구간 하한", confidenceT));
-                    colvalue.Add(string.Format("{0}", results.ConfidenceInterval.Difference.LowerBound));
+                    colvalue.Add(string.Format("{0}", results.Difference.ConfidenceInterval.LowerBound));
                     break;
             }
 
