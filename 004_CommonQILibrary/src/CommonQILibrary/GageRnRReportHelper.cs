@@ -727,6 +727,105 @@ namespace CommonQILibrary
             htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", table.ToString());
 		}
 
+        public static string GetReportTitle(GageStudyType gageStudyType)
+        {
+            switch (gageStudyType)
+            {
+                case GageStudyType.nonDestructiveXbarAndR:
+                    return "Gage R&R Study - Xbar/R Method";
+                case GageStudyType.destructiveANOVA:
+                    return "Gage R&R Study - Nested ANOVA";
+                default:
+                    return "Gage R&R Study - ANOVA Method";
+            }
+        }
+
+        public static string GenerateReportResult(GageStudyType gageStudyType, object engineOutputContents,
+                                                  IList<IList<OperatorInfo>> operatorInfoList,
+                                                  UserInputColumn userInputColumn,
+                                                  CommonQILibrary.Models.GageRnRStudyOption options)
+        {
+            var gageRnROptions = new GageRnROptions();
+            double value;
+            if (double.TryParse(options?.StudyVariation?.Value, out value)) gageRnROptions.studyVariation = value;
+            if (double.TryParse(options?.RemoveInteraction?.Value, out value)) gageRnROptions.removeInteraction = value;
+            gageRnROptions.tolerance = double.TryParse(options?.Tolerance?.Value, out value) ? value : 0;
+
+            return GetReport(gageStudyType, userInputColumn, operatorInfoList, gageRnROptions,
+                             engineOutputContents as GageRNRAnovaCrossedOutputContents,
+                             engineOutputContents as GageRNRXbarROutputContents,
+                             engineOutputContents as GageRNRAnovaNestedOutputContents);
+        }
+
+        public static string createGageRnRResultANOVAHTML(int numberOfOperators, int numberOfTrials, double tolerance, double studyVariation,
+                                                          double removeInteraction, GageRNRAnovaCrossedOutputContents results)
+        {
+            var html = createGageRnRResultHTML(GageStudyType.nonDestructiveANOVA, numberOfOperators, numberOfTrials, tolerance, studyVariation, results);
+            double p;
+            if (results.TableWithInteraction?.SamplesCrossOperators != null &&
+                double.TryParse(results.TableWithInteraction.SamplesCrossOperators.P, out p))
+            {
+                var text = string.Format("부품*측정자 교호작용의 유의확률(P) {0} {1} {2} 이므로 교호작용 항을 {3}.", p,
+                    p >= removeInteraction ? "≥" : "<", removeInteraction, p >= removeInteraction ? "제거한다" : "포함한다");
+                html = Regex.Replace(html, @"<div id=""next""></div>", HTMLManager.createResultTextHTML(new[] { text }).ToString());
+            }
+            return html;
+        }
+
+        public static string createGageRnRResultXbarRHTML(int numberOfOperators, int numberOfTrials, double tolerance, double studyVariation,
+                                                          double removeInteraction, GageRNRXbarROutputContents results)
+        {
+            return createGageRnRResultHTML(GageStudyType.nonDestructiveXbarAndR, numberOfOperators, numberOfTrials, tolerance, studyVariation, results);
+        }
+
+        public static string createGageRnRNestedANOVAResultHTML(int numberOfOperators, int numberOfTrials, double tolerance, double studyVariation,
+                                                                double removeInteraction, GageRNRAnovaNestedOutputContents results)
+        {
+            return createGageRnRResultHTML(GageStudyType.destructiveANOVA, numberOfOperators, numberOfTrials, tolerance, studyVariation, results);
+        }
+
+        // 요약 보고서: 변동 요인별 표준편차, 연구변동, %연구변동(, %공차), 판정과 결론
+        private static string createGageRnRResultHTML(GageStudyType gageStudyType, int numberOfOperators, int numberOfTrials,
+                                                      double tolerance, double studyVariation, dynamic results)
+        {
+            var htmlTXT = Regex.Replace(HTMLManager.GetHtmlForResultTable(), @"@{title}", GetReportTitle(gageStudyType));
+            var total = Convert.ToDouble((string)results.GageRNR.TotalVariation.StandardDeviation);
+
+            var header = new List<string> { "변동 요인", "표준편차 (SD)", string.Format("연구변동 ({0} x SD)", studyVariation), "%연구변동" };
+            if (tolerance != 0) header.Add("%공차");
+            var sourceCol = new List<string>();
+            var detailCol = new List<string>();
+            var sources = new[]
+            {
+                Tuple.Create("Total Gage R&R", (dynamic)results.GageRNR.TotalGageRNR),
+                Tuple.Create("  반복성", (dynamic)results.GageRNR.Repeatability),
+                Tuple.Create("  재현성", (dynamic)results.GageRNR.Reproducibility),
+                Tuple.Create("부품간 변동", (dynamic)results.GageRNR.PartToPart),
+                Tuple.Create("총 변동", (dynamic)results.GageRNR.TotalVariation)
+            };
+            foreach (var source in sources)
+            {
+                var sd = Convert.ToDouble((string)source.Item2.StandardDeviation);
+                sourceCol.Add(source.Item1);
+                detailCol.Add(sd.ToString("F5"));
+                detailCol.Add((sd * studyVariation).ToString("F5"));
+                detailCol.Add((sd / total * 100).ToString("F2"));
+                if (tolerance != 0) detailCol.Add((sd * studyVariation / tolerance * 100).ToString("F2"));
+            }
+
+            double gageRnR = getGageRnRValue(results, 0);
+            int ndc = QdaFormulas.CalculateNdcValue(1.41 * (Convert.ToDouble((string)results.GageRNR.PartToPart.StandardDeviation) /
+                                                            Convert.ToDouble((string)results.GageRNR.TotalGageRNR.StandardDeviation)));
+            var info = new List<string> { string.Format("측정자 수: {0}, 측정 횟수: {1}, 구별 범주 수(ndc): {2}", numberOfOperators, numberOfTrials, ndc) };
+            var table = HTMLManager.createIncludeThTableHTML(header, sourceCol, detailCol, "Gage R&R", null, info);
+            htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", table.ToString());
+
+            string judgement = gageRnR < 10 ? "적합" : gageRnR < 30 ? "조건부 적합" : "부적합";
+            var conclusion = string.Format("측정 항목의 R&R(반복성/재현성)은 총 변동 대비 {0}% 으로 {1}.", gageRnR, judgement);
+            htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", HTMLManager.createResultsTableHTML(conclusion));
+            return htmlTXT;
+        }
+
         public static IList<OperatorInfo> createOperatorInfo(IList<string> partNumberData, IList<string> operatorsData, IList<string> measurementData)
         {
             var operatorInfoList = new List<OperatorInfo>();

@@ -1,4 +1,3 @@
-using MsaCore;
 using NLog;
 using System;
 using System.Collections.Generic;
@@ -29,7 +28,7 @@ namespace QI4A
 
         private void initValues(SettingPage.Data data)
         {
-            this.msaWizardType = MsaWizardType.Attribute;
+            this.msaWizardType = MsaWizardType.AttributeStandardKnownVariableStandardUnknown;
 
             settingPartNumbers = data.partNumbers;
             settingOperators = data.operators;
@@ -266,13 +265,13 @@ namespace QI4A
         private void knownVariableStandardCheckBox_Checked(object sender, RoutedEventArgs e)
         {
             this.upperSpeclowerSpecStackPanel.Visibility = Visibility.Visible;
-            this.msaWizardType = MsaWizardType.AttributeVariableStandard;
+            this.msaWizardType = MsaWizardType.AttributeStandardKnownVariableStandardKnown;
         }
 
         private void knownVariableStandardCheckBox_Unchecked(object sender, RoutedEventArgs e)
         {
             this.upperSpeclowerSpecStackPanel.Visibility = Visibility.Collapsed;
-            this.msaWizardType = MsaWizardType.Attribute;
+            this.msaWizardType = MsaWizardType.AttributeStandardKnownVariableStandardUnknown;
         }
     }
 }

@@ -22,7 +22,6 @@ using MathNet.Numerics.Distributions;
 
 using CommonQILibrary;
 
-using QIEngineWrapper.ServerRequestParam;
 
 using QIEngineWrapper.Models;
 using MathNet.Numerics.LinearAlgebra;
@@ -50,7 +49,7 @@ namespace QI4A
                 dynamic outputContents = attributeRNRKnownResults != null?attributeRNRKnownResults:(object)attributeRNRKnownSignalResults;
                 switch (type)
                 {
-                    case AttributeAnalysisResultType.Normal:
+                    case AttributeAnalysisResultType.effectiveness:
                         {
                             measureSystemTrHTML.AppendLine(string.Format(@" <th rowspan=""{0}"">", this.prevPageData.operators.Count())).
                                 AppendLine(@"      <span class=""mea_titl3"">효과성</span>").
@@ -59,7 +58,7 @@ namespace QI4A
                                 AppendLine(@"  </th>");
                         }
                         break;
-                    case AttributeAnalysisResultType.Kappa:
+                    case AttributeAnalysisResultType.standardKappa:
                         {
                             measureSystemTrHTML.AppendLine(string.Format(@" <th rowspan=""{0}"">", this.prevPageData.operators.Count())).
                                 AppendLine(@"      <span class=""mea_titl3"">기준 대비 Kappa</span>").
@@ -68,7 +67,7 @@ namespace QI4A
                                 AppendLine(@"  </th>");
                         }
                         break;
-                    case AttributeAnalysisResultType.AlphaError:
+                    case AttributeAnalysisResultType.alphaError:
                         {
                             measureSystemTrHTML.AppendLine(string.Format(@" <th rowspan=""{0}"">", this.prevPageData.operators.Count())).
                                  AppendLine(@"      <span class=""mea_titl3"">α 오류</span>").
@@ -78,7 +77,7 @@ namespace QI4A
                                  AppendLine(@"  </th>");
                         }
                         break;
-                    case AttributeAnalysisResultType.BetaError:
+                    case AttributeAnalysisResultType.betaError:
                         {
                             measureSystemTrHTML.AppendLine(string.Format(@" <th rowspan=""{0}"">", this.prevPageData.operators.Count())).
                                  AppendLine(@"      <span class=""mea_titl3"">β 오류</span>").
@@ -89,7 +88,7 @@ namespace QI4A
                         }
                         break;
                 }
-                if (type == AttributeAnalysisResultType.SignalDetection)
+                if (type == AttributeAnalysisResultType.signalDetection)
                 {
                     resultTrHTML.AppendLine("<tr>")
                         .AppendLine(" <th colspan=\"2\">")
@@ -129,7 +128,7 @@ namespace QI4A
                     }
                     resultTrHTML.AppendLine(" </td>").AppendLine("</tr>");
                 }
-                else if (type >= AttributeAnalysisResultType.Normal && type <= AttributeAnalysisResultType.BetaError)
+                else if (type >= AttributeAnalysisResultType.effectiveness && type <= AttributeAnalysisResultType.betaError)
                 {
                     dynamic totalCount = Convert.ToInt32(outputContents.Accuracy.Total.N) * Convert.ToInt32(outputContents.Accuracy.Total.r);
                     dynamic responseCombinations = outputContents.EachAppraiserVsStandard.KappaStatistics.Cohen.AppraiserResponseCombinations;
@@ -137,7 +136,7 @@ namespace QI4A
                     {
                         switch (type)
                         {
-                            case AttributeAnalysisResultType.Normal:
+                            case AttributeAnalysisResultType.effectiveness:
                                 {
                                     formulaTrHTML.
                                         Append(
@@ -155,7 +154,7 @@ namespace QI4A
                                         );
                                 }
                                 break;
-                            case AttributeAnalysisResultType.Kappa:
+                            case AttributeAnalysisResultType.standardKappa:
                                 {
                                     formulaTrHTML.Append(
                                         string.Format(
@@ -187,7 +186,7 @@ namespace QI4A
                                     );
                                 }
                                 break;
-                            case AttributeAnalysisResultType.AlphaError:
+                            case AttributeAnalysisResultType.alphaError:
                                 formulaTrHTML.Append(
                                         string.Format(
                                             @"  \begin{{align}} \frac{{측정자{0}이\ 양품을\ 불량품으로\ 측정한\ 수}}{{nq \times r}} & = \frac{{{1}}}{{{2} \times {3}}} \times 100 = {4}(\%) \end{{align}}",
@@ -202,7 +201,7 @@ namespace QI4A
                                         )
                                     );
                                 break;
-                            case AttributeAnalysisResultType.BetaError:
+                            case AttributeAnalysisResultType.betaError:
                                 formulaTrHTML.Append(
                                         string.Format(
                                             @"  \begin{{align}} \frac{{측정자{0}이\ 불량품을\ 양품으로\ 측정한\ 수}}{{np \times r}} & = \frac{{{1}}}{{{2} \times {3}}} \times 100 = {4}(\%) \end{{align}}",
@@ -253,7 +252,7 @@ namespace QI4A
             }
             catch(Exception ex)
             {
-                this.log.Error(ex);
+                log.Error(ex);
                 return null;
             }
             return resultTrHTML;

@@ -22,7 +22,7 @@ namespace QI4A
         private int settingOperators = 0;
         private int settingRepeat = 0;
 
-        private MsaWizardType msaWizardType = MsaWizardType.Measurement;
+        private MsaWizardType msaWizardType = MsaWizardType.MeasurementRepeat;
 
         public class RowData
         {
@@ -49,7 +49,7 @@ namespace QI4A
             public string tolerance;
         }
 
-        public MeasurementInputPage(SettingPage.Data data, MsaWizardType type = MsaWizardType.Measurement)
+        public MeasurementInputPage(SettingPage.Data data, MsaWizardType type = MsaWizardType.MeasurementRepeat)
         {
             InitializeComponent();
 
@@ -101,11 +101,11 @@ namespace QI4A
                 column.Width = new DataGridLength(1, DataGridLengthUnitType.Star);
             }
 
-            if (msaWizardType == MsaWizardType.Measurement)
+            if (msaWizardType == MsaWizardType.MeasurementRepeat)
             {
                 Title = "4단계 : (계량형 비파괴 검사) 일반 정보 입력";
             }
-            else if (msaWizardType == MsaWizardType.DestructiveMeasurement)
+            else if (msaWizardType == MsaWizardType.MeasurementNoRepeat)
             {
                 Title = "4단계 : (계량형 파괴 검사) 일반 정보 입력";
                 label9.Visibility = Visibility.Collapsed;
@@ -206,7 +206,7 @@ namespace QI4A
                 }
             }
 
-            List<TextBox> items = MsaManager.FindVisualChildren<TextBox>(dataInputGrid2);
+            IEnumerable<TextBox> items = MsaManager.FindVisualChildren<TextBox>(dataInputGrid2);
             foreach (var item in items)
             {
                 if (string.IsNullOrWhiteSpace(item.Text) == true)

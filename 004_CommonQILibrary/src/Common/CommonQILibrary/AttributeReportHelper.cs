@@ -10,6 +10,89 @@ namespace CommonQILibrary
 
         private static readonly NLog.Logger log = NLog.LogManager.GetCurrentClassLogger();
 
+        /// <summary>
+        /// 측정값 목록(측정자 순서로 이어진 열들)의 각 값에 해당하는 측정자 이름을 채운다.
+        /// </summary>
+        public static void getAppraisersString(int count, IList<string> operators, ref List<string> appraisers)
+        {
+            for (int i = 0; i < count; i++)
+            {
+                appraisers.Add(operators[i * operators.Count / count]);
+            }
+        }
+
+        /// <summary>
+        /// 기준 값을 아는 계수형 일치성 분석 결과표 (측정자 내, 측정자별 기준 대비, 측정자 간, 전체 기준 대비)
+        /// </summary>
+        public static string createAttributeAgreementAnalysisKnownResultTable(string title, int appraiserNumber,
+            QIEngineWrapper.Models.AttributeRNRKnownOutputContents attributeRNRKnownResults = null,
+            QIEngineWrapper.Models.AttributeRNRKnownSignalOutputContents attributeRNRKnownSignalResults = null)
+        {
+            dynamic results = (object)attributeRNRKnownResults ?? attributeRNRKnownSignalResults;
+            string html = System.Text.RegularExpressions.Regex.Replace(QI4A.HTMLManager.GetHtmlForResultTable(), "@{title}",
+                title ?? "계수형 측정시스템 분석 - 일치성 분석");
+            IList<String> agreementHeader = new List<String> { "측정자", "검사 수", "일치 수", "일치율(%)", "95% 신뢰구간" };
+
+            var sections = new[]
+            {
+                Tuple.Create("측정자 내 일치성", (dynamic)results.WithinAppraisers.ResponseAgreement.Appraisers),
+                Tuple.Create("측정자별 기준 대비 일치성", (dynamic)results.EachAppraiserVsStandard.ResponseAgreement.Appraisers)
+            };
+            foreach (var section in sections)
+            {
+                var th = new List<String>();
+                var td = new List<String>();
+                for (int i = 0; i < appraiserNumber && i < section.Item2.Count; i++)
+                {
+                    dynamic appraiser = section.Item2[i];
+                    th.Add((String)appraiser.Name);
+                    td.Add((String)appraiser.Inspected);
+                    td.Add((String)appraiser.Matched);
+                    td.Add((String)appraiser.Percent);
+                    td.Add(String.Format("({0}, {1})", appraiser.CILB, appraiser.CIUB));
+                }
+                html = replaceNext(html, QI4A.HTMLManager.createIncludeThTableHTML(agreementHeader, th, td, section.Item1).ToString());
+            }
+
+            var disagreementTh = new List<String>();
+            var disagreementTd = new List<String>();
+            for (int i = 0; i < appraiserNumber && i < results.EachAppraiserVsStandard.ResponseAgreement.Appraisers.Count; i++)
+            {
+                dynamic appraiser = results.EachAppraiserVsStandard.ResponseAgreement.Appraisers[i];
+                disagreementTh.Add((String)appraiser.Name);
+                disagreementTd.Add((String)appraiser.FalsePositive);
+                disagreementTd.Add((String)appraiser.FalseNegative);
+                disagreementTd.Add((String)appraiser.Mixed);
+            }
+            html = replaceNext(html, QI4A.HTMLManager.createIncludeThTableHTML(new List<String> { "측정자", "양품을 불량으로", "불량을 양품으로", "혼합" },
+                disagreementTh, disagreementTd, "측정자별 기준 대비 불일치").ToString());
+
+            var totalSections = new[]
+            {
+                Tuple.Create("측정자 간 일치성", (dynamic)results.BetweenAppraisers.ResponseAgreement),
+                Tuple.Create("전체 측정자 기준 대비 일치성", (dynamic)results.AllAppraisersVsStandard.ResponseAgreement)
+            };
+            foreach (var section in totalSections)
+            {
+                var td = new List<String> { (String)section.Item2.Inspected, (String)section.Item2.Matched, (String)section.Item2.Percent,
+                    String.Format("({0}, {1})", section.Item2.CILB, section.Item2.CIUB) };
+                html = replaceNext(html, QI4A.HTMLManager.createUnincludeThTableHTML(agreementHeader.Skip(1).ToList(), td, section.Item1).ToString());
+            }
+
+            string conclusion = getConclusionString(attributeRNRKnownResults, attributeRNRKnownSignalResults);
+            if (conclusion != null)
+            {
+                html = replaceNext(html, QI4A.HTMLManager.createResultsTableHTML(conclusion));
+            }
+            return html;
+        }
+
+        private static string replaceNext(string html, string part)
+        {
+            int index = html.IndexOf("<div id=\"next\"></div>");
+            return index < 0 ? html : html.Substring(0, index) + part + html.Substring(index + "<div id=\"next\"></div>".Length);
+        }
+
         public static String getConclusionString(QIEngineWrapper.Models.AttributeRNRKnownOutputContents attributeRNRKnownResults = null
             , QIEngineWrapper.Models.AttributeRNRKnownSignalOutputContents attributeRNRKnownSignalResults = null)
         {

@@ -4,7 +4,7 @@ using System.Windows.Controls;
 using System.Windows.Media;
 using System.Windows.Threading;
 
-namespace OBVETRA
+namespace QI4A
 {
     /// <summary>
     /// MeasurementTypePage.xaml에 대한 상호 작용 논리
@@ -64,10 +64,10 @@ namespace OBVETRA
             switch (this.selectedType)
             {
                 case SelectedType.Repeat:
-                    MsaManager.navigationService.Navigate(new SettingPage(MsaWizardType.MeasurementGRR));
+                    MsaManager.navigationService.Navigate(new SettingPage(MsaWizardType.MeasurementRepeat));
                     break;
                 case SelectedType.NoRepeat:
-                    MsaManager.navigationService.Navigate(new SettingPage(MsaWizardType.MeasurementNOREP));
+                    MsaManager.navigationService.Navigate(new SettingPage(MsaWizardType.MeasurementNoRepeat));
                     break;
                 default:
                     log.Error("타입이 선택되지 않았습니다.");

@@ -3,7 +3,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 
-namespace OBVETRA
+namespace QI4A
 {
     /// <summary>
     /// MsaHomePage.xaml에 대한 상호 작용 논리
@@ -62,7 +62,7 @@ namespace OBVETRA
                     MsaManager.navigationService.Navigate(new MeasurementTypePage());
                     break;
                 case SelectedType.Appraisal:
-                    MsaManager.navigationService.Navigate(new SettingPage(MsaWizardType.Appraisal));
+                    MsaManager.navigationService.Navigate(new SettingPage(MsaWizardType.AttributeStandardKnownVariableStandardUnknown));
                     break;
                 default:
                     log.Error("타입이 선택되지 않았습니다.");

@@ -1,6 +1,5 @@
 using CommonQILibrary;
 using NLog;
-using QDA.License;
 using QIEngineWrapper;
 using QIEngineWrapper.Models;
 using System;
@@ -65,12 +64,12 @@ namespace QI4A
             switch (msaWizardType)
             {
                 // 1) 기준 값을 모를 때
-                case MsaWizardType.ATTRIBUTE_NOT_KNOWN:
+                case MsaWizardType.AttributeStandardKnownVariableStandardUnknown:
                     this.Title = "4단계 : (계수형 - 계량형 기준 값 모를 때) 측정값 입력";
                     columnCount = prevPageData.operators.Count() * prevPageData.repeat + 2;
                     break;
                 // 2) 기준 값을 알 때
-                case MsaWizardType.ATTRIBUTE_KNOWN:
+                case MsaWizardType.AttributeStandardKnownVariableStandardKnown:
                     this.Title = "4단계 : (계수형 - 계량형 기준 값 알 때) 측정값 입력";
                     columnCount = prevPageData.operators.Count() * prevPageData.repeat + 3;
                     break;
@@ -115,14 +114,14 @@ namespace QI4A
                     sheet[0, 0] = "측정자";
                     switch (msaWizardType)
                     {
-                        case MsaWizardType.ATTRIBUTE_NOT_KNOWN:
+                        case MsaWizardType.AttributeStandardKnownVariableStandardUnknown:
                             sheet.MergeRange("A0:B0");
                             for (int j = 2; j < columnCount; j++)
                             {
                                 sheet[0, j] = appQueue.Dequeue();
                             }
                             break;
-                        case MsaWizardType.ATTRIBUTE_KNOWN:
+                        case MsaWizardType.AttributeStandardKnownVariableStandardKnown:
                             sheet.MergeRange("A0:C0");
                             for (int j = 3; j < columnCount; j++)
                             {
@@ -137,14 +136,14 @@ namespace QI4A
                     sheet[1, 0] = "부품";
                     switch (msaWizardType)
                     {
-                        case MsaWizardType.ATTRIBUTE_NOT_KNOWN:
+                        case MsaWizardType.AttributeStandardKnownVariableStandardUnknown:
                             sheet[1, 1] = "기준 값";
                             for (int j = 2; j < columnCount; j++)
                             {
                                 sheet[1, j] = repeatQueue.Dequeue();
                             }
                             break;
-                        case MsaWizardType.ATTRIBUTE_KNOWN:
+                        case MsaWizardType.AttributeStandardKnownVariableStandardKnown:
                             sheet[1, 1] = "기준 값";
                             sheet[1, 2] = "계량형 기준 값";
 
@@ -184,7 +183,7 @@ namespace QI4A
 
             switch (msaWizardType)
             {
-                case MsaWizardType.ATTRIBUTE_NOT_KNOWN:
+                case MsaWizardType.AttributeStandardKnownVariableStandardUnknown:
                     for (int i = 2; i < columnCount; i++)
                     {
                         cols.Add(i);
@@ -244,7 +243,7 @@ namespace QI4A
                     }
 
                     break;
-                case MsaWizardType.ATTRIBUTE_KNOWN:
+                case MsaWizardType.AttributeStandardKnownVariableStandardKnown:
                     for (int i = 3; i < columnCount; i++)
                     {
                         cols.Add(i);
@@ -327,7 +326,7 @@ namespace QI4A
             {
                 switch (msaWizardType)
                 {
-                    case MsaWizardType.ATTRIBUTE_NOT_KNOWN:
+                    case MsaWizardType.AttributeStandardKnownVariableStandardUnknown:
 
                         var input = new AttributeRNRKnownInput()
                         {
@@ -360,7 +359,7 @@ namespace QI4A
                         File.WriteAllText(fileName, resultHtml);
 
                         string resultHtmlFileName = string.Empty;
-                        string resultHtmlString = createAttributeAgreementAnalysisResultHTML(MsaWizardType.ATTRIBUTE_NOT_KNOWN, out resultHtmlFileName, result.Contents, null);
+                        string resultHtmlString = createAttributeAgreementAnalysisResultHTML(MsaWizardType.AttributeStandardKnownVariableStandardUnknown, out resultHtmlFileName, result.Contents, null);
 
                         var resultHtmlFilePath = ProjectManager.GetReportFileName(functionType, id, resultHtmlFileName);
                         File.WriteAllText(resultHtmlFilePath, resultHtmlString);
@@ -375,7 +374,7 @@ namespace QI4A
 
                         mainWindow.EngineResultAdd(engineResult, null);
                         break;
-                    case MsaWizardType.ATTRIBUTE_KNOWN:
+                    case MsaWizardType.AttributeStandardKnownVariableStandardKnown:
 
                         var input2 = new AttributeRNRKnownSignalInput()
                         {
@@ -409,7 +408,7 @@ namespace QI4A
                         File.WriteAllText(fileName2, resultHtml2);
 
                         string resultHtmlFileName2 = string.Empty;
-                        string resultHtmlString2 = createAttributeAgreementAnalysisResultHTML(MsaWizardType.ATTRIBUTE_KNOWN, out resultHtmlFileName2, null, result2.Contents);
+                        string resultHtmlString2 = createAttributeAgreementAnalysisResultHTML(MsaWizardType.AttributeStandardKnownVariableStandardKnown, out resultHtmlFileName2, null, result2.Contents);
 
                         var resultHtmlFilePath2 = ProjectManager.GetReportFileName(functionType2, id2, resultHtmlFileName2);
                         File.WriteAllText(resultHtmlFilePath2, resultHtmlString2);

@@ -1,6 +1,4 @@
-using CommonQILibrary.MessageBoxExpand;
 using NLog;
-using QI4A.Utils;
 using QIEngineWrapper.Models;
 using System;
 using System.Collections.Generic;

@@ -35,15 +35,15 @@ namespace QI4A {
             dynamic results;
 
             switch (gageRnRStudyChartParams.gageStudyType) {
-                case GageStudyType.AnovaCrossed:
+                case GageStudyType.nonDestructiveANOVA:
                     results = gageRnRStudyChartParams.gageRnrAnovaCrossedResults;
                     break;
 
-                case GageStudyType.XbarR:
+                case GageStudyType.nonDestructiveXbarAndR:
                     results = gageRnRStudyChartParams.gageRnrXbarRResults;
                     break;
 
-                case GageStudyType.AnovaNested:
+                case GageStudyType.destructiveANOVA:
                     results = gageRnRStudyChartParams.gageRnrAnovaNestedResults;
                     break;
 
@@ -53,18 +53,18 @@ namespace QI4A {
                     break;
             }
 
-            ChartManager.initPlot(upperLeftPlot, initAxes: true);
-            ChartManager.initPlot(upperRightPlot, initAxes: true);
-            ChartManager.initPlot(leftPlot, initAxes: true);
-            ChartManager.initPlot(rightPlot, initAxes: true);
-            ChartManager.initPlot(lowerLeftPlot, initAxes: true);
-            ChartManager.initPlot(lowerRightPlot, initAxes: true);
+            ChartManager.initPlot(upperLeftPlot);
+            ChartManager.initPlot(upperRightPlot);
+            ChartManager.initPlot(leftPlot);
+            ChartManager.initPlot(rightPlot);
+            ChartManager.initPlot(lowerLeftPlot);
+            ChartManager.initPlot(lowerRightPlot);
 
             InitUiElements(GageStudyType, gageRnRStudyChartParams.userInputColumn);
 
             setUpperLeftPlotDesign(results);
 
-            if (GageStudyType != GageStudyType.AnovaNested) {
+            if (GageStudyType != GageStudyType.destructiveANOVA) {
                 setUpperRightPlotDesign(gageRnRStudyChartParams.userInputColumn,
                 gageRnRStudyChartParams.inputs);
             } else {
@@ -81,7 +81,7 @@ namespace QI4A {
             setLowerLeftPlotDesign(gageRnRStudyChartParams.userInputColumn,
                 gageRnRStudyChartParams.inputs);
 
-            if (GageStudyType != GageStudyType.AnovaNested) {
+            if (GageStudyType != GageStudyType.destructiveANOVA) {
                 setLowerRightPlotDesign(gageRnRStudyChartParams.userInputColumn,
                 gageRnRStudyChartParams.inputs);
             }
@@ -183,7 +183,7 @@ namespace QI4A {
                 series,
                 valueAxis,
                 categoryAxis,
-                title: "Components of Variation");
+                chartTitle: "Components of Variation");
 
             plot.Subtitle = String.Empty;
             plot.DefaultFontSize = 12;
@@ -260,8 +260,7 @@ namespace QI4A {
                 valueAxis,
                 categoryAxis,
                 xy,
-                showLegend: true,
-                title: userInputColumn.measurementData + " by " + userInputColumn.partNumbers);
+                chartTitle: userInputColumn.measurementData + " by " + userInputColumn.partNumbers);
 
             plot.TitleFontSize = 18;
             plot.Subtitle = String.Empty;
@@ -348,8 +347,7 @@ namespace QI4A {
                 valueAxis,
                 categoryAxis,
                 xy,
-                showLegend: true,
-                title: userInputColumn.measurementData + " by " + userInputColumn.partNumbers);
+                chartTitle: userInputColumn.measurementData + " by " + userInputColumn.partNumbers);
 
             plot.TitleFontSize = 18;
             plot.Subtitle = String.Empty;
@@ -442,7 +440,7 @@ namespace QI4A {
 
             var chartXY = new ChartXY(minX, maxX, minY, maxY);
 
-            ChartManager.setIndigoLineStyle(plot, series, valueAxis, categoryAxis, chartXY, title: "LINE CHART");
+            ChartManager.setIndigoLineStyle(plot, series, valueAxis, categoryAxis, chartXY, chartTitle: "LINE CHART");
 
             var lineSeriesListHorizontalLine = new List<LineSeries>();
 
@@ -633,7 +631,7 @@ namespace QI4A {
                 valueAxis,
                 categoryAxis,
                 chartXY,
-                title: userInputColumn.measurementData + " By " + userInputColumn.operators);
+                chartTitle: userInputColumn.measurementData + " By " + userInputColumn.operators);
 
             plot.TitleFontSize = 18;
             plot.DefaultFontSize = 12;
@@ -732,7 +730,7 @@ namespace QI4A {
 
             var chartXY = new ChartXY(minX, maxX, minY, maxY);
 
-            ChartManager.setIndigoLineStyle(plot, series, valueAxis, categoryAxis, chartXY, title: "LINE CHART");
+            ChartManager.setIndigoLineStyle(plot, series, valueAxis, categoryAxis, chartXY, chartTitle: "LINE CHART");
 
             var lineSeriesListHorizontalLine = new List<LineSeries>();
 
@@ -887,7 +885,7 @@ namespace QI4A {
 
             var chartXY = new ChartXY(minX, maxX, minY, maxY);
 
-            ChartManager.setIndigoLineStyle(plot, series, valueAxis, categoryAxis, chartXY, title: "교호작용 " + userInputColumn.partNumbers + " * " + userInputColumn.operators);
+            ChartManager.setIndigoLineStyle(plot, series, valueAxis, categoryAxis, chartXY, chartTitle: "교호작용 " + userInputColumn.partNumbers + " * " + userInputColumn.operators);
 
             plot.TitleFontSize = 18;
             plot.Subtitle = String.Empty;

@@ -1,6 +1,5 @@
 using CommonQILibrary;
 using CommonQILibrary.Models;
-using CommonQILibrary.MsaUtil;
 using Newtonsoft.Json;
 using NLog;
 using QIEngineWrapper.Models;
@@ -86,7 +85,7 @@ namespace QI4A
 
             switch (msaWizardType)
             {
-                case MsaWizardType.VariableNonDestructive:
+                case MsaWizardType.MeasurementRepeat:
                     if (gageRnRStudyRadioButton1.IsChecked == true)
                     {
                         options = ProjectManager.Config.Qda.GageStudy.GageRnRStudy.GageRnRStudyXbarAndROption;
@@ -96,7 +95,7 @@ namespace QI4A
                         options = ProjectManager.Config.Qda.GageStudy.GageRnRStudy.GageRnRStudyAnovaOption;
                     }
                     break;
-                case MsaWizardType.VariableDestructive:
+                case MsaWizardType.MeasurementNoRepeat:
                     options = ProjectManager.Config.Qda.GageStudy.GageRnRStudy.GageRnRStudyNestedAnovaOption;
                     break;
             }
@@ -106,12 +105,12 @@ namespace QI4A
         {
             switch (msaWizardType)
             {
-                case MsaWizardType.VariableNonDestructive:
+                case MsaWizardType.MeasurementRepeat:
                     {
                         this.Title = "5단계 : (계량형 비파괴 검사) 측정값 입력";
                     }
                     break;
-                case MsaWizardType.VariableDestructive:
+                case MsaWizardType.MeasurementNoRepeat:
                     {
                         this.Title = "5단계 : (계량형 파괴 검사) 측정값 입력";
                         repeatOption1.Visibility = Visibility.Collapsed;
@@ -246,7 +245,7 @@ namespace QI4A
             {
                 switch (msaWizardType)
                 {
-                    case MsaWizardType.VariableNonDestructive:
+                    case MsaWizardType.MeasurementRepeat:
                         {
                             if (gageRnRStudyRadioButton1.IsChecked == true) // Xbar and R
                             {
@@ -269,18 +268,18 @@ namespace QI4A
                                 var id = ProjectManager.GetNewId();
                                 var engineFunctionType = EngineFunctionType.MsaProcessStudy;
 
-                                string html1 = GageRnRReportHelper.createGageRnRResultXbarRHTML(prevPageData.partNumbers.Count, prevPageData.repeat, tolerance
+                                string html1 = GageRnRReportHelper.createGageRnRResultXbarRHTML(prevPageData.operators.Count, prevPageData.repeat, tolerance
                                     , studyVariation, removeInteraction, response.Contents);
                                 var path1 = ProjectManager.GetReportFileName(engineFunctionType, id, HTMLManager.REPORT_FILE_RESULT);
 
                                 System.IO.File.WriteAllText(path1, html1);
 
-                                string html2 = GageRnRReportHelper.GenerateReportResult(GageStudyType.GageRnRXbarRResult, response.Contents, inputs, userInputColumn, options);
+                                string html2 = GageRnRReportHelper.GenerateReportResult(GageStudyType.nonDestructiveXbarAndR, response.Contents, inputs, userInputColumn, options);
                                 var path2 = ProjectManager.GetReportFileName(engineFunctionType, id, HTMLManager.REPORT_FILE_GAGE_RESULT);
 
                                 System.IO.File.WriteAllText(path2, html2);
 
-                                var chartParams = new GageRnRStudyChartParams(GageStudyType.GageRnRXbarRResult, userInputColumn, inputs, options, null, response.Contents, null);
+                                var chartParams = new GageRnRStudyChartParams(GageStudyType.nonDestructiveXbarAndR, userInputColumn, inputs, options, null, response.Contents, null);
 
                                 var chartWindow = new GageRnRStudyChartWindow(chartParams);
 
@@ -318,18 +317,18 @@ namespace QI4A
                                 var id = ProjectManager.GetNewId();
                                 var engineFunctionType = EngineFunctionType.MsaProcessStudy;
 
-                                string html1 = GageRnRReportHelper.createGageRnRResultANOVAHTML(prevPageData.partNumbers.Count, prevPageData.repeat, tolerance, studyVariation
+                                string html1 = GageRnRReportHelper.createGageRnRResultANOVAHTML(prevPageData.operators.Count, prevPageData.repeat, tolerance, studyVariation
                                     , removeInteraction, response.Contents);
                                 var path1 = ProjectManager.GetReportFileName(engineFunctionType, id, HTMLManager.REPORT_FILE_RESULT);
 
                                 System.IO.File.WriteAllText(path1, html1);
 
-                                String html2 = GageRnRReportHelper.GenerateReportResult(GageStudyType.GageRnRCrossedANOVAResult, response.Contents, inputs, userInputColumn, options);
+                                String html2 = GageRnRReportHelper.GenerateReportResult(GageStudyType.nonDestructiveANOVA, response.Contents, inputs, userInputColumn, options);
                                 var path2 = ProjectManager.GetReportFileName(engineFunctionType, id, HTMLManager.REPORT_FILE_GAGE_RESULT);
 
                                 System.IO.File.WriteAllText(path2, html2);
 
-                                var chartParams = new GageRnRStudyChartParams(GageStudyType.GageRnRCrossedANOVAResult, userInputColumn, inputs, options, response.Contents, null, null);
+                                var chartParams = new GageRnRStudyChartParams(GageStudyType.nonDestructiveANOVA, userInputColumn, inputs, options, response.Contents, null, null);
 
                                 var chartWindow = new GageRnRStudyChartWindow(chartParams);
 
@@ -349,7 +348,7 @@ namespace QI4A
                             break;
                         }
 
-                    case MsaWizardType.VariableDestructive:
+                    case MsaWizardType.MeasurementNoRepeat:
                         {
                             var request = new QIEngineWrapper.Models.GageRNRAnovaNestedInput
                             {
@@ -370,18 +369,18 @@ namespace QI4A
                             var id = ProjectManager.GetNewId();
                             var engineFunctionType = EngineFunctionType.MsaProcessStudy;
 
-                            string html1 = GageRnRReportHelper.createGageRnRNestedANOVAResultHTML(prevPageData.partNumbers.Count, prevPageData.repeat, tolerance
+                            string html1 = GageRnRReportHelper.createGageRnRNestedANOVAResultHTML(prevPageData.operators.Count, prevPageData.repeat, tolerance
                                 , studyVariation, removeInteraction, response.Contents);
                             var path1 = ProjectManager.GetReportFileName(engineFunctionType, id, HTMLManager.REPORT_FILE_RESULT);
 
                             System.IO.File.WriteAllText(path1, html1);
 
-                            string html2 = GageRnRReportHelper.GenerateReportResult(GageStudyType.GageRnRNestedANOVAResult, response.Contents, inputs, userInputColumn, options);
+                            string html2 = GageRnRReportHelper.GenerateReportResult(GageStudyType.destructiveANOVA, response.Contents, inputs, userInputColumn, options);
                             var path2 = ProjectManager.GetReportFileName(engineFunctionType, id, HTMLManager.REPORT_FILE_GAGE_RESULT);
 
                             System.IO.File.WriteAllText(path2, html2);
 
-                            var chartParams = new GageRnRStudyChartParams(GageStudyType.GageRnRNestedANOVAResult, userInputColumn, inputs, options, null, null, response.Contents);
+                            var chartParams = new GageRnRStudyChartParams(GageStudyType.destructiveANOVA, userInputColumn, inputs, options, null, null, response.Contents);
 
                             var chartWindow = new GageRnRStudyChartWindow(chartParams);
 

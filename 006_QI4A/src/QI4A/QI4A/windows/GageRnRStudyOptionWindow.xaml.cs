@@ -1,4 +1,3 @@
-using CommonQILibrary.Configuration;
 using CommonQILibrary.Models;
 using System;
 using System.ComponentModel;
@@ -56,14 +55,14 @@ namespace QI4A
         {
             switch (type)
             {
-                case GageStudyType.TraditionalGaugeAverageAndRange:
+                case GageStudyType.nonDestructiveANOVA:
                     titleTextBlock.Text = "측정시스템 재현성 및 반복성 (비파괴 분산분석)";
                     break;
-                case GageStudyType.AGRRAverageAndRange:
+                case GageStudyType.nonDestructiveXbarAndR:
                     titleTextBlock.Text = "측정시스템 재현성 및 반복성 (비파괴 평균 범위법)";
                     anovaContentsGrid.Visibility = Visibility.Hidden;
                     break;
-                case GageStudyType.DestructiveGR:
+                case GageStudyType.destructiveANOVA:
                     titleTextBlock.Text = "측정시스템 재현성 및 반복성 (파괴 분산분석)";
                     anovaContentsGrid.Visibility = Visibility.Hidden; // 파괴 분산분석에서는 anova table 항목을 넣지 않는다.
                     break;

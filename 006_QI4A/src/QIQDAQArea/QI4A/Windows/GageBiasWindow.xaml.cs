@@ -349,7 +349,7 @@ namespace QI4A
                     }
 
                     // 결과 테이블
-                    StringBuilder tableBuldier = HTMLManager.CreateUnincludeThTableHTML(
+                    StringBuilder tableBuldier = HTMLManager.createUnincludeThTableHTML(
                         biasHeaders, biasValues, null, subTitle, null);
 
                     // conclusion 추가
@@ -360,7 +360,7 @@ namespace QI4A
                     string htmlContents = Regex.Replace(htmlForResult, "@{title}", title);
                     htmlContents = Regex.Replace(htmlContents, "<div id=\"next\"></div>", tableBuldier.ToString());
                     htmlContents = Regex.Replace(htmlContents, "<div id=\"next\"></div>",
-                        HTMLManager.CreateResultsTableHTML(conclusion, 20));
+                        HTMLManager.createResultsTableHTML(conclusion, 20));
 
                     // 결과 표시
                     int id = ProjectManager.GetNewId();

@@ -1,4 +1,3 @@
-using CommonLibraryExtension.WPF;
 using MahApps.Metro.Controls;
 using System.Windows;
 using System.Windows.Controls;
@@ -22,7 +21,7 @@ namespace QI4A
 
         private MsaWizardType msaWizardType;
 
-        public SettingPage(MsaWizardType type = MsaWizardType.Attribute_Nondestructive)
+        public SettingPage(MsaWizardType type = MsaWizardType.MeasurementRepeat)
         {
             InitializeComponent();
             DataContext = this;
@@ -45,11 +44,11 @@ namespace QI4A
                     this.Title = "2단계 : (계수형) 부품 수/측정자 수/측정 횟수 지정";
                     this.textBlock.Text = "설명: ";
                     break;
-                case MsaWizardType.Attribute_Nondestructive:
+                case MsaWizardType.MeasurementRepeat:
                     this.Title = "3단계 : (계량형 - 비파괴 검사) 부품 수/측정자 수/측정 횟수 지정";
                     this.textBlock.Text = "설명: ";
                     break;
-                case MsaWizardType.Attribute_Destructive:
+                case MsaWizardType.MeasurementNoRepeat:
                     this.Title = "3단계 : (계량형 - 파괴 검사) 부품 수/측정자 수/측정 횟수 지정";
                     this.textBlock.Text = "설명: ";
                     break;
@@ -92,11 +91,11 @@ namespace QI4A
                 default:
                     MsaManager.navigationService.Navigate(new AttributeInputPage(data));
                     break;
-                case MsaWizardType.Attribute_Nondestructive:
-                    MsaManager.navigationService.Navigate(new MeasurementInputPage(data, MsaWizardType.Attribute_Nondestructive));
+                case MsaWizardType.MeasurementRepeat:
+                    MsaManager.navigationService.Navigate(new MeasurementInputPage(data, MsaWizardType.MeasurementRepeat));
                     break;
-                case MsaWizardType.Attribute_Destructive:
-                    MsaManager.navigationService.Navigate(new MeasurementInputPage(data, MsaWizardType.Attribute_Destructive));
+                case MsaWizardType.MeasurementNoRepeat:
+                    MsaManager.navigationService.Navigate(new MeasurementInputPage(data, MsaWizardType.MeasurementNoRepeat));
                     break;
             }
         }

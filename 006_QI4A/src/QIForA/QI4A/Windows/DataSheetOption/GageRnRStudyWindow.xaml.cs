@@ -117,13 +117,13 @@ namespace QI4A
 
             switch (type)
             {
-                case GageStudyType.GAGE_PRE_ANOVA:
+                case GageStudyType.nonDestructiveANOVA:
                     title = "측정시스템 재현성 및 반복성 (비파괴 분산분석) 보고서";
                     break;
-                case GageStudyType.GAGE_PRE_XBARR:
+                case GageStudyType.nonDestructiveXbarAndR:
                     title = "측정시스템 재현성 및 반복성 (비파괴 평균 범위법) 보고서";
                     break;
-                case GageStudyType.GAGE_CHECK_NESTED:
+                case GageStudyType.destructiveANOVA:
                     title = "측정시스템 재현성 및 반복성 (파괴 분산분석) 보고서";
                     break;
             }
@@ -140,7 +140,7 @@ namespace QI4A
 
                 switch (type)
                 {
-                    case GageStudyType.GAGE_PRE_ANOVA:
+                    case GageStudyType.nonDestructiveANOVA:
                         {
                             QIEngineWrapper.Models.GageRNRAnovaCrossedInput gageRNRInput = new QIEngineWrapper.Models.GageRNRAnovaCrossedInput()
                             {
@@ -195,7 +195,7 @@ namespace QI4A
 
                             break;
                         }
-                    case GageStudyType.GAGE_PRE_XBARR:
+                    case GageStudyType.nonDestructiveXbarAndR:
                         {
                             GageRNRXbarRInput gageRNRinput = new GageRNRXbarRInput()
                             {
@@ -248,7 +248,7 @@ namespace QI4A
                             mainWindow.EngineResultAdd(engineResult, chartWindow);
                             break;
                         }
-                    case GageStudyType.GAGE_CHECK_NESTED:
+                    case GageStudyType.destructiveANOVA:
                         {
                             GageRNRAnovaNestedInput gageRNRinput = new GageRNRAnovaNestedInput()
                             {

@@ -3,12 +3,7 @@ using CommonQILibrary;
 using MahApps.Metro.Controls.Dialogs;
 using NLog;
 using OxyPlot;
-using QDA.hDelta;
-using QDA_manager;
-using QI4A.VM.MainWindow;
-using QI4A._3_Analysis_window._1_VM;
 using QIEngineWrapper.Models;
-using QIStandardLibrary;
 using System;
 using System.Linq;
 using System.Text;
@@ -19,7 +14,6 @@ using System.Windows.Media.Animation;
 using unvell.ReoGrid;
 using unvell.ReoGrid.DataFormat;
 using static QI4A.MainWindow;
-using static QI4A.Windows.MSA_Wizard.MsaReportHelper;
 
 namespace QI4A
 {
@@ -43,26 +37,26 @@ namespace QI4A
                 #region 결과영역
                 switch (type)
                 {
-                    case MsaWizardType.ATTRIBUTE_KAPPA_AIAG:
+                    case MsaWizardType.AttributeStandardKnownVariableStandardUnknown:
                         AttributeReportHelper.setJudgementTable(ref result1, attributeRNRKnownResults: kpiValues);
 
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.WITHIN_APPRAISER, attributeRNRKnownResults: kpiValues));
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.APPRAISER_TO_STANDARD, attributeRNRKnownResults: kpiValues));
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.EACH_APPRAISER_TO_STANDARD, attributeRNRKnownResults: kpiValues));
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.BETWEEN_APPRAISER, attributeRNRKnownResults: kpiValues));
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.FINAL_APPRAISER_TO_STANDARD, attributeRNRKnownResults: kpiValues));
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.effectiveness, attributeRNRKnownResults: kpiValues));
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.standardKappa, attributeRNRKnownResults: kpiValues));
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.alphaError, attributeRNRKnownResults: kpiValues));
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.betaError, attributeRNRKnownResults: kpiValues));
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.signalDetection, attributeRNRKnownResults: kpiValues));
 
                         result1 = Regex.Replace(result1, "@{conclusion}", AttributeReportHelper.getConclusionString(attributeRNRKnownResults: kpiValues));
                         break;
 
-                    case MsaWizardType.ATTRIBUTE_KAPPA_AIAG_SIGNAL:
+                    case MsaWizardType.AttributeStandardKnownVariableStandardKnown:
 
                         AttributeReportHelper.setJudgementTable(ref result1, attributeRNRKnownSignalResults: kpiValues);
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.WITHIN_APPRAISER, attributeRNRKnownSignalResults: kpiValues));
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.APPRAISER_TO_STANDARD, attributeRNRKnownSignalResults: kpiValues));
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.EACH_APPRAISER_TO_STANDARD, attributeRNRKnownSignalResults: kpiValues));
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.BETWEEN_APPRAISER, attributeRNRKnownSignalResults: kpiValues));
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.FINAL_APPRAISER_TO_STANDARD, attributeRNRKnownSignalResults: kpiValues));
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.effectiveness, attributeRNRKnownSignalResults: kpiValues));
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.standardKappa, attributeRNRKnownSignalResults: kpiValues));
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.alphaError, attributeRNRKnownSignalResults: kpiValues));
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.betaError, attributeRNRKnownSignalResults: kpiValues));
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.signalDetection, attributeRNRKnownSignalResults: kpiValues));
                         result1 = Regex.Replace(result1, "@{conclusion}", AttributeReportHelper.getConclusionString(attributeRNRKnownSignalResults: kpiValues));
                         break;
                 }
