@@ -117,7 +117,7 @@ namespace QI4A
                     new List<string> { "기준값", "편의", "%편의", "T", "P" }, biasTh, biasTd, "측정시스템 편의");
 
                 string conclusion = "선형성의 기울기 유의확률(P)은 " + linearity.Slope.P + "으로 ";
-                conclusion += Convert.ToDouble(linearity.Slope.P) < 1 - Convert.ToDouble(configOptionsElement.ConfidenceLevel.Value)
+                conclusion += double.TryParse(linearity.Slope.P, out double slopeP) && slopeP < 1 - Convert.ToDouble(configOptionsElement.ConfidenceLevel.Value)
                     ? "측정 범위에 따라 편의가 달라지므로(선형성 있음) 개선이 필요하다." : "측정 범위에 따른 편의의 변화(선형성)는 유의하지 않다.";
 
                 string html = Regex.Replace(HTMLManager.GetHtmlForResultTable(), "@{title}", title);

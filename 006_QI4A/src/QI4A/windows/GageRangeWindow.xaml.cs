@@ -97,7 +97,7 @@ namespace QI4A
                     new List<string> { ret.Contents.MeanRange, ret.Contents.GageRNR, ret.Contents.GageRNRPercentage + "%" },
                     null, $"부품 수 {measures.Count}, 공차 {configOptionsElement.Tolerance.Value}, 연구 변동 {configOptionsElement.StudyVariation.Value}");
 
-                double gageRnR = Convert.ToDouble(ret.Contents.GageRNRPercentage);
+                double.TryParse(ret.Contents.GageRNRPercentage, out double gageRnR);
                 string conclusion = "측정 항목의 R&R은 공차대비 " + ret.Contents.GageRNRPercentage + "% 으로 "
                     + (gageRnR < 10 ? "적합." : gageRnR < 30 ? "조건부 합격." : "부적합.");
 
