@@ -182,10 +182,10 @@ namespace QI4A
 
             switch (type)
             {
-                case ControlChartType.Xbar_R:
-                case ControlChartType.Xbar_s:
-                case ControlChartType.IR:
-                case ControlChartType.Preview:
+                case ControlChartType.XbarR:
+                case ControlChartType.XbarS:
+                case ControlChartType.Xrm:
+                case ControlChartType.Xbar:
                     {
                         options.Add((OptionClass)(configOptionsElement.Option1));
                         options.Add((OptionClass)(configOptionsElement.Option2));
@@ -199,11 +199,13 @@ namespace QI4A
                     break;
 
                 case ControlChartType.LaneyP:
+                case ControlChartType.P:
                 case ControlChartType.NP:
                 case ControlChartType.U:
+                case ControlChartType.LaneyU:
                 case ControlChartType.C:
-                case ControlChartType.Preview_R:
-                case ControlChartType.Preview_s:
+                case ControlChartType.R:
+                case ControlChartType.S:
                     {
                         options.Add((OptionClass)(configOptionsElement.Option1));
                         options.Add((OptionClass)(configOptionsElement.Option2));
@@ -258,23 +260,23 @@ namespace QI4A
             dynamic result;
             switch (type)
             {
-                case ControlChartType.Xbar_R:
-                case ControlChartType.Xbar_s:
-                case ControlChartType.Preview:
+                case ControlChartType.XbarR:
+                case ControlChartType.XbarS:
+                case ControlChartType.Xbar:
                     result = resultOutputContents.Xbar;
                     break;
+                case ControlChartType.XbarRange:
                 case ControlChartType.R:
-                case ControlChartType.Preview_R:
                     result = resultOutputContents.Range;
                     break;
+                case ControlChartType.XbarStDev:
                 case ControlChartType.S:
-                case ControlChartType.Preview_s:
                     result = resultOutputContents.StandardDeviation;
                     break;
-                case ControlChartType.IR:
+                case ControlChartType.Xrm:
                     result = resultOutputContents.X;
                     break;
-                case ControlChartType.MR:
+                case ControlChartType.XrmMR:
                     result = resultOutputContents.MovingRange;
                     break;
                 case ControlChartType.NP:
@@ -297,17 +299,17 @@ namespace QI4A
 
             switch (type)
             {
-                case ControlChartType.Xbar_R:
-                case ControlChartType.Xbar_s:
-                case ControlChartType.R:
-                case ControlChartType.S:
-                case ControlChartType.IR:
-                case ControlChartType.MR:
+                case ControlChartType.XbarR:
+                case ControlChartType.XbarS:
+                case ControlChartType.XbarRange:
+                case ControlChartType.XbarStDev:
+                case ControlChartType.Xrm:
+                case ControlChartType.XrmMR:
                 case ControlChartType.NP:
                 case ControlChartType.C:
-                case ControlChartType.Preview:
-                case ControlChartType.Preview_R:
-                case ControlChartType.Preview_s:
+                case ControlChartType.Xbar:
+                case ControlChartType.R:
+                case ControlChartType.S:
                     ucl = Convert.ToDouble(result.UCL);
                     lcl = Convert.ToDouble(result.LCL);
 
@@ -347,15 +349,15 @@ namespace QI4A
 
             switch (type)
             {
-                case ControlChartType.Xbar_R:
-                case ControlChartType.Xbar_s:
+                case ControlChartType.XbarR:
+                case ControlChartType.XbarS:
+                case ControlChartType.XbarRange:
+                case ControlChartType.XbarStDev:
+                case ControlChartType.Xrm:
+                case ControlChartType.XrmMR:
+                case ControlChartType.Xbar:
                 case ControlChartType.R:
                 case ControlChartType.S:
-                case ControlChartType.IR:
-                case ControlChartType.MR:
-                case ControlChartType.Preview:
-                case ControlChartType.Preview_R:
-                case ControlChartType.Preview_s:
                     {
                         var oneSigma = (ucl - mean) / Convert.ToDouble(configOptionsElement.Option1.Value);
                         var twoSigma = (ucl - mean) / Convert.ToDouble(configOptionsElement.Option1.Value) * 2;

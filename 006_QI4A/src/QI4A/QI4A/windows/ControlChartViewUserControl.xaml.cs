@@ -1,7 +1,6 @@
 using Newtonsoft.Json;
 using OxyPlot;
 using QI4A.Properties;
-using QIEngineModels;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -18,7 +17,7 @@ namespace QI4A
     private const string tmpUclLclMeanFormat = "0.####";
 
     private MainWindow mainWindow = Application.Current.Windows.OfType<MainWindow>().Single();
-    private ControlChartWindow callerWindow { get; set; }
+    //private ControlChartWindow callerWindow { get; set; }
 
     private string characteristicItem; // 특성 항목
 
@@ -62,16 +61,16 @@ namespace QI4A
       switch (type)
       {
         // P', P, NP, U, C
-        case ControlChartType.P_아크신_변환한_데이터:
+        case ControlChartType.LaneyP:
         case ControlChartType.P:
         case ControlChartType.NP:
         case ControlChartType.U:
         case ControlChartType.C:
 
         // X bar, R, S 단독
-        case ControlChartType.X_bar:
-        case ControlChartType.Range:
-        case ControlChartType.StDev:
+        case ControlChartType.Xbar:
+        case ControlChartType.R:
+        case ControlChartType.S:
           this.Height = 560; // ChildWindowHeight 
           lowerGrid.Visibility = Visibility.Collapsed;
           Grid.SetRowSpan(upperGrid, Grid.GetRowSpan(upperGrid) + 1);
@@ -95,7 +94,7 @@ namespace QI4A
 
     private void setCharacteristicItem(ControlChartNormalityTestCapabilityAnalysisNormalCallerType callerType)
     {
-      if (callerType == ControlChartNormalityTestCapabilityAnalysisNormalCallerType.CONTROLCHART)
+      if (callerType == ControlChartNormalityTestCapabilityAnalysisNormalCallerType.singleMenu)
       {
         characteristicItem = string.IsNullOrEmpty(((dynamic)configOptionsElement).CharacteristicItem.Value) ? ((dynamic)configElement).ColumnDatas.Value.Replace('|', ',') : ((dynamic)configOptionsElement).CharacteristicItem.Value;
       }
@@ -129,7 +128,7 @@ namespace QI4A
       switch (type)
       {
         // X bar-R
-        case ControlChartType.X_bar_R:
+        case ControlChartType.XbarR:
           // 위 X bar 관리도와 아래 R 관리도에 이상 발생 옵션 메시지가 있을 경우 결과 메시지 빌드
           if (upperErrorOptionMsgs.Count > 0 || lowerErrorOptionMsgs.Count > 0)
           {
@@ -152,7 +151,7 @@ namespace QI4A
             if (lowerErrorOptionMsgs.Count > 0)
             {
               resultText += "이상(";
-              printOptionAll(ControlChartType.R, lowerErrorOptionMsgs, ref resultText);
+              printOptionAll(ControlChartType.XbarRange, lowerErrorOptionMsgs, ref resultText);
 
               resultText = resultText.Substring(0, resultText.Length - 2); // remove trailing ", "
               resultText += ")이 발생하고 있다.";
@@ -170,7 +169,7 @@ namespace QI4A
           break;
 
         // X bar-S
-        case ControlChartType.X_bar_S:
+        case ControlChartType.XbarS:
           // 위 X bar 관리도와 아래 S 관리도에 이상 발생 옵션 메시지가 있을 경우 결과 메시지 빌드
           if (upperErrorOptionMsgs.Count > 0 || lowerErrorOptionMsgs.Count > 0)
           {
@@ -193,7 +192,7 @@ namespace QI4A
             if (lowerErrorOptionMsgs.Count > 0)
             {
               resultText += "이상(";
-              printOptionAll(ControlChartType.S, lowerErrorOptionMsgs, ref resultText);
+              printOptionAll(ControlChartType.XbarStDev, lowerErrorOptionMsgs, ref resultText);
 
               resultText = resultText.Substring(0, resultText.Length - 2); // remove trailing ", "
               resultText += ")이 발생하고 있다.";
@@ -211,7 +210,7 @@ namespace QI4A
           break;
 
         // X Rm
-        case ControlChartType.X_Rm:
+        case ControlChartType.Xrm:
           // 위 X 관리도와 아래 Rm 관리도에 이상 발생 옵션 메시지가 있을 경우 결과 메시지 빌드
           if (upperErrorOptionMsgs.Count > 0 || lowerErrorOptionMsgs.Count > 0)
           {
@@ -234,7 +233,7 @@ namespace QI4A
             if (lowerErrorOptionMsgs.Count > 0)
             {
               resultText += "이상(";
-              printOptionAll(ControlChartType.Rm, lowerErrorOptionMsgs, ref resultText);
+              printOptionAll(ControlChartType.XrmMR, lowerErrorOptionMsgs, ref resultText);
 
               resultText = resultText.Substring(0, resultText.Length - 2); // remove trailing ", "
               resultText += ")이 발생하고 있다.";
@@ -252,15 +251,15 @@ namespace QI4A
           break;
 
         // P', P, NP, U, C
-        case ControlChartType.P_아크신_변환한_데이터:
+        case ControlChartType.LaneyP:
         case ControlChartType.P:
         case ControlChartType.NP:
         case ControlChartType.U:
         case ControlChartType.C:
         // X bar, R, S 단독
-        case ControlChartType.X_bar:
-        case ControlChartType.Range:
-        case ControlChartType.StDev:
+        case ControlChartType.Xbar:
+        case ControlChartType.R:
+        case ControlChartType.S:
           if (upperErrorOptionMsgs.Count > 0)
           {
             resultText = resultText + characteristicItem + "에 이상(";
@@ -296,36 +295,36 @@ namespace QI4A
       switch (controlChart)
       {
         // X bar-R
-        case ControlChartType.X_bar_R:
+        case ControlChartType.XbarR:
           results = resultA;
           break;
-        case ControlChartType.R:
+        case ControlChartType.XbarRange:
           results = resultB;
           break;
         // X bar-S
-        case ControlChartType.X_bar_S:
+        case ControlChartType.XbarS:
           results = resultA;
           break;
-        case ControlChartType.S:
+        case ControlChartType.XbarStDev:
           results = resultB;
           break;
         // X Rm
-        case ControlChartType.X_Rm:
+        case ControlChartType.Xrm:
           results = resultA;
           break;
-        case ControlChartType.Rm:
+        case ControlChartType.XrmMR:
           results = resultB;
           break;
         // P', P, NP, U, C
-        case ControlChartType.P_아크신_변환한_데이터:
+        case ControlChartType.LaneyP:
         case ControlChartType.P:
         case ControlChartType.NP:
         case ControlChartType.U:
         case ControlChartType.C:
         // X bar, R, S 단독
-        case ControlChartType.X_bar:
-        case ControlChartType.Range:
-        case ControlChartType.StDev:
+        case ControlChartType.Xbar:
+        case ControlChartType.R:
+        case ControlChartType.S:
           results = resultA;
           break;
       }
@@ -407,7 +406,7 @@ namespace QI4A
       // P', P, U (군별 관리한계)
       switch (type)
       {
-        case ControlChartType.P_아크신_변환한_데이터:
+        case ControlChartType.LaneyP:
         case ControlChartType.P:
         case ControlChartType.U:
           for (var i = 0; i < results.ucls.Count(); i++)
@@ -474,20 +473,20 @@ namespace QI4A
       switch (type)
       {
         // X bar-R, X bar
-        case ControlChartType.X_bar_R:
-        case ControlChartType.X_bar:
+        case ControlChartType.XbarR:
+        case ControlChartType.Xbar:
           title = "Xbar";
           bottomTitle = "군번호";
           meanText = "CL(X)=";
           break;
         // X bar-S
-        case ControlChartType.X_bar_S:
+        case ControlChartType.XbarS:
           title = "Xbar";
           bottomTitle = "군번호";
           meanText = "CL(X)=";
           break;
         // X Rm
-        case ControlChartType.X_Rm:
+        case ControlChartType.Xrm:
           title = "Individual Value";
           bottomTitle = "Observation";
           meanText = "CL(X)=";
@@ -511,7 +510,7 @@ namespace QI4A
           meanText = "CL(P)=";
           break;
         // P(Arcsine)
-        case ControlChartType.P_아크신_변환한_데이터:
+        case ControlChartType.LaneyP:
           title = "Proportion";
           bottomTitle = "군번호";
           meanText = "CL(P')=";
@@ -522,19 +521,19 @@ namespace QI4A
           bottomTitle = "군번호";
           meanText = "CL(U)=";
           break;
-        case ControlChartType.U_가변군번_2p:
+        case ControlChartType.LaneyU:
           title = "Count Per Unit";
           bottomTitle = "군번호";
           meanText = "CL(U')=";
           break;
         // R
-        case ControlChartType.Range:
+        case ControlChartType.R:
           title = "Range";
           bottomTitle = "군번호";
           meanText = "CL(R)=";
           break;
         // S
-        case ControlChartType.StDev:
+        case ControlChartType.S:
           title = "StDev";
           bottomTitle = "군번호";
           meanText = "CL(S)=";
@@ -596,19 +595,19 @@ namespace QI4A
       switch (type)
       {
         // X bar-R
-        case ControlChartType.X_bar_R:
+        case ControlChartType.XbarR:
           title = "R";
           bottomTitle = "군 번호";
           meanText = "CL(R)=";
           break;
         // X bar-S
-        case ControlChartType.X_bar_S:
+        case ControlChartType.XbarS:
           title = "표준편차";
           bottomTitle = "군 번호";
           meanText = "CL(S)=";
           break;
         // X Rm
-        case ControlChartType.X_Rm:
+        case ControlChartType.Xrm:
           title = "Moving Range";
           bottomTitle = "Observation";
           meanText = "CL(Rm)=";
@@ -618,7 +617,7 @@ namespace QI4A
       uclText = "UCL=";
       lclText = "LCL=";
 
-      if (type == ControlChartType.X_Rm)
+      if (type == ControlChartType.Xrm)
       {
         lowerBottomAxis.Minimum = upperBottomAxis.Minimum;
         lowerBottomAxis.Maximum = upperBottomAxis.Maximum;

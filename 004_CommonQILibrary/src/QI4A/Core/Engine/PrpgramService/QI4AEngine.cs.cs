@@ -98,7 +98,8 @@ namespace QI4A
     {
         singleMenu,
         spcWizardSingleView,
-        spcWizard
+        spcWizard,
+        EWMACCHART
     }
     public enum ControlChartType
     {
