@@ -1,7 +1,6 @@
 using MahApps.Metro.Controls;
 using MathNet.Numerics.LinearAlgebra.Double;
 using NLog;
-using QDA.License;
 using System;
 using System.Linq;
 using System.Windows;
@@ -18,7 +17,7 @@ namespace QI4A
         private ControlChartWindow callerWindow { get; set; }
         private ControlChartType type;
 
-        public object configOptionsElement { get; set; }
+        public dynamic configOptionsElement { get; set; }
 
         /// <summary>
         /// メインウィンドウ
@@ -39,10 +38,10 @@ namespace QI4A
 
             switch (this.type)
             {
-                case ControlChartType.Eps:
-                case ControlChartType.Eqs:
-                case ControlChartType.KUB:
-                case ControlChartType.KUS:
+                case ControlChartType.C:
+                case ControlChartType.LaneyP:
+                case ControlChartType.LaneyU:
+                case ControlChartType.R:
                 case ControlChartType.NP:
                 case ControlChartType.P:
                     this.setHiddenOptions58Rectangle.Visibility = Visibility.Visible;
@@ -73,17 +72,17 @@ namespace QI4A
             switch (this.type)
             {
                 case ControlChartType.Xbar:
-                case ControlChartType.Smr:
-                case ControlChartType.IMR:
+                case ControlChartType.XbarS:
+                case ControlChartType.XbarR:
                     estimationTabItem.Visibility = Visibility.Visible;
                     break;
-                case ControlChartType.Eps:
-                case ControlChartType.Eqs:
+                case ControlChartType.C:
+                case ControlChartType.LaneyP:
                 case ControlChartType.NP:
                 case ControlChartType.P:
                 case ControlChartType.U:
-                case ControlChartType.KUB:
-                case ControlChartType.KUS:
+                case ControlChartType.LaneyU:
+                case ControlChartType.R:
                     estimationTabItem.Visibility = Visibility.Hidden;
                     break;
             }

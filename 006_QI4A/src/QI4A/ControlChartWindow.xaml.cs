@@ -8,47 +8,16 @@ using System.Text.RegularExpressions;
 
 using unvell.ReoGrid;
 
-using QIEngineModels.IQChart.StatisticChart;
 
 namespace QI4A
 {
     public partial class ControlChartWindow : Window
     {
-        internal Border winRadiusBorder;
-        internal Border subBorder;
-        internal Border xButtonGridBorder;
-        internal Grid xButtonGrid;
-        internal TextBlock titleTextBlock;
-        internal Button xButton;
-        internal Grid middleGrid;
-        internal Grid leftListGrid;
-        internal ListBox itemListBox;
-        internal Button selectButton;
-        internal Grid rightUpperGrid;
-        internal TextBlock variablesTextBlock;
-        internal ComboBox observationColumnRowComboBox;
-        internal ComboBoxItem allObservationsComboBoxItem;
-        internal ComboBoxItem observationsForComboBoxItem;
-        internal Border listItemWrapPanelBorder;
-        internal WrapPanel listItemWrapPanel;
-        internal TextBox columnDataTextBox;
-        internal Grid subgroupSizeGrid;
-        internal StackPanel subgroupStackPanel;
-        internal TextBlock textBlock;
-        internal TextBox subgroupSizeTextBox;
-        internal TextBlock subGroupCommentTextBlock;
-        internal Grid rightLowerGrid;
-        internal Button xbarROptionsButton;
-        internal Grid bottomGrid;
-        internal TextBlock alertTextBlock;
-        internal Grid bottomOKGrid;
-        internal Button okButton;
-        internal Button cancelButton;
 
         public ControlChartType type { get; private set; }
 
         public dynamic configElement { get; set; }
-        public object configOptionsElement { get; set; }
+        public dynamic configOptionsElement { get; set; }
 
         private MainWindow mainWindow = Application.Current.Windows.OfType<MainWindow>().Single();
 
@@ -83,7 +52,7 @@ namespace QI4A
 
             switch (this.type)
             {
-                case ControlChartType.XRm:
+                case ControlChartType.Xrm:
                 case ControlChartType.C:
                     observationColumnRowComboBox.Visibility = Visibility.Hidden;
                     subgroupStackPanel.Visibility = Visibility.Hidden;
@@ -144,7 +113,7 @@ namespace QI4A
                     xbarROptionsButton.Content = "Xbar-S " + ResourceManager.resources.GetString("buttonOptions");
                     this.HelpDocumentKeyType = HelpDocumentKeyType.XbarS;
                     break;
-                case ControlChartType.XRm:
+                case ControlChartType.Xrm:
                     this.configElement = ProjectManager.Config.Qda.ControlChart.Xrm.XrmWindow;
                     this.configOptionsElement = ProjectManager.Config.Qda.ControlChart.Xrm.XrmOptions;
                     titleTextBlock.Text = ResourceManager.resources.GetString("menuXRm");

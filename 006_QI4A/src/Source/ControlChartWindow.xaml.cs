@@ -49,11 +49,11 @@ namespace QI4A
                     }
 
                     resultControlChartLineSeries
-                        = new ResultControlChartLineSeries(typeof(ResultControlChartLineSeries),
+                        = new ResultControlChartLineSeries(
                         ControlChartType.XbarR, dataList, XbarR_output.Contents, configOptionsElement, subgroupSize);
                     resultControlChartLineSeriesSubgroup
-                        = new ResultControlChartLineSeries(typeof(ResultControlChartLineSeries),
-                        ControlChartType.XbarRSubgroup, dataList, XbarR_output.Contents, configOptionsElement, subgroupSize);
+                        = new ResultControlChartLineSeries(
+                        ControlChartType.XbarRange, dataList, XbarR_output.Contents, configOptionsElement, subgroupSize);
 
                     resultControlChartLineSeries.title = "Xbar-R 관리도";
 
@@ -65,7 +65,7 @@ namespace QI4A
 
                     log_msg = "Xbar-R 차트를 표시합니다.";
 
-                    controlChartParams = new ControlChartParams(typeof(ControlChartParams), ControlChartType.XbarR, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.X, configElement, configOptionsElement, resultControlChartLineSeries, resultControlChartLineSeriesSubgroup);
+                    controlChartParams = new ControlChartParams(ControlChartType.XbarR, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.singleMenu, configElement, configOptionsElement, resultControlChartLineSeries, resultControlChartLineSeriesSubgroup);
 
                     break;
                 case ControlChartType.XbarS:
@@ -87,11 +87,11 @@ namespace QI4A
                     }
 
                     resultControlChartLineSeries
-                        = new ResultControlChartLineSeries(typeof(ResultControlChartLineSeries),
+                        = new ResultControlChartLineSeries(
                         ControlChartType.XbarS, dataList, XbarS_output.Contents, configOptionsElement, subgroupSize);
                     resultControlChartLineSeriesSubgroup
-                        = new ResultControlChartLineSeries(typeof(ResultControlChartLineSeries),
-                        ControlChartType.XbarSSubgroup, dataList, XbarS_output.Contents, configOptionsElement, subgroupSize);
+                        = new ResultControlChartLineSeries(
+                        ControlChartType.XbarStDev, dataList, XbarS_output.Contents, configOptionsElement, subgroupSize);
 
                     resultControlChartLineSeries.title = "Xbar-S 관리도";
 
@@ -103,10 +103,10 @@ namespace QI4A
 
                     log_msg = "Xbar-S 차트를 표시합니다.";
 
-                    controlChartParams = new ControlChartParams(typeof(ControlChartParams), ControlChartType.XbarS, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.X, configElement, configOptionsElement, resultControlChartLineSeries, resultControlChartLineSeriesSubgroup);
+                    controlChartParams = new ControlChartParams(ControlChartType.XbarS, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.singleMenu, configElement, configOptionsElement, resultControlChartLineSeries, resultControlChartLineSeriesSubgroup);
 
                     break;
-                case ControlChartType.XRm:
+                case ControlChartType.Xrm:
                     // init param
                     ControlChartXRmInput XRm_input = new ControlChartXRmInput();
                     XRm_input.Measures = dataList;
@@ -122,11 +122,11 @@ namespace QI4A
                     }
 
                     resultControlChartLineSeries
-                        = new ResultControlChartLineSeries(typeof(ResultControlChartLineSeries),
-                        ControlChartType.XRm, dataList, XRm_output.Contents, configOptionsElement, subgroupSize);
+                        = new ResultControlChartLineSeries(
+                        ControlChartType.Xrm, dataList, XRm_output.Contents, configOptionsElement, subgroupSize);
                     resultControlChartLineSeriesSubgroup
-                        = new ResultControlChartLineSeries(typeof(ResultControlChartLineSeries),
-                        ControlChartType.XRmMovingRange, dataList, XRm_output.Contents, configOptionsElement, subgroupSize);
+                        = new ResultControlChartLineSeries(
+                        ControlChartType.XrmMR, dataList, XRm_output.Contents, configOptionsElement, subgroupSize);
 
                     resultControlChartLineSeries.title = "X-Rm(I-MR) 관리도";
 
@@ -138,7 +138,7 @@ namespace QI4A
 
                     log_msg = "X-Rm(I-MR) 차트를 표시합니다.";
 
-                    controlChartParams = new ControlChartParams(typeof(ControlChartParams), ControlChartType.XRm, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.X, configElement, configOptionsElement, resultControlChartLineSeries, resultControlChartLineSeriesSubgroup);
+                    controlChartParams = new ControlChartParams(ControlChartType.Xrm, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.singleMenu, configElement, configOptionsElement, resultControlChartLineSeries, resultControlChartLineSeriesSubgroup);
 
                     break;
                 case ControlChartType.NP:
@@ -158,7 +158,7 @@ namespace QI4A
                     }
 
                     resultControlChartLineSeries
-                        = new ResultControlChartLineSeries(typeof(ResultControlChartLineSeries),
+                        = new ResultControlChartLineSeries(
                         ControlChartType.NP, dataList, NP_output.Contents, configOptionsElement, subgroupSize);
 
                     resultControlChartLineSeries.title = "NP 관리도";
@@ -171,7 +171,7 @@ namespace QI4A
 
                     log_msg = "NP 차트를 표시합니다";
 
-                    controlChartParams = new ControlChartParams(typeof(ControlChartParams), ControlChartType.NP, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.X, configElement, configOptionsElement, resultControlChartLineSeries);
+                    controlChartParams = new ControlChartParams(ControlChartType.NP, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.singleMenu, configElement, configOptionsElement, resultControlChartLineSeries);
 
                     break;
                 case ControlChartType.C:
@@ -191,7 +191,7 @@ namespace QI4A
                     }
 
                     resultControlChartLineSeries
-                        = new ResultControlChartLineSeries(typeof(ResultControlChartLineSeries),
+                        = new ResultControlChartLineSeries(
                         ControlChartType.C, dataList, C_output.Contents, configOptionsElement, subgroupSize);
 
                     resultControlChartLineSeries.title = "C 관리도";
@@ -204,7 +204,7 @@ namespace QI4A
 
                     log_msg = "C 차트를 표시합니다";
 
-                    controlChartParams = new ControlChartParams(typeof(ControlChartParams), ControlChartType.C, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.X, configElement, configOptionsElement, resultControlChartLineSeries);
+                    controlChartParams = new ControlChartParams(ControlChartType.C, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.singleMenu, configElement, configOptionsElement, resultControlChartLineSeries);
 
                     break;
                 case ControlChartType.P:
@@ -224,7 +224,7 @@ namespace QI4A
                     }
 
                     resultControlChartLineSeries
-                        = new ResultControlChartLineSeries(typeof(ResultControlChartLineSeries),
+                        = new ResultControlChartLineSeries(
                         ControlChartType.P, dataList, P_output.Contents, configOptionsElement, subgroupSize, subDataList);
 
                     resultControlChartLineSeries.title = "P 관리도";
@@ -237,10 +237,10 @@ namespace QI4A
 
                     log_msg = "P 차트를 표시합니다";
 
-                    controlChartParams = new ControlChartParams(typeof(ControlChartParams), ControlChartType.P, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.X, configElement, configOptionsElement, resultControlChartLineSeries);
+                    controlChartParams = new ControlChartParams(ControlChartType.P, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.singleMenu, configElement, configOptionsElement, resultControlChartLineSeries);
 
                     break;
-                case ControlChartType.Laney_P_prime:
+                case ControlChartType.LaneyP:
                     // init param
                     ControlChartLaneyPInput Laney_P_input = new ControlChartLaneyPInput();
                     Laney_P_input.Measures = dataList;
@@ -258,8 +258,8 @@ namespace QI4A
                     }
 
                     resultControlChartLineSeries
-                        = new ResultControlChartLineSeries(typeof(ResultControlChartLineSeries),
-                        ControlChartType.Laney_P_prime, dataList, Laney_P_output.Contents, configOptionsElement, subgroupSize, subDataList);
+                        = new ResultControlChartLineSeries(
+                        ControlChartType.LaneyP, dataList, Laney_P_output.Contents, configOptionsElement, subgroupSize, subDataList);
 
                     resultControlChartLineSeries.title = "Laney P' 관리도";
 
@@ -271,7 +271,7 @@ namespace QI4A
 
                     log_msg = "Laney P' 차트를 표시합니다";
 
-                    controlChartParams = new ControlChartParams(typeof(ControlChartParams), ControlChartType.Laney_P_prime, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.X, configElement, configOptionsElement, resultControlChartLineSeries);
+                    controlChartParams = new ControlChartParams(ControlChartType.LaneyP, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.singleMenu, configElement, configOptionsElement, resultControlChartLineSeries);
 
                     break;
                 case ControlChartType.U:
@@ -291,7 +291,7 @@ namespace QI4A
                     }
 
                     resultControlChartLineSeries
-                        = new ResultControlChartLineSeries(typeof(ResultControlChartLineSeries),
+                        = new ResultControlChartLineSeries(
                         ControlChartType.U, dataList, U_output.Contents, configOptionsElement, subgroupSize, subDataList);
 
                     resultControlChartLineSeries.title = "U 관리도";
@@ -304,10 +304,10 @@ namespace QI4A
 
                     log_msg = "U 차트를 표시합니다";
 
-                    controlChartParams = new ControlChartParams(typeof(ControlChartParams), ControlChartType.U, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.X, configElement, configOptionsElement, resultControlChartLineSeries);
+                    controlChartParams = new ControlChartParams(ControlChartType.U, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.singleMenu, configElement, configOptionsElement, resultControlChartLineSeries);
 
                     break;
-                case ControlChartType.Laney_U_prime:
+                case ControlChartType.LaneyU:
                     // init param
                     ControlChartLaneyUInput Laney_U_input = new ControlChartLaneyUInput();
                     Laney_U_input.Measures = dataList;
@@ -325,8 +325,8 @@ namespace QI4A
                     }
 
                     resultControlChartLineSeries
-                        = new ResultControlChartLineSeries(typeof(ResultControlChartLineSeries),
-                        ControlChartType.Laney_U_prime, dataList, Laney_U_output.Contents, configOptionsElement, subgroupSize, subDataList);
+                        = new ResultControlChartLineSeries(
+                        ControlChartType.LaneyU, dataList, Laney_U_output.Contents, configOptionsElement, subgroupSize, subDataList);
 
                     resultControlChartLineSeries.title = "Laney U' 관리도";
 
@@ -338,10 +338,10 @@ namespace QI4A
 
                     log_msg = "Laney U' 차트를 표시합니다";
 
-                    controlChartParams = new ControlChartParams(typeof(ControlChartParams), ControlChartType.U, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.X, configElement, configOptionsElement, resultControlChartLineSeries);
+                    controlChartParams = new ControlChartParams(ControlChartType.U, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.singleMenu, configElement, configOptionsElement, resultControlChartLineSeries);
 
                     break;
-                case ControlChartType.XbarR_SingleValue:
+                case ControlChartType.Xbar:
                     XbarR_input = new ControlChartXbarRInput();
                     XbarR_input.Measures = dataList;
                     XbarR_input.StandardDeviationEstimateMode = (int)configOptionsElement.StandardDeviationEstimateMode.Value;
@@ -359,8 +359,8 @@ namespace QI4A
                     }
 
                     resultControlChartLineSeries
-                        = new ResultControlChartLineSeries(typeof(ResultControlChartLineSeries),
-                        ControlChartType.XbarR_SingleValue, dataList, XbarR_single_value_output.Contents, configOptionsElement, subgroupSize);
+                        = new ResultControlChartLineSeries(
+                        ControlChartType.Xbar, dataList, XbarR_single_value_output.Contents, configOptionsElement, subgroupSize);
 
                     resultControlChartLineSeries.title = "Xbar 관리도";
 
@@ -372,7 +372,7 @@ namespace QI4A
 
                     log_msg = "Xbar 차트를 표시합니다";
 
-                    controlChartParams = new ControlChartParams(typeof(ControlChartParams), ControlChartType.XbarR_SingleValue, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.X, configElement, configOptionsElement, resultControlChartLineSeries);
+                    controlChartParams = new ControlChartParams(ControlChartType.Xbar, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.singleMenu, configElement, configOptionsElement, resultControlChartLineSeries);
 
                     break;
                 case ControlChartType.R:
@@ -394,7 +394,7 @@ namespace QI4A
                     }
 
                     resultControlChartLineSeries
-                        = new ResultControlChartLineSeries(typeof(ResultControlChartLineSeries),
+                        = new ResultControlChartLineSeries(
                         ControlChartType.R, dataList, R_output.Contents, configOptionsElement, subgroupSize);
 
                     resultControlChartLineSeries.title = "R 관리도";
@@ -407,7 +407,7 @@ namespace QI4A
 
                     log_msg = "R 차트를 표시합니다";
 
-                    controlChartParams = new ControlChartParams(typeof(ControlChartParams), ControlChartType.R, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.X, configElement, configOptionsElement, resultControlChartLineSeries);
+                    controlChartParams = new ControlChartParams(ControlChartType.R, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.singleMenu, configElement, configOptionsElement, resultControlChartLineSeries);
 
                     break;
 
@@ -430,7 +430,7 @@ namespace QI4A
                     }
 
                     resultControlChartLineSeries
-                        = new ResultControlChartLineSeries(typeof(ResultControlChartLineSeries),
+                        = new ResultControlChartLineSeries(
                         ControlChartType.S, dataList, S_output.Contents, configOptionsElement, subgroupSize);
 
                     resultControlChartLineSeries.title = "S 관리도";
@@ -443,7 +443,7 @@ namespace QI4A
 
                     log_msg = "S 차트를 표시합니다";
 
-                    controlChartParams = new ControlChartParams(typeof(ControlChartParams), ControlChartType.S, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.X, configElement, configOptionsElement, resultControlChartLineSeries);
+                    controlChartParams = new ControlChartParams(ControlChartType.S, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.singleMenu, configElement, configOptionsElement, resultControlChartLineSeries);
 
                     break;
                 default:

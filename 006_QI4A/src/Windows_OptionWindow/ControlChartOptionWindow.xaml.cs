@@ -2,8 +2,6 @@ using MathNet.Numerics.Distributions;
 using OxyPlot.Axes;
 using OxyPlot.Annotations;
 using OxyPlot.Wpf;
-using OBREFEN.QILicensing;
-using OBREFEN.QILicensing.Net;
 using System;
 using System.Net.Http;
 using System.Net.Http.Headers;
@@ -16,7 +14,6 @@ using unvell.ReoGrid.Graphics;
 using Microsoft.Win32;
 using OxyPlot;
 using OxyPlot.Series;
-using OxyPlot.Globalization;
 
 namespace QI4A
 {
@@ -31,10 +28,10 @@ namespace QI4A
             {
                 switch (type)
                 {
-                    case ControlChartType.XBarR_CHART:    // Xbar-R
-                    case ControlChartType.XBarS_CHART:    // Xbar-S
-                    case ControlChartType.FOURTH_CHART:   // 群間分析
-                    case ControlChartType.ODD_HOUR_CHART: // 奇数群管理
+                    case ControlChartType.XbarR:    // Xbar-R
+                    case ControlChartType.XbarS:    // Xbar-S
+                    case ControlChartType.Xrm:   // 群間分析
+                    case ControlChartType.Xbar: // 奇数群管理
                         characteristicItemTextBox.Text = configOptionsElement.CharacteristicItem.Value;
 
                         testSelectionComboBox.SelectedIndex = Convert.ToInt32(configOptionsElement.TestTypeIndex.Value);
@@ -84,12 +81,12 @@ namespace QI4A
                             useUnbiasingConstantsCheckBox.IsChecked = true;
                         }
                         break;
-                    case ControlChartType.P_CHART: // p管理図
-                    case ControlChartType.NP_CHART: // np管理図
-                    case ControlChartType.U_CHART: // u管理図
-                    case ControlChartType.C_CHART: // c管理図
-                    case ControlChartType.ODD_CC_HOUR_CHART: // c管理図
-                    case ControlChartType.ODD_U_HOUR_CHART: // u管理図
+                    case ControlChartType.P: // p管理図
+                    case ControlChartType.NP: // np管理図
+                    case ControlChartType.U: // u管理図
+                    case ControlChartType.C: // c管理図
+                    case ControlChartType.LaneyP: // c管理図
+                    case ControlChartType.LaneyU: // u管理図
                         characteristicItemTextBox.Text = configOptionsElement.CharacteristicItem.Value;
 
                         testSelectionComboBox.SelectedIndex = Convert.ToInt32(configOptionsElement.TestTypeIndex.Value);

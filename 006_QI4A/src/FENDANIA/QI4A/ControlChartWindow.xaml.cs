@@ -1,23 +1,15 @@
 using CommonLibrary;
 using CommonQILibrary;
-using CommonQILibrary.ControlChart.XBarS;
 using MahApps.Metro.Controls;
 using MathNet.Numerics.Statistics;
 using OxyPlot;
 using OxyPlot.Wpf;
-using QI4A.JMP.GageRR_AW;
-using QI4A.JMP.GageRR_AW_Ver3;
-using QI4A.Models;
-using QI4A.StandardEvaluation;
-using QIEngineModels.Models;
 using System.Windows;
 using System.Windows.Controls;
 using unvell.ReoGrid;
 using unvell.ReoGrid.DataFormat;
 using static OxyPlot.Series.IntervalBarSeries;
 using static QI4A.ControlChartWindow;
-using static QI4A.JMP.GageRR_AW.File4Uploads;
-using static QI4A.Models.OptionData;
 
 namespace QI4A
 {
@@ -34,13 +26,13 @@ namespace QI4A
             bool successParsing = double.TryParse(configOptionsElement.Option1.Value, out parsedValue);
             switch (type)
             {
-                case ControlChartType.PXbarP:
-                case ControlChartType.PXbarNP:
-                case ControlChartType.XbarP:
+                case ControlChartType.P:
+                case ControlChartType.NP:
+                case ControlChartType.LaneyP:
                 case ControlChartType.U:
-                case ControlChartType.W:
+                case ControlChartType.LaneyU:
                 case ControlChartType.C:
-                case ControlChartType.HotellingT2_Phase1:
+                case ControlChartType.R:
                     successParsing = successParsing
                                      && double.TryParse(configOptionsElement.Option2.Value, out parsedValue)
                                      && double.TryParse(configOptionsElement.Option3.Value, out parsedValue)
@@ -48,8 +40,8 @@ namespace QI4A
                     break;
                 case ControlChartType.XbarR:
                 case ControlChartType.XbarS:
-                case ControlChartType.XmR:
-                case ControlChartType.Xbars_Individual:
+                case ControlChartType.Xrm:
+                case ControlChartType.Xbar:
                     successParsing = successParsing
                                      && double.TryParse(configOptionsElement.Option2.Value, out parsedValue)
                                      && double.TryParse(configOptionsElement.Option3.Value, out parsedValue)

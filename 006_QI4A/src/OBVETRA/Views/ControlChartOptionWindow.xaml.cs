@@ -2,7 +2,7 @@ using System.Diagnostics;
 using System.Windows;
 using NLog;
 
-namespace OBVETRA {
+namespace QI4A {
     /// <summary>
     /// ControlChartOptionWindow.xaml에 대한 상호 작용 논리
     /// </summary>
@@ -17,10 +17,10 @@ namespace OBVETRA {
             bool ActionChecker = false;
 
             switch (type) {
-                case ControlChartType.XBARR:
-                case ControlChartType.XBARS:
-                case ControlChartType.XBARS_EWMA:
-                case ControlChartType.DCC:
+                case ControlChartType.XbarR:
+                case ControlChartType.XbarS:
+                case ControlChartType.Xrm:
+                case ControlChartType.Xbar:
                     configOptionsElement.CharacteristicItem.Value = characteristicItemTextBox.Text;
                     configOptionsElement.TestTypeIndex.Value = testSelectionComboBox.SelectedIndex.ToString();
                     configOptionsElement.Option1.Value = kIndex01TextBox.Text;
@@ -42,12 +42,12 @@ namespace OBVETRA {
                     configOptionsElement.StandardDeviationEstimateMode.Value = (rBarRadioButton.IsChecked == true) ? 2 : 3;
                     configOptionsElement.UseUBCForStandardDeviation.IsChecked = useUnbiasingConstantsCheckBox.IsChecked.GetValueOrDefault();
                     break;
-                case ControlChartType.INDI:
-                case ControlChartType.INDI_EWMA:
-                case ControlChartType.USL_LSL:
-                case ControlChartType.CUMSUM:
-                case ControlChartType.ZMAX:
-                case ControlChartType.FIR:
+                case ControlChartType.P:
+                case ControlChartType.NP:
+                case ControlChartType.U:
+                case ControlChartType.C:
+                case ControlChartType.LaneyP:
+                case ControlChartType.LaneyU:
                     configOptionsElement.CharacteristicItem.Value = characteristicItemTextBox.Text;
                     configOptionsElement.TestTypeIndex.Value = testSelectionComboBox.SelectedIndex.ToString();
                     configOptionsElement.Option1.Value = kIndex01TextBox.Text;

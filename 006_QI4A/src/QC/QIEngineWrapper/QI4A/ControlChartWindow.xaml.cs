@@ -1,15 +1,9 @@
-using GARNOREN.QIA;
 using CommonQILibrary;
-using CommonQILibrary.Utilities.Interface;
 using Microsoft.Win32;
 using System.Windows;
 using System.Windows.Controls;
 using QIEngineWrapper.Models;
-using CommonQILibrary.Categories.Library;
-using CommonQILibrary.Utilities.Data;
-using static QIEngineWrapper.Models.ControlChartParams;
 using unvell.ReoGrid.CellTypes;
-using ColumnFormat;
 using unvell.ReoGrid.DataFormat;
 
 

@@ -17,7 +17,7 @@ namespace QI4A
     private const string tmpUclLclMeanFormat = "0.####";
 
     private MainWindow mainWindow = Application.Current.Windows.OfType<MainWindow>().Single();
-    //private ControlChartWindow callerWindow { get; set; }
+    private ControlChartWindow callerWindow { get; set; }
 
     private string characteristicItem; // 특성 항목
 

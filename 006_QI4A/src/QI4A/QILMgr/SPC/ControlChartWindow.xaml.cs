@@ -7,19 +7,9 @@ using System.Windows.Controls;
 
 using NLog;
 
-using CommonLibrary.Config;
 using CommonLibrary.Utils;
 
-using QI4A.Dialog;
-using QI4A.Utils;
 
-using QIEngineModels.QdaMvcModels;
-using QIEngineModels.QdaMvcModels.QdaNodeCategory;
-using QIEngineModels.QdaMvcModels.QILMgr.Files;
-using QIEngineModels.QdaMvcModels.ReportNode.DetailTables;
-using QIEngineModels.QdaMvcModels.ReportNode.TextNodes;
-using CommonQILibrary.Utils;
-using CommonQILibrary.Diagram;
 using CommonQILibrary;
 
 namespace QI4A
@@ -36,12 +26,12 @@ namespace QI4A
 
             switch (type)
             {
-                case ControlChartType.XBarR:
-                case ControlChartType.IMR:
-                case ControlChartType.pBar:
-                case ControlChartType.Cusum:
-                case ControlChartType.ZmrI:
-                case ControlChartType.SqrtCusum:
+                case ControlChartType.XbarR:
+                case ControlChartType.Xbar:
+                case ControlChartType.Xrm:
+                case ControlChartType.R:
+                case ControlChartType.XbarS:
+                case ControlChartType.S:
                     if (!CommonUtils.IsConvertToDouble(data))
                     {
                         alertTextBlockState(true, "입력된 데이터에 올바르지 않은 값이 있습니다.");
@@ -54,9 +44,9 @@ namespace QI4A
                         return false;
                     }
                     break;
-                case ControlChartType.PChart:
-                case ControlChartType.NpChart:
-                case ControlChartType.CChart:
+                case ControlChartType.P:
+                case ControlChartType.LaneyP:
+                case ControlChartType.NP:
                     if (attributesSubData == null)
                     {
                         log.Error("서브데이터가 인자로 전달되지 않았습니다.");
@@ -86,9 +76,9 @@ namespace QI4A
                         }
                     }
                     break;
-                case ControlChartType.EWMA:
-                case ControlChartType.Dash:
-                case ControlChartType.UChart:
+                case ControlChartType.U:
+                case ControlChartType.LaneyU:
+                case ControlChartType.C:
                     foreach (string curData in data)
                     {
                         if (!int.TryParse(curData, out curValue) || curValue < 0)
@@ -120,8 +110,8 @@ namespace QI4A
 
             switch (type)
             {
-                case ControlChartType.XBarR:
-                case ControlChartType.ZmrI:
+                case ControlChartType.XbarR:
+                case ControlChartType.XbarS:
                     if (!int.TryParse(curValue, out subgroupSize))
                     {
                         TextboxTool.setErrorTextBox(subgroupSizeTextBox);
@@ -136,9 +126,9 @@ namespace QI4A
                         return false;
                     }
                     break;
-                case ControlChartType.IMR:
-                case ControlChartType.Cusum:
-                case ControlChartType.SqrtCusum:
+                case ControlChartType.Xbar:
+                case ControlChartType.R:
+                case ControlChartType.S:
                     if (!int.TryParse(curValue, out subgroupSize))
                     {
                         TextboxTool.setErrorTextBox(subgroupSizeTextBox);
@@ -153,7 +143,7 @@ namespace QI4A
                         return false;
                     }
                     break;
-                case ControlChartType.CChart:
+                case ControlChartType.NP:
                     if (!int.TryParse(curValue, out subgroupSize))
                     {
                         TextboxTool.setErrorTextBox(subgroupSizeTextBox);
@@ -168,8 +158,8 @@ namespace QI4A
                         return false;
                     }
                     break;
-                case ControlChartType.PChart:
-                case ControlChartType.NpChart:
+                case ControlChartType.P:
+                case ControlChartType.LaneyP:
                     List<string> subgroupItems = new List<string>();
 
                     foreach (Tuple<int, string, string> curItem in listItemContainer)
@@ -216,8 +206,8 @@ namespace QI4A
                         return false;
                     }
                     break;
-                case ControlChartType.EWMA:
-                case ControlChartType.Dash:
+                case ControlChartType.U:
+                case ControlChartType.LaneyU:
                     List<string> items = new List<string>();
 
                     foreach (Tuple<int, string, string> curItem in listItemContainer)
@@ -295,14 +285,14 @@ namespace QI4A
                 {
                     switch (type)
                     {
-                        case ControlChartType.XBarR:
-                        case ControlChartType.IMR:
-                        case ControlChartType.Cusum:
-                        case ControlChartType.ZmrI:
-                        case ControlChartType.SqrtCusum:
+                        case ControlChartType.XbarR:
+                        case ControlChartType.Xbar:
+                        case ControlChartType.R:
+                        case ControlChartType.XbarS:
+                        case ControlChartType.S:
                             subgroupSize = Convert.ToInt32(subgroupItem);
                             break;
-                        case ControlChartType.CChart:
+                        case ControlChartType.NP:
                             subDatas = new List<string>();
 
                             foreach (string colIndex in datas)
@@ -312,10 +302,10 @@ namespace QI4A
 
                             subgroupSize = Convert.ToInt32(subgroupItem);
                             break;
-                        case ControlChartType.PChart:
-                        case ControlChartType.NpChart:
-                        case ControlChartType.EWMA:
-                        case ControlChartType.Dash:
+                        case ControlChartType.P:
+                        case ControlChartType.LaneyP:
+                        case ControlChartType.U:
+                        case ControlChartType.LaneyU:
                             subDatas = new List<string>();
                             foreach (Tuple<int, string, string> curColIndex in listItemContainer)
                             {

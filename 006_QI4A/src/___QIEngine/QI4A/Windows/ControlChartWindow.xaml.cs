@@ -1,7 +1,4 @@
 using NLog;
-using QDA.License.Caching;
-using QI4A.DataManagments;
-using QI4A.ResponseManagments;
 using QIApiServer.WebClient;
 using System;
 using System.Collections.Generic;
@@ -414,10 +411,10 @@ namespace QI4A
         {
             switch (type)
             {
-                case ControlChartType.XBARR:
-                case ControlChartType.XBARS:
-                case ControlChartType.IMR:
-                case ControlChartType.IWMR:
+                case ControlChartType.XbarR:
+                case ControlChartType.XbarS:
+                case ControlChartType.Xrm:
+                case ControlChartType.Xbar:
                     targetControl = "subgroupSizeTextBox";
                     targetTextBox.Enqueue(subgroupSizeTextBox);
                     break;
@@ -429,10 +426,10 @@ namespace QI4A
         {
             switch (type)
             {
-                case ControlChartType.XBARR:
-                case ControlChartType.XBARS:
-                case ControlChartType.IMR:
-                case ControlChartType.IWMR:
+                case ControlChartType.XbarR:
+                case ControlChartType.XbarS:
+                case ControlChartType.Xrm:
+                case ControlChartType.Xbar:
                     bool isMouseOverObservationList = false;
                     foreach (var item in itemListBox.Items)
                     {
