@@ -120,6 +120,9 @@ namespace CommonQILibrary.Models
         public OptionIsCheckedDefaultValue Mode { get; set; }
         public OptionIsCheckedDefaultValue NForMode { get; set; }
         public OptionIsCheckedDefaultValue SumOfSquares { get; set; }
+        public OptionIsCheckedDefaultValue PopulationStandardDeviation { get; set; }
+        public OptionIsCheckedDefaultValue PopulationVariance { get; set; }
+        public OptionIsCheckedDefaultValue DeviationSumOfSquares { get; set; }
     }
 
     public class NormalityTest
@@ -147,6 +150,7 @@ namespace CommonQILibrary.Models
         public OptionNameValue Option1 { get; set; }
         public OptionNameValue Option2 { get; set; }
         public OptionNameValue Option3 { get; set; }
+        public Option DecimalPlace { get; set; }
     }
 
     public class RandomDataDistribution
@@ -171,6 +175,8 @@ namespace CommonQILibrary.Models
         public OptionNameValue Option2 { get; set; }
 
         public OptionNameValue Option3 { get; set; }
+
+        public IntegerOption DecimalPoint { get; set; }
     }
 
     public class OptionNameValue
