@@ -1,7 +1,6 @@
 using CommonQILibrary.Models;
 using NLog;
 using OxyPlot.Wpf;
-using QDA.Exceptions;
 using QIEngineWrapper;
 using QIEngineWrapper.Models;
 using QIEngineWrapper.Models.Enums;
@@ -62,7 +61,7 @@ namespace QI4A
                 spcWizardModel.processCapabilityNonnormalOutputContents = output.Contents;
 
                 CapabilityAnalysisNormalChartWindow capabilityAnalysisNormalChartWindow = new CapabilityAnalysisNormalChartWindow(
-                    CapabilityAnalysisType.NONNORMAL, output.Contents, spcWizardModel.dataList, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.NONE);
+                    CapabilityAnalysisType.NonNormal, output.Contents, spcWizardModel.dataList, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.spcWizard);
 
                 capabilityAnalysisNormalChartWindow.Show();
             }

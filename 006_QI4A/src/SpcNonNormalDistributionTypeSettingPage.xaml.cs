@@ -1,7 +1,6 @@
 using CommonQILibrary.Models;
 using NLog;
 using OxyPlot.Wpf;
-using QDA.Exceptions;
 using QIEngineWrapper;
 using QIEngineWrapper.Models;
 using QIEngineWrapper.Models.Enums;
@@ -34,11 +33,11 @@ namespace QI4A
         private void nextButton_Click(object sender, RoutedEventArgs e)
         {
             if (exponentialRadioButton.IsChecked == true)
-                spcWizardModel.nonnormalDistributionType = QI_DISTIBUTION_CODE.EXPONENTIAL;
+                spcWizardModel.nonnormalDistributionType = QI_DISTIBUTION_CODE.QI_DIST_EXPONENTIAL;
             else if (lognormalRadioButton.IsChecked == true)
-                spcWizardModel.nonnormalDistributionType = QI_DISTIBUTION_CODE.LOGNORMAL;
+                spcWizardModel.nonnormalDistributionType = QI_DISTIBUTION_CODE.QI_DIST_LOGNORMAL;
             else if(weibullRadioButton.IsChecked == true)
-                spcWizardModel.nonnormalDistributionType = QI_DISTIBUTION_CODE.WEIBULL;
+                spcWizardModel.nonnormalDistributionType = QI_DISTIBUTION_CODE.QI_DIST_WEIBULL;
 
             SpcManager.navigationService.Navigate(
                 new SpcCapabilityAnalysisNonNormalPage(spcWizardModel));

@@ -41,11 +41,11 @@ namespace QI4A
 
             if (this.type == CapabilityAnalysisType.Normal)
             {
-                foreach (var point in results.ShortTerm.Points)
+                foreach (var point in results.Points.ShortTerm)
                 {
                     withinLinePoints.Add(new DataPoint(Convert.ToDouble(point.X), Convert.ToDouble(point.Y) * histoBin.binSize));
                 }
-                foreach (var point in results.LongTerm.Points)
+                foreach (var point in results.Points.LongTerm)
                 {
                     overallLinePoints.Add(new DataPoint(Convert.ToDouble(point.X), Convert.ToDouble(point.Y) * histoBin.binSize));
                 }
@@ -117,7 +117,7 @@ namespace QI4A
 
             // Title
 
-            if (configOptionsElement.Title.Value.Equals(string.Empty) || (callerType != ControlChartNormalityTestCapabilityAnalysisNormalCallerType.StartUp))
+            if (configOptionsElement.Title.Value.Equals(string.Empty) || (callerType != ControlChartNormalityTestCapabilityAnalysisNormalCallerType.singleMenu))
             {
                 this.title = characteristicItem + @" 공정 능력 분석";
             }

@@ -28,6 +28,7 @@ namespace QI4A
     {
         NONE = 0,
         ATTRIBUTE,
+        CapabilityAnalysis,
         ControlChart,
         GAGE_STUDY,
         GRAPH_AT_DIFF,

@@ -7,7 +7,6 @@ using OxyPlot.Wpf;
 using Microsoft.Win32;
 using OxyPlot.Series;
 using MathNet.Numerics.LinearAlgebra;
-using QDA.License;
 using QIEngineWrapper;
 using QIEngineWrapper.Models;
 using NLog;

@@ -1,5 +1,3 @@
-using BasicStatisticsNormalityTestWindow;
-using CommonWPF.DiaglogWindow;
 using QIEngineWrapper.Models;
 using QIEngineWrapper.Models.Enums;
 using System.Collections.Generic;
@@ -16,7 +14,7 @@ namespace QI4A
         public  QI_DISTIBUTION_CODE nonnormalDistributionType;
 
         public IList<string> dataList = new List<string>();
-        public UserInput userInput = new UserInput();
+        public BasicStatisticsNormalityTestWindow.UserInput userInput = new BasicStatisticsNormalityTestWindow.UserInput();
 
 
         public BoxCoxTransformOutputContents boxCoxTransformOutputContents = new BoxCoxTransformOutputContents();

@@ -138,10 +138,10 @@ namespace QI4A
 
                 new CapabilityAnalysisNormalChartWindow
                     (
-                        CapabilityAnalysisType.defaultNormalAnalysis,
+                        CapabilityAnalysisType.Normal,
                         result.Contents,
                         spcWizardModel.capabilityAnalysisNormalDataList,
-                        ControlChartNormalityTestCapabilityAnalysisNormalCallerType.SpcNormalityTestPage,
+                        ControlChartNormalityTestCapabilityAnalysisNormalCallerType.spcWizard,
                         distributionTestNormalOutput.Contents
                     )
                 {

@@ -83,7 +83,7 @@ namespace QI4A
                 new BasicStatisticsNormalityTestChartWindow(
                     spcWizardModel.distributionTestNormalOutputContents,
                     spcWizardModel.userInput,
-                    ControlChartNormalityTestCapabilityAnalysisNormalCallerType.SpcNormalityTestPage
+                    ControlChartNormalityTestCapabilityAnalysisNormalCallerType.spcWizard
                 )
                 {
 
@@ -121,7 +121,7 @@ namespace QI4A
         //Box-Cox 미적용
         private void nextButton_Click(object sender, RoutedEventArgs e)
         {
-            spcWizardModel.capabilityAnalysisType = CapabilityAnalysisType.defaultNormalAnalysis;
+            spcWizardModel.capabilityAnalysisType = CapabilityAnalysisType.Normal;
             spcWizardModel.capabilityAnalysisNormalDataList = spcWizardModel.dataList;
 
             SpcManager.navigationService.Navigate(new SpcCapabilityAnalysisNormalPage(spcWizardModel));
@@ -200,16 +200,16 @@ namespace QI4A
 
                 SpcManager.navigationService.Navigate(new SpcCapabilityAnalysisNormalPage(spcWizardModel));
             }
-            catch (QdaEngineException e)
+            catch (QdaEngineException ex)
             {
-                log.Error(e);
-                SpcManager.spcWindow.showMessageAsync("알림", e.Message);
+                log.Error(ex);
+                SpcManager.spcWindow.showMessageAsync("알림", ex.Message);
             }
         }
 
         private void runNonNormaldistributionButton_Click(object sender, RoutedEventArgs e)
         {
-            spcWizardModel.capabilityAnalysisType = CapabilityAnalysisType.nonNormalAnalysis;
+            spcWizardModel.capabilityAnalysisType = CapabilityAnalysisType.NonNormal;
             SpcManager.navigationService.Navigate(new SpcNonNormalDistributionTypeSettingPage(spcWizardModel));
         }
     }

@@ -1,6 +1,4 @@
 using CommonQILibrary.Models;
-using CommonQILibrary.Utils;
-using CommonQILibrary.Utils.Constants;
 using NLog;
 using QIEngineWrapper;
 using QIEngineWrapper.Models;
@@ -303,7 +301,7 @@ namespace QI4A
                 // 엔진 출력 묶음 구조체
                 int addedId = ProjectManager.GetNewId();
                 EngineFunctionType functionType = EngineFunctionType.NORMALITY_TEST;
-                BasicStatisticsNormalityTestChartParams elementParams = new BasicStatisticsNormalityTestChartParams(result.Contents, data, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.SELF);
+                BasicStatisticsNormalityTestChartParams elementParams = new BasicStatisticsNormalityTestChartParams(result.Contents, data, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.singleMenu);
                 BasicStatisticsNormalityTestChartUserControl userControl = new BasicStatisticsNormalityTestChartUserControl(elementParams);
                 EngineResult engineResult = new EngineResult
                 {

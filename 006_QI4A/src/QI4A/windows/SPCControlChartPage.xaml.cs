@@ -4,12 +4,8 @@ namespace QI4A
     using MahApps.Metro.Controls;
     using NLog;
     using OxyPlot;
-    using QDA.License;
-    using QIEngineModels;
     using QIEngineWrapper;
     using QIEngineWrapper.Models;
-    using QIEngineWrapper.QIEngineCore;
-    using QIEngineWrapper.QIEngineCore.DataModels;
     using System;
     using System.Linq;
     using System.Windows;
@@ -114,8 +110,8 @@ namespace QI4A
                         log.Error(retControlChartXbarRModel.Message);
                         return;
                     }
-                    this.spcWizardModel.controlChartResultA = new ResultControlChartLineSeries(ControlChartType.xbarR, this.spcWizardModel.dataList, retControlChartXbarRModel.Contents, ProjectManager.Config.Qda.ControlChart.XbarR.XbarROptions, subSize);
-                    this.spcWizardModel.controlChartResultB = new ResultControlChartLineSeries(ControlChartType.Rbar,this.spcWizardModel.dataList, retControlChartXbarRModel.Contents,ProjectManager.Config.Qda.ControlChart.XbarR.XbarROptions, subSize);
+                    this.spcWizardModel.controlChartResultA = new ResultControlChartLineSeries(ControlChartType.XbarR, this.spcWizardModel.dataList, retControlChartXbarRModel.Contents, ProjectManager.Config.Qda.ControlChart.XbarR.XbarROptions, subSize);
+                    this.spcWizardModel.controlChartResultB = new ResultControlChartLineSeries(ControlChartType.XbarRange,this.spcWizardModel.dataList, retControlChartXbarRModel.Contents,ProjectManager.Config.Qda.ControlChart.XbarR.XbarROptions, subSize);
                     
                     this.spcWizardModel.controlChartResultA.title = "Xbar-R 관리도";
                     if (!this.spcWizardModel.controlChartResultA.bInit || !this.spcWizardModel.controlChartResultB.bInit)
@@ -123,7 +119,7 @@ namespace QI4A
                         log.Debug(warningMessage);
                         return;
                     }
-                    this.spcWizardModel.controlChartType = ControlChartType.xbarR;
+                    this.spcWizardModel.controlChartType = ControlChartType.XbarR;
                     new ControlChartViewWindow(this.spcWizardModel.controlChartType, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.spcWizard, ProjectManager.Config.Qda.ControlChart.XbarR.XbarRWindow, ProjectManager.Config.Qda.ControlChart.XbarR.XbarROptions, this.spcWizardModel.controlChartResultA, this.spcWizardModel.controlChartResultB).Show();
                     break;
                 case 2://xbar-s
@@ -142,15 +138,15 @@ namespace QI4A
                         log.Error(retControlChartXbarSModel.Message);
                         return;
                     }
-                    this.spcWizardModel.controlChartResultA = new ResultControlChartLineSeries(ControlChartType.xbarS, this.spcWizardModel.dataList, retControlChartXbarSModel.Contents, ProjectManager.Config.Qda.ControlChart.XbarS.XbarSOptions, subSize);
-                    this.spcWizardModel.controlChartResultB = new ResultControlChartLineSeries(ControlChartType.Sbar,this.spcWizardModel.dataList, retControlChartXbarSModel.Contents,ProjectManager.Config.Qda.ControlChart.XbarS.XbarSOptions, subSize);
+                    this.spcWizardModel.controlChartResultA = new ResultControlChartLineSeries(ControlChartType.XbarS, this.spcWizardModel.dataList, retControlChartXbarSModel.Contents, ProjectManager.Config.Qda.ControlChart.XbarS.XbarSOptions, subSize);
+                    this.spcWizardModel.controlChartResultB = new ResultControlChartLineSeries(ControlChartType.XbarStDev,this.spcWizardModel.dataList, retControlChartXbarSModel.Contents,ProjectManager.Config.Qda.ControlChart.XbarS.XbarSOptions, subSize);
                     this.spcWizardModel.controlChartResultA.title = "Xbar-S 관리도";
                     if (!this.spcWizardModel.controlChartResultA.bInit || !this.spcWizardModel.controlChartResultB.bInit)
                     {
                         log.Debug(warningMessage);
                         return;
                     }
-                    this.spcWizardModel.controlChartType = ControlChartType.xbarS;
+                    this.spcWizardModel.controlChartType = ControlChartType.XbarS;
                     new ControlChartViewWindow(this.spcWizardModel.controlChartType, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.spcWizard, ProjectManager.Config.Qda.ControlChart.XbarS.XbarSWindow, ProjectManager.Config.Qda.ControlChart.XbarS.XbarSOptions, this.spcWizardModel.controlChartResultA, this.spcWizardModel.controlChartResultB).Show();
                     break;
 
@@ -190,7 +186,7 @@ namespace QI4A
                 SpcManager.navigationService.GoBack();
             else
             {
-              MsaManager.navigationService.Navigate(new MsaHomePage()); 
+              SpcManager.navigationService.Navigate(new SpcInputDataTypePage()); 
             }
          
         }

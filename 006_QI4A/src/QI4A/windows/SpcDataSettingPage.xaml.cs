@@ -1,6 +1,5 @@
 using MahApps.Metro.Controls;
 using NLog;
-using QDA.Wizard.Spc.Enums;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
@@ -40,7 +39,7 @@ namespace QI4A
                 SpcManager.navigationService.GoBack();
                 return;
             }
-            SpcManager.navigationService.Navigate(new MsaHomePage());
+            SpcManager.navigationService.Navigate(new SpcInputDataTypePage());
         }
 
         private void nextButton_Click(object sender, RoutedEventArgs e)
@@ -56,7 +55,7 @@ namespace QI4A
             ProjectManager.Config.Qda.SpcWizard.SpcWizardWindow.SubGroupSize.Value = subgroupSize;
             ProjectManager.Config.Qda.SpcWizard.SpcWizardWindow.DataSizeBySubgroup.Value = dataSizeBySubgroup;
 
-            SpcManager.navigationService.Navigate(new SpcOptionsSettingPage(SpcWizardInputDataType.New, null));
+            SpcManager.navigationService.Navigate(new SpcOptionsSettingPage(SpcWizardInputDataType.InputNewData, null));
         }
 
         private bool checkValidation()

@@ -1,5 +1,4 @@
 using NLog;
-using QDA.Wizard.Spc.Enums;
 using System;
 using System.Windows;
 using System.Windows.Controls;
@@ -50,7 +49,7 @@ namespace QI4A
                 nextButton.IsEnabled = true;
             }
 
-            spcWizardInputDataType = SpcWizardInputDataType.New;
+            spcWizardInputDataType = SpcWizardInputDataType.InputNewData;
         }
 
         private void inputSheetDataRadioButton_Checked(object sender, RoutedEventArgs e)
@@ -60,17 +59,17 @@ namespace QI4A
                 nextButton.IsEnabled = true;
             }
 
-            spcWizardInputDataType = SpcWizardInputDataType.Sheet;
+            spcWizardInputDataType = SpcWizardInputDataType.InputSheetData;
         }
 
         private void nextButton_Click(object sender, RoutedEventArgs e)
         {
-            if (spcWizardInputDataType == SpcWizardInputDataType.New)
+            if (spcWizardInputDataType == SpcWizardInputDataType.InputNewData)
             {
                 SpcManager.navigationService.Navigate(new SpcDataSettingPage());
                 return;
             }
-            else if (spcWizardInputDataType == SpcWizardInputDataType.Sheet)
+            else if (spcWizardInputDataType == SpcWizardInputDataType.InputSheetData)
             {
                 SpcManager.navigationService.Navigate(new SpcInputSheetData());
                 return;

@@ -1,13 +1,9 @@
-using CommonQILibrary.Enums;
-using CommonQILibrary.Utils;
 using NLog;
 using OxyPlot;
 using OxyPlot.Annotations;
 using OxyPlot.Axes;
 using OxyPlot.Series;
-using QICommon.Convert.Spc;
 using QIEngineWrapper.Models;
-using QiLibrary.Enums;
 using System.Windows;
 using System.Windows.Controls;
 
@@ -50,7 +46,7 @@ namespace QI4A
             controlChartViewUserControl = new ControlChartViewUserControl(
                                         new ControlChartParams(
                                                                 spcWizardModel.controlChartType,
-                                                                ControlChartNormalityTestCapabilityAnalysisNormalCallerType.SpcWizardFinish,
+                                                                ControlChartNormalityTestCapabilityAnalysisNormalCallerType.spcWizardSingleView,
                                                                 controlchartParamsUserInput,
                                                                 config,
                                                                 spcWizardModel.controlChartResultA,
@@ -63,7 +59,7 @@ namespace QI4A
                                         new BasicStatisticsNormalityTestChartParams(
                                                                                     spcWizardModel.distributionTestNormalOutputContents,
                                                                                     spcWizardModel.userInput,
-                                                                                    ControlChartNormalityTestCapabilityAnalysisNormalCallerType.SpcWizardFinish
+                                                                                    ControlChartNormalityTestCapabilityAnalysisNormalCallerType.spcWizardSingleView
                                                                                     )
                                                                                     );
             basicStatisticsNormalityTestChart.Content = basicStatisticsNormalityTestChartUserControl;
@@ -76,7 +72,7 @@ namespace QI4A
                                                                          CapabilityAnalysisType.Normal,
                                                                          spcWizardModel.processCapabilityNormalOutputContents,
                                                                          spcWizardModel.capabilityAnalysisNormalDataList,
-                                                                         ControlChartNormalityTestCapabilityAnalysisNormalCallerType.SpcWizardFinish,
+                                                                         ControlChartNormalityTestCapabilityAnalysisNormalCallerType.spcWizardSingleView,
                                                                          spcWizardModel.capabilityAnalysisNormalDistributionTestNormalOutputContents)
                                             );
 
@@ -86,10 +82,10 @@ namespace QI4A
 
             capabilityAnalysisNormalChartUserControl = new CapabilityAnalysisNormalChartUserControl(
                                             new CapabilityAnalysisParams(
-                                                                         CapabilityAnalysisType.ONonnormalLINES,
+                                                                         CapabilityAnalysisType.NonNormal,
                                                                          spcWizardModel.processCapabilityNonnormalOutputContents,
                                                                          spcWizardModel.dataList,
-                                                                         ControlChartNormalityTestCapabilityAnalysisNormalCallerType.SpcWizardFinish,
+                                                                         ControlChartNormalityTestCapabilityAnalysisNormalCallerType.spcWizardSingleView,
                                                                          (DistributionTestNormalOutputContents)null));
 
             capabilityAnalysisNormalChart.Content = capabilityAnalysisNormalChartUserControl;

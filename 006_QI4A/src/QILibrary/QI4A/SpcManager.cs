@@ -73,18 +73,18 @@ namespace QI4A
         public static void getColValidDataString(int column, ref List<string> subDataList)
         {
             //Column이 일치하고 cell validation되어있으면 add            
-            foreach (Cell item in MsaManager.sheetAllValidCells)
+            foreach (Cell item in sheetAllValidCells)
             {
                 if (item.Row > 1 && item.Column == column) subDataList.Add(item.Data.ToString());
             }            
         }
 
-        public static int getColumnIndex(List<MsaManager.ColumnItemForList> listitems, string columnText)
+        public static int getColumnIndex(List<ColumnItemForList> listitems, string columnText)
         {
             int result = -1;
             string key = columnText.Trim().ToUpper();
 
-            foreach (MsaManager.ColumnItemForList item in listitems)
+            foreach (ColumnItemForList item in listitems)
             {
                 string column = item.columnName.ToUpper();
                 string data = item.columnData.ToUpper();

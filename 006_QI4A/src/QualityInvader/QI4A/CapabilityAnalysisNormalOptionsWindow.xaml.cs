@@ -5,8 +5,6 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Input;
 using System.Windows.Controls;
-using CommonQILibrary.Attributes;
-using CommonQILibrary.DataBase;
 
 namespace QI4A
 {

@@ -2,32 +2,19 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Markup;
-using QIEngine_models;
 using Microsoft.Expression.Drawing.Core;
 using System.Windows.Media.Effects;
 using System.Timers;
 using System.Windows.Interop;
 using System.Windows.Shell;
-using Common;
 using System.Runtime.CompilerServices;
-using com.aldelin.qi4a.wpfcontrols;
-using QIEngine_models.WS04_Ralremex;
 using System.Runtime.Serialization.Json;
-using com.aldelin.qi4a.file;
-using QIEngine_models.WpfControls;
 using unvell.ReoGrid;
-using unvell.ReoGrid.Actions;
-using unvell.ReoGrid.Chart.Ext;
-using unvell.ReoGrid.DataFormat;
 using unvell.ReoGrid.Events;
-using unvell.ReoGrid.Print;
 using System.Windows.Controls.Primitives;
-using com.aldelin.qi4a;
-using com.aldelin.qi4a.common;
 
 namespace QI4A
 {
-    using static Common.LogUtil;
     /// <summary>
     /// CapabilityAnalysisNormalChartUserControl.xaml 的交互逻辑
     /// </summary>
@@ -85,7 +72,7 @@ namespace QI4A
             {
                 border.BorderBrush = ResourceManager.IndigoBorderBrush;
             }
-            if (callerType== ControlChartNormalityTestCapabilityAnalysisNormalCallerType.CapabilityAnalysisExcel)
+            if (callerType== ControlChartNormalityTestCapabilityAnalysisNormalCallerType.spcWizardSingleView)
             {
                 this.FontSize = 9;
                 textBlock.FontSize = 10;

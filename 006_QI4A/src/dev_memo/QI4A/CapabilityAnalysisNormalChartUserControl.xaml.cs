@@ -1,9 +1,6 @@
 using OxyPlot;
 using OxyPlot.Wpf;
 using QIEngineWrapper.Models;
-using QIEngineWrapper.Models.CapabilityAnalysis;
-using QIEngineWrapper.Models.CapabilityAnalysis.ProcessCababilityConfig;
-using QIEngineWrapper.Models.CapabilityAnalysis.ProcessCababilityOptions;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
@@ -14,9 +11,9 @@ namespace QI4A
     {
         private string characteristicItem;
 
-        public System.Collections.Generic.IList<ObrazoDataPoint> dataLinearBarPoints { get; set; } = new System.Collections.Generic.List<ObrazoDataPoint>();
-        private object configElement { get; set; }
-        private object configOptionsElement { get; set; }
+        public System.Collections.Generic.IList<QdaDataPoint> dataLinearBarPoints { get; set; } = new System.Collections.Generic.List<QdaDataPoint>();
+        private dynamic configElement { get; set; }
+        private dynamic configOptionsElement { get; set; }
 
         public System.Collections.Generic.IList<DataPoint> lslLinePoints { get; set; } = new System.Collections.Generic.List<DataPoint>();
         public int isPpmPNum = 0;

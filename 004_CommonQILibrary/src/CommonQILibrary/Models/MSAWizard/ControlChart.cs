@@ -94,6 +94,8 @@ namespace CommonQILibrary.Models
         public OptionClass Option6 { get; set; }
         public OptionClass Option7 { get; set; }
         public OptionClass Option8 { get; set; }
+        public IntegerOption StandardDeviationEstimateMode { get; set; }
+        public IsCheckedOption UseUBCForStandardDeviation { get; set; }
     }
     public class XbarR
     {

@@ -55,7 +55,7 @@ namespace QI4A
                 return;
             }
        
-            if (spcWizardInputDataType == SpcWizardInputDataType.ManualTyping)
+            if (spcWizardInputDataType == SpcWizardInputDataType.InputNewData)
             {
                 SpcManager.navigationService.Navigate(new SpcDataSettingPage());
             }
@@ -72,7 +72,7 @@ namespace QI4A
             configElement.LowerSpec.Value = lowerSpecTextBox.Text;
             configElement.UpperSpec.Value = upperSpecTextBox.Text;
             
-            if (spcWizardInputDataType == SpcWizardInputDataType.ManualTyping)
+            if (spcWizardInputDataType == SpcWizardInputDataType.InputNewData)
             {
                 SpcManager.navigationService.Navigate(new SpcInputDataPage());
             }

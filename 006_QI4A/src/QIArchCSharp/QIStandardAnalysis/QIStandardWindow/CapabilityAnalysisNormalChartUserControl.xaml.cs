@@ -4,10 +4,8 @@ using Newtonsoft.Json.Linq;
 using NLog;
 using OxyPlot;
 using QIApiServer.WebClient;
-using QIApiServer.WebClient.Models;
 using QIEngineWrapper.Models;
 using System.Windows.Controls;
-using unvell.ReoGrid.Rendering;
 
 
 namespace QI4A

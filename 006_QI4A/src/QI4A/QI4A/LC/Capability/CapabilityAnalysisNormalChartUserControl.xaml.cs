@@ -1,15 +1,13 @@
 using CommonLibrary;
 using MathNet.Numerics;
 using NLog;
-using QueryIT.ViewModel;
-using QueryIT;
 using System.Windows.Controls;
 
 namespace QI4A {
     public partial class CapabilityAnalysisNormalChartUserControl : UserControl {
         #region Initialize
         private void setConfigElementAndCharacteristicItem(ControlChartNormalityTestCapabilityAnalysisNormalCallerType callerType) {
-            if (callerType == ControlChartNormalityTestCapabilityAnalysisNormalCallerType.Normal) {
+            if (callerType == ControlChartNormalityTestCapabilityAnalysisNormalCallerType.singleMenu) {
                 configElement = ProjectManager.Config.Qda.CapabilityAnalysis.Normal.NormalWindow;
                 configOptionsElement = ProjectManager.Config.Qda.CapabilityAnalysis.Normal.NormalOptions;
                 characteristicItem = string.IsNullOrEmpty(configOptionsElement.CharacteristicItem.Value) ? configElement.ColumnDatas.Value : configOptionsElement.CharacteristicItem.Value;
