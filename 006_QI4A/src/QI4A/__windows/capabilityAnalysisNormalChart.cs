@@ -70,10 +70,10 @@ namespace QI4A
             conclusionTextBlock.Text = setConclusion(results, normalTestResult, isPpmPNum);
         }
 
-        private string toPpmPNum(string value)
+        private string toPpmPNum(object value)
         {
             double number;
-            return double.TryParse(value, out number) ? (number * isPpmPNum).ToString("F3") : "*";
+            return double.TryParse(Convert.ToString(value), out number) ? (number * isPpmPNum).ToString("F3") : "*";
         }
     }
 }
