@@ -316,12 +316,9 @@ namespace QI4A
                 SheetManager.getColValidDataString(TextboxTool.getColumnIndex(listItemContainer, sampleTextBox.Text), ref measures);
             }
 
-            string confidenceLevel = configElement.ConfidenceLevel.Value;
-            int estimationMode = configElement.EstimationMode.Value;
-            int hypothesisTest = hypothesisTestCheckBox.IsChecked == true ? 1 : 0;
             string hypothesized = hypothesizedDataTextBox.Text;
 
-            dynamic results;
+            RootOutput output;
             TestEstimation1POPMEANInput meanInput = null;
             try
             {
@@ -332,137 +329,89 @@ namespace QI4A
                         string knownStandardDeviation = type == TestEstimationTestType.OneSampleZTest ? knownStandardDeviationTextBox.Text : "";
                         if (isSheetData)
                         {
-                            meanInput = new TestEstimation1POPMEANInput
+                            meanInput = fillInput(new TestEstimation1POPMEANInput
                             {
-                                TestMode = 1,
                                 Measures = measures,
                                 KnownStandardDeviation = knownStandardDeviation,
-                                HypothesizedMean = hypothesized,
-                                HypothesisTest = hypothesisTest,
-                                ConfidenceLevel = confidenceLevel,
-                                EstimationMode = estimationMode
-                            };
-                            TestEstimation1POPMEANOutput output = mainWindow.WebClient.TestEstimation1POPMEANAsync(meanInput).Result;
-                            if (!checkOutput(output)) return;
-                            results = output.Contents;
+                                HypothesizedMean = hypothesized
+                            }, 1);
+                            output = mainWindow.WebClient.TestEstimation1POPMEANAsync(meanInput).Result;
                         }
                         else
                         {
-                            TestEstimation1POPMEANSUMMARYOutput output = mainWindow.WebClient.TestEstimation1POPMEANSUMMARYAsync(new TestEstimation1POPMEANSUMMARYInput
+                            output = mainWindow.WebClient.TestEstimation1POPMEANSUMMARYAsync(fillInput(new TestEstimation1POPMEANSUMMARYInput
                             {
-                                TestMode = 1,
                                 SampleCount = sampleSizeTextBox.Text,
                                 SampleMean = sampleMeanTextBox.Text,
                                 SampleStandardDeviation = type == TestEstimationTestType.OneSampleTTest ? sampleStandardDeviationTextBox.Text : "",
                                 KnownStandardDeviation = knownStandardDeviation,
-                                HypothesizedMean = hypothesized,
-                                HypothesisTest = hypothesisTest,
-                                ConfidenceLevel = confidenceLevel,
-                                EstimationMode = estimationMode
-                            }).Result;
-                            if (!checkOutput(output)) return;
-                            results = output.Contents;
+                                HypothesizedMean = hypothesized
+                            }, 1)).Result;
                         }
                         break;
 
                     case TestEstimationTestType.OneVariance:
                         // 가설 값을 분산으로 입력한 경우 표준편차로 바꾸어 보낸다.
-                        string hypothesizedStandardDeviation = inputHypothesizedTypeSelectionComboBox.SelectedIndex != 0 && hypothesisTest == 1 ?
+                        string hypothesizedStandardDeviation = inputHypothesizedTypeSelectionComboBox.SelectedIndex != 0 && hypothesisTestCheckBox.IsChecked == true ?
                             Math.Sqrt(Convert.ToDouble(hypothesized)).ToString() : hypothesized;
                         if (isSheetData)
                         {
-                            TestEstimation1POPVARIANCEOutput output = mainWindow.WebClient.TestEstimation1POPVARIANCEAsync(new TestEstimation1POPVARIANCEInput
+                            output = mainWindow.WebClient.TestEstimation1POPVARIANCEAsync(fillInput(new TestEstimation1POPVARIANCEInput
                             {
-                                TestMode = 4,
                                 Measures = measures,
-                                HypothesizedStandardDeviation = hypothesizedStandardDeviation,
-                                HypothesisTest = hypothesisTest,
-                                ConfidenceLevel = confidenceLevel,
-                                EstimationMode = estimationMode
-                            }).Result;
-                            if (!checkOutput(output)) return;
-                            results = output.Contents;
+                                HypothesizedStandardDeviation = hypothesizedStandardDeviation
+                            }, 4)).Result;
                         }
                         else
                         {
-                            TestEstimation1POPVARIANCESUMMARYOutput output = mainWindow.WebClient.TestEstimation1POPVARIANCESUMMARYAsync(new TestEstimation1POPVARIANCESUMMARYInput
+                            output = mainWindow.WebClient.TestEstimation1POPVARIANCESUMMARYAsync(fillInput(new TestEstimation1POPVARIANCESUMMARYInput
                             {
-                                TestMode = 4,
                                 SampleCount = sampleSizeTextBox.Text,
                                 SampleStandardDeviation = sampleStandardDeviationTextBox.Text,
-                                HypothesizedStandardDeviation = hypothesizedStandardDeviation,
-                                HypothesisTest = hypothesisTest,
-                                ConfidenceLevel = confidenceLevel,
-                                EstimationMode = estimationMode
-                            }).Result;
-                            if (!checkOutput(output)) return;
-                            results = output.Contents;
+                                HypothesizedStandardDeviation = hypothesizedStandardDeviation
+                            }, 4)).Result;
                         }
                         break;
 
                     case TestEstimationTestType.OnePopulationNonConformity:
                         if (isSheetData)
                         {
-                            TestEstimation1POPNONCONFORMINGOutput output = mainWindow.WebClient.TestEstimation1POPNONCONFORMINGAsync(new TestEstimation1POPNONCONFORMINGInput
+                            output = mainWindow.WebClient.TestEstimation1POPNONCONFORMINGAsync(fillInput(new TestEstimation1POPNONCONFORMINGInput
                             {
-                                TestMode = 6,
                                 Text = measures,
                                 EventText = eventTextTextBox.Text,
-                                HypothesizedCount = hypothesized,
-                                HypothesisTest = hypothesisTest,
-                                ConfidenceLevel = confidenceLevel,
-                                EstimationMode = estimationMode
-                            }).Result;
-                            if (!checkOutput(output)) return;
-                            results = output.Contents;
+                                HypothesizedCount = hypothesized
+                            }, 6)).Result;
                         }
                         else
                         {
-                            TestEstimation1POPNONCONFORMINGSUMMARYOutput output = mainWindow.WebClient.TestEstimation1POPNONCONFORMINGSUMMARYAsync(new TestEstimation1POPNONCONFORMINGSUMMARYInput
+                            output = mainWindow.WebClient.TestEstimation1POPNONCONFORMINGSUMMARYAsync(fillInput(new TestEstimation1POPNONCONFORMINGSUMMARYInput
                             {
-                                TestMode = 6,
                                 SampleCount = sampleSizeTextBox.Text,
                                 EventCount = eventCountTextBox.Text,
-                                HypothesizedCount = hypothesized,
-                                HypothesisTest = hypothesisTest,
-                                ConfidenceLevel = confidenceLevel,
-                                EstimationMode = estimationMode
-                            }).Result;
-                            if (!checkOutput(output)) return;
-                            results = output.Contents;
+                                HypothesizedCount = hypothesized
+                            }, 6)).Result;
                         }
                         break;
 
                     case TestEstimationTestType.OnePopulationProportion:
                         if (isSheetData)
                         {
-                            TestEstimation1POPPROPORTIONOutput output = mainWindow.WebClient.TestEstimation1POPPROPORTIONAsync(new TestEstimation1POPPROPORTIONInput
+                            output = mainWindow.WebClient.TestEstimation1POPPROPORTIONAsync(fillInput(new TestEstimation1POPPROPORTIONInput
                             {
-                                TestMode = 8,
                                 Text = measures,
                                 EventText = eventTextTextBox.Text,
-                                HypothesizedRatio = hypothesized,
-                                HypothesisTest = hypothesisTest,
-                                ConfidenceLevel = confidenceLevel,
-                                EstimationMode = estimationMode
-                            }).Result;
-                            if (!checkOutput(output)) return;
-                            results = output.Contents;
+                                HypothesizedRatio = hypothesized
+                            }, 8)).Result;
                         }
                         else
                         {
-                            TestEstimation1POPPROPORTIONSUMMARYOutput output = mainWindow.WebClient.TestEstimation1POPPROPORTIONSUMMARYAsync(new TestEstimation1POPPROPORTIONSUMMARYInput
+                            output = mainWindow.WebClient.TestEstimation1POPPROPORTIONSUMMARYAsync(fillInput(new TestEstimation1POPPROPORTIONSUMMARYInput
                             {
-                                TestMode = 8,
                                 SampleCount = sampleSizeTextBox.Text,
                                 EventCount = eventCountTextBox.Text,
-                                HypothesizedRatio = hypothesized,
-                                HypothesisTest = hypothesisTest,
-                                ConfidenceLevel = confidenceLevel,
-                                EstimationMode = estimationMode
-                            }).Result;
-                            if (!checkOutput(output)) return;
-                            results = output.Contents;
+                                HypothesizedRatio = hypothesized
+                            }, 8)).Result;
                         }
                         break;
 
@@ -476,6 +425,14 @@ namespace QI4A
                 ResponseManager.popUpErrorUserMessageBox(ex.Message);
                 return;
             }
+
+            if (output.Code != 0)
+            {
+                log.Error(output.Message);
+                alertTextBlockState(true, output.Message);
+                return;
+            }
+            dynamic results = ((dynamic)output).Contents;
 
             string characteristicItem = !string.IsNullOrEmpty(configElement.CharacteristicItem.Value) ? configElement.CharacteristicItem.Value
                 : (isSheetData ? sampleTextBox.Text : "측정 항목");
@@ -517,15 +474,17 @@ namespace QI4A
             this.Close();
         }
 
-        private bool checkOutput(RootOutput output)
+        /// <summary>
+        /// 엔진 입력의 공통 값(TestMode, 가설 검정 여부, 신뢰 수준, 추정 방식)을 채운다.
+        /// </summary>
+        private T fillInput<T>(T input, int testMode)
         {
-            if (output.Code != 0)
-            {
-                log.Error(output.Message);
-                alertTextBlockState(true, output.Message);
-                return false;
-            }
-            return true;
+            dynamic common = input;
+            common.TestMode = testMode;
+            common.HypothesisTest = hypothesisTestCheckBox.IsChecked == true ? 1 : 0;
+            common.ConfidenceLevel = configElement.ConfidenceLevel.Value;
+            common.EstimationMode = configElement.EstimationMode.Value;
+            return input;
         }
 
         /// <summary>
