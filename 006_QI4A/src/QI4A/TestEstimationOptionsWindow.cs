@@ -345,7 +345,7 @@ namespace QI4A
                         break;
                 }
 
-                if (configElement.Equals("twoSampleZtest") || configElement.Equals("twoSampleTtest"))
+                if (this.type.Equals(TestEstimationTestType.TwoSampleZTest) || this.type.Equals(TestEstimationTestType.TwoSampleTTest))
                 {
                     assumeEqualVariancesCheckBox.IsChecked = configElement.EqualVariance.IsChecked;
                 }

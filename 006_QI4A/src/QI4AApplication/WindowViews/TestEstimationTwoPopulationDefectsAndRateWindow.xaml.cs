@@ -878,7 +878,7 @@ namespace QI4A
                         }
                         break;
 
-                    case TestEstimationTestType.TwoPopulationRate:
+                    case TestEstimationTestType.TwoPopulationProportion:
                         if (double.Parse(hypothesizedDataDifferenceTextBox.Text) <= -1 ||
                             double.Parse(hypothesizedDataDifferenceTextBox.Text) >= 1)
                         {
