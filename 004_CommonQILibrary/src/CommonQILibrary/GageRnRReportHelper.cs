@@ -784,41 +784,31 @@ namespace CommonQILibrary
             return createGageRnRResultHTML(GageStudyType.destructiveANOVA, numberOfOperators, numberOfTrials, tolerance, studyVariation, results);
         }
 
-        // 요약 보고서: 변동 요인별 표준편차, 연구변동, %연구변동(, %공차), 판정과 결론
+        // 요약 보고서: 변동 요인별 표준편차 표(상세 보고서의 표와 같음), 측정자 수/측정 횟수/구별 범주 수, 판정과 결론
         private static string createGageRnRResultHTML(GageStudyType gageStudyType, int numberOfOperators, int numberOfTrials,
                                                       double tolerance, double studyVariation, dynamic results)
         {
             var htmlTXT = Regex.Replace(HTMLManager.GetHtmlForResultTable(), @"@{title}", GetReportTitle(gageStudyType));
-            var total = Convert.ToDouble((string)results.GageRNR.TotalVariation.StandardDeviation);
-
-            var header = new List<string> { "변동 요인", "표준편차 (SD)", string.Format("연구변동 ({0} x SD)", studyVariation), "%연구변동" };
-            if (tolerance != 0) header.Add("%공차");
-            var sourceCol = new List<string>();
-            var detailCol = new List<string>();
-            var sources = new[]
+            var gageRnROptions = new GageRnROptions { studyVariation = studyVariation, tolerance = tolerance };
+            var userInputColumn = new UserInputColumn { partNumbers = "부품번호", operators = "측정자", measurementData = "측정데이터" };
+            switch (gageStudyType)
             {
-                Tuple.Create("Total Gage R&R", (dynamic)results.GageRNR.TotalGageRNR),
-                Tuple.Create("  반복성", (dynamic)results.GageRNR.Repeatability),
-                Tuple.Create("  재현성", (dynamic)results.GageRNR.Reproducibility),
-                Tuple.Create("부품간 변동", (dynamic)results.GageRNR.PartToPart),
-                Tuple.Create("총 변동", (dynamic)results.GageRNR.TotalVariation)
-            };
-            foreach (var source in sources)
-            {
-                var sd = Convert.ToDouble((string)source.Item2.StandardDeviation);
-                sourceCol.Add(source.Item1);
-                detailCol.Add(sd.ToString("F5"));
-                detailCol.Add((sd * studyVariation).ToString("F5"));
-                detailCol.Add((sd / total * 100).ToString("F2"));
-                if (tolerance != 0) detailCol.Add((sd * studyVariation / tolerance * 100).ToString("F2"));
+                case GageStudyType.nonDestructiveXbarAndR:
+                    createLowerGageRnRXbarRTable((GageRNRXbarROutputContents)results, ref htmlTXT, gageRnROptions);
+                    break;
+                case GageStudyType.destructiveANOVA:
+                    createLowerGageRnRNestedAnovaTable((GageRNRAnovaNestedOutputContents)results, userInputColumn, ref htmlTXT, gageRnROptions);
+                    break;
+                default:
+                    createLowerGageRnRAnovaTable((GageRNRAnovaCrossedOutputContents)results, userInputColumn, ref htmlTXT, gageRnROptions);
+                    break;
             }
 
             double gageRnR = getGageRnRValue(results, 0);
             int ndc = QdaFormulas.CalculateNdcValue(1.41 * (Convert.ToDouble((string)results.GageRNR.PartToPart.StandardDeviation) /
                                                             Convert.ToDouble((string)results.GageRNR.TotalGageRNR.StandardDeviation)));
-            var info = new List<string> { string.Format("측정자 수: {0}, 측정 횟수: {1}, 구별 범주 수(ndc): {2}", numberOfOperators, numberOfTrials, ndc) };
-            var table = HTMLManager.createIncludeThTableHTML(header, sourceCol, detailCol, "Gage R&R", null, info);
-            htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", table.ToString());
+            var info = string.Format("측정자 수: {0}, 측정 횟수: {1}, 구별 범주 수(ndc): {2}", numberOfOperators, numberOfTrials, ndc);
+            htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", HTMLManager.createResultTextHTML(new[] { info }).ToString());
 
             string judgement = gageRnR < 10 ? "적합" : gageRnR < 30 ? "조건부 적합" : "부적합";
             var conclusion = string.Format("측정 항목의 R&R(반복성/재현성)은 총 변동 대비 {0}% 으로 {1}.", gageRnR, judgement);

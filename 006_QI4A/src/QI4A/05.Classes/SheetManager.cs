@@ -736,6 +736,32 @@ namespace QI4A
             return list.Count();
         }
 
+        // 시트의 열 목록을 읽어 리스트박스에 "열 이름 + 첫 행"으로 채웁니다. 읽은 열 수 (없으면 0)
+        public static int readColumnItemForLists(ref List<ColumnItemForList> list, ListBox listBox)
+        {
+            listBox.Items.Clear();
+            if (readColumnItemForLists(ref list) == 0)
+            {
+                return 0;
+            }
+            foreach (ColumnItemForList item in list)
+            {
+                listBox.Items.Add(new ListBoxItem { Content = item.columnName.PadRight(6) + item.columnData });
+            }
+            return list.Count;
+        }
+
+        // 리스트박스에서 고른 열의 글자 (첫 행이 있으면 첫 행, 없으면 열 이름). 고른 열이 없으면 null
+        public static string getSelectedColumnText(ListBox listBox, List<ColumnItemForList> list)
+        {
+            if (listBox.SelectedIndex == -1)
+            {
+                return null;
+            }
+            ColumnItemForList item = list[listBox.SelectedIndex];
+            return item.columnData != string.Empty ? item.columnData : item.columnName;
+        }
+
         public static bool setColumnItemForDataTable(List<string> columnTextList, System.Data.DataTable dataTable)
         {
             Worksheet wSheet = getCurSheet();

@@ -37,15 +37,10 @@ namespace QI4A
 
             this.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(() =>
             {
-                if (SheetManager.readColumnItemForLists(ref listItemContainer) == 0)
+                if (SheetManager.readColumnItemForLists(ref listItemContainer, itemListBox) == 0)
                 {
                     alertTextBlockState(true, "읽어들일 시트 데이터가 없습니다.");
                     selectButton.IsEnabled = false;
-                    return;
-                }
-                foreach (SheetManager.ColumnItemForList columnData in listItemContainer)
-                {
-                    itemListBox.Items.Add(new ListBoxItem { Content = columnData.columnName.PadRight(6) + columnData.columnData });
                 }
             }));
         }
@@ -162,13 +157,13 @@ namespace QI4A
 
         private void addColumn()
         {
-            if (itemListBox.SelectedIndex == -1)
+            string text = SheetManager.getSelectedColumnText(itemListBox, listItemContainer);
+            if (text == null)
             {
                 alertTextBlockState(true, "컬럼이 선택되지 않았습니다.");
                 return;
             }
-            var selItem = listItemContainer[itemListBox.SelectedIndex];
-            lastFocusedTextBox.Text = selItem.columnData != string.Empty ? selItem.columnData : selItem.columnName;
+            lastFocusedTextBox.Text = text;
             alertTextBlockState(false);
         }
 

@@ -261,6 +261,7 @@ namespace QI4A {
                 categoryAxis,
                 xy,
                 chartTitle: userInputColumn.measurementData + " by " + userInputColumn.partNumbers);
+            plot.IsLegendVisible = true;
 
             plot.TitleFontSize = 18;
             plot.Subtitle = String.Empty;
@@ -348,6 +349,7 @@ namespace QI4A {
                 categoryAxis,
                 xy,
                 chartTitle: userInputColumn.measurementData + " by " + userInputColumn.partNumbers);
+            plot.IsLegendVisible = true;
 
             plot.TitleFontSize = 18;
             plot.Subtitle = String.Empty;

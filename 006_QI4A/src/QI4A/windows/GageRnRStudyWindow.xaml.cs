@@ -70,15 +70,10 @@ namespace QI4A
 
             this.Dispatcher.BeginInvoke(DispatcherPriority.Loaded, new Action(() =>
             {
-                if (SheetManager.readColumnItemForLists(ref listItemContainer) == 0)
+                if (SheetManager.readColumnItemForLists(ref listItemContainer, itemListBox) == 0)
                 {
                     alertTextBlockState(true, "읽어들일 시트 데이터가 없습니다.");
                     selectButton.IsEnabled = false;
-                    return;
-                }
-                foreach (SheetManager.ColumnItemForList columnData in listItemContainer)
-                {
-                    itemListBox.Items.Add(new ListBoxItem { Content = columnData.columnName.PadRight(6) + columnData.columnData });
                 }
             }));
         }
@@ -173,13 +168,12 @@ namespace QI4A
 
         private void addColumn()
         {
-            if (itemListBox.SelectedIndex == -1)
+            string text = SheetManager.getSelectedColumnText(itemListBox, listItemContainer);
+            if (text == null)
             {
                 alertTextBlockState(true, "컬럼이 선택되지 않았습니다.");
                 return;
             }
-            var selItem = listItemContainer[itemListBox.SelectedIndex];
-            string text = selItem.columnData != string.Empty ? selItem.columnData : selItem.columnName;
 
             if (partnumbersRadioButton.IsChecked == true)
             {
@@ -229,6 +223,7 @@ namespace QI4A
         private void optionsButton_Click(object sender, RoutedEventArgs e)
         {
             new GageRnRStudyOptionWindow(this).ShowDialog();
+            studyVariationTextBox.Text = configOptionsElement.StudyVariation.Value; // 확인할 때 이 칸의 값을 옵션에 쓰므로 옵션 창의 값을 받는다
         }
 
         private void cancelButton_Click(object sender, RoutedEventArgs e)
