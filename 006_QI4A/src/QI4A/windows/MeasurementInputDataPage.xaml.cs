@@ -228,6 +228,7 @@ namespace QI4A
 
             var q = GageRnRReportHelper.createOperatorInfo(samplesList, appraisers, subValidDataList).GroupBy(x => x.op).Select(x => x);
 
+            inputs.Clear(); // 엔진 오류 뒤 다시 누를 때 앞의 입력이 쌓이지 않도록
             for (int i = 0; i < q.Count(); i++)
                 inputs.Add(q.ElementAt(i).Select(x => x).ToList());
 

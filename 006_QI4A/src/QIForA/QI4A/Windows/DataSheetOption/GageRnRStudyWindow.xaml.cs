@@ -98,6 +98,7 @@ namespace QI4A
             var query = from x in GageRnRReportHelper.createOperatorInfo(samples, operators, values)
                         group x by x.op;
 
+            inputs.Clear(); // 엔진 오류 뒤 다시 확인할 때 앞의 입력이 쌓이지 않도록
             for (int i = 0; i < query.Count(); i++)
             {
                 inputs.Add((from x in query.ElementAt(i)
