@@ -207,7 +207,7 @@ namespace QI4A
             html = Regex.Replace(html, "<div id=\"next\"></div>", table.ToString());
 
             int id = ProjectManager.GetNewId();
-            EngineFunctionType engineFunctionType = EngineFunctionType.NONE;
+            EngineFunctionType engineFunctionType = EngineFunctionType.BasicStatistics;
             string path = ProjectManager.GetReportFileName(engineFunctionType, id, HTMLManager.REPORT_FILE_RESULT);
             File.WriteAllText(path, html);
 

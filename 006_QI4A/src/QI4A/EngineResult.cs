@@ -45,6 +45,7 @@ namespace QI4A
         TEST_ESTIMATION,
         TEST_ESTIMATION_TWO_POPULATION_ATTRIBUTE,
         TestEstimationResult,
-        TestEstimationTwoVariance
+        TestEstimationTwoVariance,
+        BasicStatistics
     }
 }

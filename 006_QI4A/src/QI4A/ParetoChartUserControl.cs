@@ -35,6 +35,9 @@ namespace QI4A
         public UserControl paretoUserControl;
 
 
+        // 저장된 프로젝트의 결과를 다시 열 때 MainWindow.rebuildView가 찾는 파라미터 하나인 생성자
+        public ParetoChartUserControl(ResultPareto results) : this(results, 0, null) { }
+
         public ParetoChartUserControl(ResultPareto results, int inputDataCountIndex = 0, ChartXY chartXY = null)
         {
             InitializeComponent();

@@ -418,7 +418,7 @@ namespace QI4A
                         selectedColumnNameList.Add(item.columnName);
                     }
                     // Column indicator list 에서 data 취득
-                    if (!listItemData.Equals(String.Empty) && listItemData.Equals(textBlock.Text))
+                    if (!listItemData.Equals(String.Empty) && listItemData.Equals(textBlock.Text.ToUpper()))
                     {
                         selectedColumnNameList.Add(item.columnName);
                     }

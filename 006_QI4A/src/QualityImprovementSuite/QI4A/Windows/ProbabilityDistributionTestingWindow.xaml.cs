@@ -12,7 +12,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
 using System.Windows.Threading;
-using unvell.ReoGrid;
 
 namespace QI4A
 {
@@ -25,8 +24,7 @@ namespace QI4A
         private static readonly Logger log = LogManager.GetCurrentClassLogger();
         private MainWindow mainWindow = Application.Current.Windows.OfType<MainWindow>().Single();
 
-        //(columnIndex, headerText, valueText)
-        public List<Tuple<int, string, string>> listItemContainer { get; private set; } = new List<Tuple<int, string, string>>();
+        public List<SheetManager.ColumnItemForList> listItemContainer { get; private set; } = new List<SheetManager.ColumnItemForList>();
 
         /// <summary>
         /// 분포 적합성 검정 옵션 (ProbabilityDistributionTestingOptionsWindow가 읽고 씁니다.)
@@ -87,27 +85,21 @@ namespace QI4A
         /// </summary>
         private int readItemListBox()
         {
-            listItemContainer.Clear();
             itemListBox.Items.Clear();
 
-            Worksheet worksheet = SheetManager.getCurSheet();
-            if (!SheetManager.setCurrentAllValidContents(worksheet))
+            List<SheetManager.ColumnItemForList> container = new List<SheetManager.ColumnItemForList>();
+            if (SheetManager.readColumnItemForLists(ref container) == 0)
             {
                 log.Debug("현재 시트에 유효한 셀이 없습니다.");
                 okButton.IsEnabled = false;
                 return 0;
             }
+            listItemContainer = container;
 
-            foreach (Tuple<int, string> column in SheetManager.sheetColumns.OrderBy(x => x.Item1))
-            {
-                string valueText = worksheet.Cells[0, column.Item1].Data?.ToString() ?? string.Empty;
-                listItemContainer.Add(new Tuple<int, string, string>(column.Item1, column.Item2, valueText));
-            }
-
-            foreach (Tuple<int, string, string> tupleItem in listItemContainer)
+            foreach (SheetManager.ColumnItemForList columnItem in listItemContainer)
             {
                 ListBoxItem item = new ListBoxItem();
-                item.Content = tupleItem.Item2.PadRight(6) + tupleItem.Item3;
+                item.Content = columnItem.columnName.PadRight(6) + columnItem.columnData;
                 itemListBox.Items.Add(item);
             }
 
@@ -174,48 +166,28 @@ namespace QI4A
                 {
                     DistributionTestNormalInput input = new DistributionTestNormalInput { DistributionCode = 1, ConfidenceLevel = confidenceLevel, EstimatedMode = estimatedMode, Values = dataStrArray };
                     DistributionTestNormalOutput output = mainWindow.WebClient.DistributionTestNormalAsync(input).Result;
-                    if (output.Code != Constant.QI_SUCCESS)
-                    {
-                        log.Error(output.Message);
-                        alertTextBlockState(true, output.Message);
-                        return;
-                    }
+                    if (!isEngineSucceeded(output)) return;
                     normalResults = output.Contents;
                 }
                 if (distributions.Contains("Lognormal"))
                 {
                     DistributionTestLognormalInput input = new DistributionTestLognormalInput { DistributionCode = 3, ConfidenceLevel = confidenceLevel, EstimatedMode = estimatedMode, Values = dataStrArray };
                     DistributionTestLognormalOutput output = mainWindow.WebClient.DistributionTestLognormalAsync(input).Result;
-                    if (output.Code != Constant.QI_SUCCESS)
-                    {
-                        log.Error(output.Message);
-                        alertTextBlockState(true, output.Message);
-                        return;
-                    }
+                    if (!isEngineSucceeded(output)) return;
                     lognormalResults = output.Contents;
                 }
                 if (distributions.Contains("Exponential"))
                 {
                     DistributionTestExponentialInput input = new DistributionTestExponentialInput { DistributionCode = 2, ConfidenceLevel = confidenceLevel, EstimatedMode = estimatedMode, Values = dataStrArray };
                     DistributionTestExponentialOutput output = mainWindow.WebClient.DistributionTestExponentialAsync(input).Result;
-                    if (output.Code != Constant.QI_SUCCESS)
-                    {
-                        log.Error(output.Message);
-                        alertTextBlockState(true, output.Message);
-                        return;
-                    }
+                    if (!isEngineSucceeded(output)) return;
                     exponentialResults = output.Contents;
                 }
                 if (distributions.Contains("Weibull"))
                 {
                     DistributionTestWeibullInput input = new DistributionTestWeibullInput { DistributionCode = 4, ConfidenceLevel = confidenceLevel, EstimatedMode = estimatedMode, Values = dataStrArray };
                     DistributionTestWeibullOutput output = mainWindow.WebClient.DistributionTestWeibullAsync(input).Result;
-                    if (output.Code != Constant.QI_SUCCESS)
-                    {
-                        log.Error(output.Message);
-                        alertTextBlockState(true, output.Message);
-                        return;
-                    }
+                    if (!isEngineSucceeded(output)) return;
                     weibullResults = output.Contents;
                 }
 
@@ -254,6 +226,17 @@ namespace QI4A
             this.Close();
         }
 
+        private bool isEngineSucceeded(RootOutput output)
+        {
+            if (output.Code == Constant.QI_SUCCESS)
+            {
+                return true;
+            }
+            log.Error(output.Message);
+            alertTextBlockState(true, output.Message);
+            return false;
+        }
+
         private void optionsButton_Click(object sender, RoutedEventArgs e)
         {
             new ProbabilityDistributionTestingOptionsWindow(this).ShowDialog();
@@ -267,9 +250,8 @@ namespace QI4A
                 return;
             }
 
-            // Item1 = column index, Item2 = header Text, Item3 = value text
-            Tuple<int, string, string> tuples = listItemContainer[itemListBox.SelectedIndex];
-            variableTextBox.Text = tuples.Item3 != string.Empty ? tuples.Item3 : tuples.Item2;
+            SheetManager.ColumnItemForList columnItem = listItemContainer[itemListBox.SelectedIndex];
+            variableTextBox.Text = columnItem.columnData != string.Empty ? columnItem.columnData : columnItem.columnName;
 
             alertTextBlockState(false);
         }
