@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -21,8 +20,7 @@ namespace QI4A
 
         private MainWindow mainWindow = Application.Current.Windows.OfType<MainWindow>().Single();
 
-        //(columnIndex, headerText, valueText)
-        public List<Tuple<int, string, string>> listItemContainer { get; private set; } = new List<Tuple<int, string, string>>();
+        private List<SheetManager.ColumnItemForList> listItemContainer = new List<SheetManager.ColumnItemForList>();
 
         public NormalWindow configElement { get; private set; } = ProjectManager.Config.Qda.CapabilityAnalysis.Normal.NormalWindow;
         public NormalOptions configOptionsElement { get; private set; } = ProjectManager.Config.Qda.CapabilityAnalysis.Normal.NormalOptions;
@@ -84,15 +82,11 @@ namespace QI4A
 
         private int readItemListBox()
         {
-            listItemContainer.Clear();
             itemListBox.Items.Clear();
+            SheetManager.readColumnItemForLists(ref listItemContainer);
 
-            List<SheetManager.ColumnItemForList> columnItems = new List<SheetManager.ColumnItemForList>();
-            SheetManager.readColumnItemForLists(ref columnItems);
-
-            foreach (SheetManager.ColumnItemForList item in columnItems)
+            foreach (SheetManager.ColumnItemForList item in listItemContainer)
             {
-                listItemContainer.Add(new Tuple<int, string, string>(item.index, item.columnName, item.columnData));
                 itemListBox.Items.Add(new ListBoxItem { Content = item.columnName.PadRight(6) + item.columnData });
             }
 
@@ -104,9 +98,8 @@ namespace QI4A
             if (itemListBox.SelectedIndex == -1 || focusedColumnTextBox == null)
                 return;
 
-            // Item1 = column index, Item2 = header Text, Item3 = value text
-            Tuple<int, string, string> tuples = listItemContainer[itemListBox.SelectedIndex];
-            string columnText = tuples.Item3 != string.Empty ? tuples.Item3 : tuples.Item2;
+            SheetManager.ColumnItemForList item = listItemContainer[itemListBox.SelectedIndex];
+            string columnText = item.columnData != string.Empty ? item.columnData : item.columnName;
 
             if (focusedColumnTextBox == multiColumnTextBox && multiColumnTextBox.Text.Trim() != string.Empty)
                 multiColumnTextBox.Text = multiColumnTextBox.Text.Trim() + " " + columnText;
@@ -142,36 +135,12 @@ namespace QI4A
                 return true;
             }
 
-            string[] columnTexts = Regex.Split(multiColumnTextBox.Text.Trim(), @"[\s,]+").Where(x => x != string.Empty).ToArray();
-            List<List<string>> columnDatas = new List<List<string>>();
-            foreach (string columnText in columnTexts)
-            {
-                if (!TextboxTool.isColumnItem(listItemContainer, columnText))
-                {
-                    TextboxTool.setErrorTextBox(multiColumnTextBox);
-                    alertTextBlockState(true, $"{columnText} 컬럼이 없습니다.");
-                    return false;
-                }
-
-                List<string> columnData = new List<string>();
-                SheetManager.getColValidDataString(TextboxTool.getColumnIndex(listItemContainer, columnText), ref columnData);
-                columnDatas.Add(columnData);
-            }
-
-            if (columnDatas.Count == 0 || columnDatas.Any(x => x.Count != columnDatas[0].Count))
+            string message = SheetManager.getRowsValidDataString(listItemContainer, multiColumnTextBox.Text, ref dataList, out subgroupSize);
+            if (message != string.Empty)
             {
                 TextboxTool.setErrorTextBox(multiColumnTextBox);
-                alertTextBlockState(true, "각 열의 데이터 수가 일치하지 않습니다.");
+                alertTextBlockState(true, message);
                 return false;
-            }
-
-            subgroupSize = columnDatas.Count;
-            for (int row = 0; row < columnDatas[0].Count; row++)
-            {
-                foreach (List<string> columnData in columnDatas)
-                {
-                    dataList.Add(columnData[row]);
-                }
             }
             return true;
         }

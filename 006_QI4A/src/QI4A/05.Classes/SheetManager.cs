@@ -661,6 +661,43 @@ namespace QI4A
             }
         }
 
+        /// <summary>
+        /// 여러 열(공백이나 쉼표로 구분한 열 이름)의 측정치를 한 행이 하나의 부분군이 되도록 행 순서로 읽는다.
+        /// 열 개수를 columnCount로 돌려주고, 읽지 못하면 알릴 문구를, 읽으면 string.Empty를 돌려준다.
+        /// </summary>
+        public static string getRowsValidDataString(List<ColumnItemForList> listItems, string columnsText, ref List<string> dataList, out int columnCount)
+        {
+            List<List<string>> columnDatas = new List<List<string>>();
+            foreach (string columnText in Regex.Split(columnsText.Trim(), @"[\s,]+").Where(x => x != string.Empty))
+            {
+                int columnIndex = TextboxTool.getColumnIndex(listItems, columnText);
+                if (columnIndex < 0)
+                {
+                    columnCount = 0;
+                    return $"{columnText} 컬럼이 없습니다.";
+                }
+
+                List<string> columnData = new List<string>();
+                getColValidDataString(columnIndex, ref columnData);
+                columnDatas.Add(columnData);
+            }
+
+            columnCount = columnDatas.Count;
+            if (columnCount == 0)
+                return "실행하기 전에 컬럼이 입력되어야 합니다.";
+            if (columnDatas.Any(x => x.Count != columnDatas[0].Count))
+                return "각 열의 데이터 수가 일치하지 않습니다.";
+
+            for (int row = 0; row < columnDatas[0].Count; row++)
+            {
+                foreach (List<string> columnData in columnDatas)
+                {
+                    dataList.Add(columnData[row]);
+                }
+            }
+            return string.Empty;
+        }
+
         public class ColumnItemForList
         {
             public int index;

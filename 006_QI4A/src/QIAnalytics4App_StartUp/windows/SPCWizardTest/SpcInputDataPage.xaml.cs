@@ -92,6 +92,11 @@ namespace QI4A
                 return;
             }
 
+            // 한 행이 하나의 부분군: 열 순서로 읽은 측정치를 행 순서로 바꾼다 (ControlChartWindow 가로방향과 같음)
+            List<string[]> columnGroups;
+            QdaFormulas.setGroupsString(ref dataList, columnCount - 1, out columnGroups);
+            dataList = Enumerable.Range(0, columnGroups.First().Count()).SelectMany(row => columnGroups.Select(column => column[row])).ToList();
+
             spcWizardModel.dataList = dataList;
 
             var input = new ProcessCapabilityNormalInput

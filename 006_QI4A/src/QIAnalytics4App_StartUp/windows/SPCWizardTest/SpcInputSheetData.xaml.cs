@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Linq;
-using System.Text.RegularExpressions;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Input;
@@ -143,45 +141,12 @@ namespace QI4A
             }
             else
             {
-                string[] columnTexts = Regex.Split(multiColumnDatasTextBox.Text.Trim(), @"[\s,]+").Where(x => x != string.Empty).ToArray();
-                List<List<string>> columnDatas = new List<List<string>>();
-
-                foreach (string columnText in columnTexts)
-                {
-                    int columnIndex = TextboxTool.getColumnIndex(listItemContainer, columnText);
-                    if (columnIndex < 0)
-                    {
-                        TextboxTool.setErrorTextBox(multiColumnDatasTextBox);
-                        alertTextBlockState(true, $"{columnText} 컬럼이 없습니다.");
-                        return;
-                    }
-
-                    List<string> columnData = new List<string>();
-                    SheetManager.getColValidDataString(columnIndex, ref columnData);
-                    columnDatas.Add(columnData);
-                }
-
-                if (columnDatas.Count == 0)
+                string message = SheetManager.getRowsValidDataString(listItemContainer, multiColumnDatasTextBox.Text, ref dataList, out subgroupSize);
+                if (message != string.Empty)
                 {
                     TextboxTool.setErrorTextBox(multiColumnDatasTextBox);
-                    alertTextBlockState(true, "실행하기 전에 컬럼이 입력되어야 합니다.");
+                    alertTextBlockState(true, message);
                     return;
-                }
-
-                if (columnDatas.Any(x => x.Count != columnDatas[0].Count))
-                {
-                    alertTextBlockState(true, "각 열의 데이터 수가 일치하지 않습니다.");
-                    return;
-                }
-
-                // 한 행이 하나의 부분군
-                subgroupSize = columnDatas.Count;
-                for (int row = 0; row < columnDatas[0].Count; row++)
-                {
-                    foreach (List<string> columnData in columnDatas)
-                    {
-                        dataList.Add(columnData[row]);
-                    }
                 }
             }
 
