@@ -20,14 +20,8 @@ namespace QI4A
         {
             InitializeComponent();
 
-            langCode = readLangCodeFromConfig();
+            langCode = MainWindow.readLanguageCode();
             languageComboBox.SelectedValue = langCode;
-        }
-
-        private static LanguageCode readLangCodeFromConfig()
-        {
-            string value = ProjectManager.Config?.Options?.Language?.LanguageCode?.Value;
-            return Enum.TryParse(value, true, out LanguageCode code) ? code : LanguageCode.Ko;
         }
 
         private void languageComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
@@ -35,7 +29,7 @@ namespace QI4A
             if (languageComboBox.SelectedValue is LanguageCode code)
             {
                 langCode = code;
-                isLangChanged = langCode != readLangCodeFromConfig();
+                isLangChanged = langCode != MainWindow.readLanguageCode();
             }
         }
 

@@ -86,7 +86,7 @@ namespace QI4A
             return Regex.IsMatch(text, @"^[0-9,]+$");
         }
 
-        // 열 이름(A, B, ...) 또는 첫 행의 제목으로 열 번호를 찾습니다. 없으면 -1 (MsaManager.getColumnIndex와 같은 규칙)
+        // 열 이름(A, B, ...) 또는 첫 행의 제목으로 열 번호를 찾습니다. 없으면 -1 (MsaManager.getColumnIndex)
         public static int getColumnIndex(List<SheetManager.ColumnItemForList> listItems, string columnText)
         {
             return getColumnIndex(listItems.Select(x => Tuple.Create(x.index, x.columnName, x.columnData)).ToList(), columnText);
@@ -94,20 +94,7 @@ namespace QI4A
 
         public static int getColumnIndex(List<Tuple<int, string, string>> listItems, string columnText)
         {
-            string key = columnText.Trim().ToUpper();
-
-            foreach (Tuple<int, string, string> item in listItems)
-            {
-                string column = (item.Item2 ?? string.Empty).ToUpper();
-                string data = (item.Item3 ?? string.Empty).ToUpper();
-                if (column.Equals(key))
-                    return item.Item1;
-
-                if (!data.Equals(string.Empty) && data.Equals(key))
-                    return item.Item1;
-            }
-
-            return -1;
+            return MsaManager.getColumnIndex(listItems.Select(x => new MsaManager.ColumnItemForList { index = x.Item1, columnName = x.Item2 ?? string.Empty, columnData = x.Item3 ?? string.Empty }).ToList(), columnText);
         }
 
         public static bool isColumnItem(List<SheetManager.ColumnItemForList> listItems, string columnText)
