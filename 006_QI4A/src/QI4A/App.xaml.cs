@@ -31,7 +31,10 @@ namespace QI4A
             }
             log.Info("Config file: " + configFilePath);
 
-            new ProjectManagementWindow().Show();
+            // 업데이트가 있으면 업데이트 창만 보입니다 (그 창을 닫으면 프로그램이 끝납니다).
+            ProjectManagementWindow startWindow = new ProjectManagementWindow();
+            if (!startWindow.updateWin.IsStartUpdater)
+                startWindow.Show();
         }
     }
 }

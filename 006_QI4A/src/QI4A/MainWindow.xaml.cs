@@ -69,7 +69,8 @@ namespace QI4A
 
         #region 언어
 
-        private static LanguageCode readLanguageCode()
+        // 설정 파일의 언어 (Options.Language.LanguageCode; InternationalSettingsPage가 씁니다)
+        public static LanguageCode readLanguageCode()
         {
             string value = ProjectManager.Config?.Options?.Language?.LanguageCode?.Value;
             return Enum.TryParse(value, true, out LanguageCode langCode) ? langCode : LanguageCode.Ko;
@@ -305,18 +306,21 @@ namespace QI4A
             if (string.IsNullOrEmpty(result.JsonKey) || string.IsNullOrEmpty(result.JsonString))
                 return null;
 
-            foreach (Type viewType in typeof(MainWindow).Assembly.GetTypes().Where(t => typeof(UserControl).IsAssignableFrom(t) && !t.IsAbstract))
+            // 파레토도(ResultPareto)의 화면은 ParetoChartUserControl입니다 (그 안의 ParetoChartPlotUserControl도 ResultPareto를 받습니다).
+            IEnumerable<Type> viewTypes = result.JsonKey == nameof(ResultPareto) ? new[] { typeof(ParetoChartUserControl) }
+                : typeof(MainWindow).Assembly.GetTypes().Where(t => typeof(UserControl).IsAssignableFrom(t) && !t.IsAbstract);
+            foreach (Type viewType in viewTypes)
             {
                 foreach (var ctor in viewType.GetConstructors())
                 {
                     var parameters = ctor.GetParameters();
-                    if (parameters.Length != 1 || parameters[0].ParameterType.Name != result.JsonKey)
+                    if (parameters.Length == 0 || parameters[0].ParameterType.Name != result.JsonKey || parameters.Skip(1).Any(p => !p.IsOptional))
                         continue;
 
                     try
                     {
                         object param = JsonConvert.DeserializeObject(result.JsonString, parameters[0].ParameterType);
-                        return (UserControl)ctor.Invoke(new[] { param });
+                        return (UserControl)ctor.Invoke(new[] { param }.Concat(parameters.Skip(1).Select(p => p.DefaultValue)).ToArray());
                     }
                     catch (Exception ex)
                     {
