@@ -306,21 +306,18 @@ namespace QI4A
             if (string.IsNullOrEmpty(result.JsonKey) || string.IsNullOrEmpty(result.JsonString))
                 return null;
 
-            // 파레토도(ResultPareto)의 화면은 ParetoChartUserControl입니다 (그 안의 ParetoChartPlotUserControl도 ResultPareto를 받습니다).
-            IEnumerable<Type> viewTypes = result.JsonKey == nameof(ResultPareto) ? new[] { typeof(ParetoChartUserControl) }
-                : typeof(MainWindow).Assembly.GetTypes().Where(t => typeof(UserControl).IsAssignableFrom(t) && !t.IsAbstract);
-            foreach (Type viewType in viewTypes)
+            foreach (Type viewType in typeof(MainWindow).Assembly.GetTypes().Where(t => typeof(UserControl).IsAssignableFrom(t) && !t.IsAbstract))
             {
                 foreach (var ctor in viewType.GetConstructors())
                 {
                     var parameters = ctor.GetParameters();
-                    if (parameters.Length == 0 || parameters[0].ParameterType.Name != result.JsonKey || parameters.Skip(1).Any(p => !p.IsOptional))
+                    if (parameters.Length != 1 || parameters[0].ParameterType.Name != result.JsonKey)
                         continue;
 
                     try
                     {
                         object param = JsonConvert.DeserializeObject(result.JsonString, parameters[0].ParameterType);
-                        return (UserControl)ctor.Invoke(new[] { param }.Concat(parameters.Skip(1).Select(p => p.DefaultValue)).ToArray());
+                        return (UserControl)ctor.Invoke(new[] { param });
                     }
                     catch (Exception ex)
                     {
