@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using CommonQILibrary.Models;
+using Newtonsoft.Json;
 using OxyPlot;
 
 namespace QI4A
@@ -50,11 +52,13 @@ namespace QI4A
         /// <summary>
         /// 기준선
         /// </summary>
+        [JsonProperty]
         public double mean { get; private set; }
 
         /// <summary>
         /// 관리상한선
         /// </summary>
+        [JsonProperty]
         public double ucl { get; private set; }
 
         /// <summary>
@@ -70,6 +74,7 @@ namespace QI4A
         /// <summary>
         /// 관리하한선
         /// </summary>
+        [JsonProperty]
         public double lcl { get; private set; }
 
         /// <summary>
@@ -105,6 +110,7 @@ namespace QI4A
         /// <summary>
         /// 점과 관리이탈 옵션 매칭
         /// </summary>
+        [JsonConverter(typeof(PointKeyedConverter))]
         public IDictionary<DataPoint, IList<string>> errorOptionMsgs { get; set; } = new Dictionary<DataPoint, IList<string>>();
 
         /// <summary>
@@ -126,6 +132,12 @@ namespace QI4A
         /// 후관리도 LCL 리스트
         /// </summary>
         public List<double> lcls { get; private set; } = new List<double>();
+
+        /// <summary>
+        /// 저장된 프로젝트에서 읽기(JSON)
+        /// </summary>
+        [JsonConstructor]
+        private ResultControlChartLineSeries() { }
 
         /// <summary>
         /// 생성자
@@ -892,6 +904,20 @@ namespace QI4A
             Upper,
             Middle,
             Lower
+        }
+
+        /// <summary>
+        /// 점으로 찾는 사전을 JSON에 키/값 쌍의 목록으로 쓰고 읽기 (점은 JSON 키가 될 수 없습니다)
+        /// </summary>
+        private sealed class PointKeyedConverter : JsonConverter
+        {
+            public override bool CanConvert(Type objectType) => true;
+
+            public override void WriteJson(JsonWriter writer, object value, JsonSerializer serializer)
+                => serializer.Serialize(writer, ((IDictionary<DataPoint, IList<string>>)value).ToList());
+
+            public override object ReadJson(JsonReader reader, Type objectType, object existingValue, JsonSerializer serializer)
+                => serializer.Deserialize<List<KeyValuePair<DataPoint, IList<string>>>>(reader).ToDictionary(x => x.Key, x => x.Value);
         }
     }
 }
