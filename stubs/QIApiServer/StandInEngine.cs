@@ -1,6 +1,6 @@
 // Stand-in for the product's statistics engine server (QIApiServer), which is a separate product and not part of this project.
-// It computes only what the served MathNet.Numerics does directly: the CalculateProbability{distribution}{PDF,CDF,InverseCDF}
-// routes and the RandomGenerate{distribution} routes. Every other route answers a RootOutput saying the engine is not here.
+// It computes the CalculateProbability{distribution}{PDF,CDF,InverseCDF} routes and the RandomGenerate{distribution} routes here;
+// the analysis routes are computed by the area files (StandInAreas.cs). Any other route answers a RootOutput saying the engine is not here.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -19,6 +19,10 @@ namespace QIApiServer
 
         public static RootOutput Answer(string name, string body)
         {
+            if (EngineAreas.Has(name))
+            {
+                return EngineAreas.Answer(name, body);
+            }
             Match probability = Regex.Match(name, "^CalculateProbability(\\w+?)(PDF|CDF|InverseCDF)$");
             Match random = Regex.Match(name, "^RandomGenerate(\\w+)$");
             if (!probability.Success && !random.Success)

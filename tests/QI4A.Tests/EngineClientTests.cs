@@ -3,7 +3,6 @@
 
 using System.Collections.Generic;
 using System.Globalization;
-using QIApiServer;
 using QIApiServer.WebClient;
 using QIEngineWrapper.Models;
 using Xunit;
@@ -60,12 +59,12 @@ namespace QI4A.Tests
         }
 
         [Fact]
-        public void RouteTheStandInDoesNotComputeAnswersANonZeroCodeAndItsMessage()
+        public void BadInputAnswersANonZeroCodeAndAMessageWithoutContents()
         {
-            var output = client.BasicStatisticsAsync(new BasicStatisticsInput { ConfidenceLevel = "0.95", Values = new List<string> { "1", "2" } }).Result;
+            var output = client.BasicStatisticsAsync(new BasicStatisticsInput { ConfidenceLevel = "0.95", Values = new List<string>() }).Result;
 
             Assert.NotEqual(0, output.Code);
-            Assert.Equal(StandInEngine.NotAvailableMessage, output.Message);
+            Assert.False(string.IsNullOrEmpty(output.Message));
             Assert.Null(output.Contents);
         }
 
