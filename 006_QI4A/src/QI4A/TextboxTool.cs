@@ -83,7 +83,7 @@ namespace QI4A
 
         public static bool isIntegerAndCommasText(string text)
         {
-            return Regex.IsMatch(text, @"^[0-9,]+$");
+            return Regex.IsMatch(text, @"^[0-9.]+$");
         }
 
         // 열 이름(A, B, ...) 또는 첫 행의 제목으로 열 번호를 찾습니다. 없으면 -1 (MsaManager.getColumnIndex)
