@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
-using System.Diagnostics;
 using System.Globalization;
 using System.IO;
 using System.Linq;
@@ -253,7 +252,16 @@ namespace QI4A
             foreach (string reportPath in item.Result.ReportFilePaths ?? new List<string>())
             {
                 if (!File.Exists(reportPath)) continue;
-                Process.Start(new ProcessStartInfo(reportPath) { UseShellExecute = true });
+                if (reportPath.EndsWith("_msa_wizard.html"))
+                {
+                    // MSA 마법사 계수형 보고서: MeasurementRepeatWebBrowser는 보고서 폴더의 msa_wizard.html을 보입니다.
+                    File.Copy(reportPath, HTMLManager.MakeTargetReportPath("msa_wizard.html"), true);
+                    new MeasurementRepeatWebBrowser { Owner = this, Title = item.Result.Title }.Show();
+                }
+                else
+                {
+                    new ResultWebBrowser(reportPath) { Owner = this, Title = item.Result.Title }.Show();
+                }
                 opened = true;
             }
 

@@ -10,7 +10,7 @@ namespace QI4A
     public partial class ResultWebBrowser : Window
     {
         private static readonly NLog.Logger log = NLog.LogManager.GetCurrentClassLogger();
-        private static string outputHtmlFileName = string.Empty;
+        private string outputHtmlFileName = string.Empty;
         public ResultWebBrowser(string _outputHtmlFileName)
         {
             InitializeComponent();
