@@ -83,7 +83,7 @@ namespace QI4A
             CultureInfo.DefaultThreadCurrentUICulture = culture;
         }
 
-        // 메뉴 항목의 Tag에 적힌 resx 키(menu…)로 메뉴 글자를 다시 읽습니다.
+        // 메뉴 항목의 Tag에 적힌 resx 키(menu…)로 메뉴 글자를 다시 읽습니다. 결과 목록 제목과 상태 표시줄 기본 문구도 다시 읽습니다.
         public void reloadResource()
         {
             foreach (MenuItem item in menuItems(mainMenu.Items))
@@ -91,6 +91,12 @@ namespace QI4A
                 if (item.Tag is string key && ResourceManager.resources?.GetString(key) is string text)
                     item.Header = text;
             }
+
+            resultListTitleTextBlock.Text = ResourceManager.resources.GetString("textBlockResultList");
+            string defaultText = ResourceManager.resources.GetString("responseTextBlockDefaultText");
+            if (responseTextBlock.Text == FindResource("responseTextBlockDefaultText").ToString())
+                responseTextBlock.Text = defaultText;
+            Resources["responseTextBlockDefaultText"] = defaultText;
         }
 
         private static IEnumerable<MenuItem> menuItems(ItemCollection items)
@@ -142,12 +148,12 @@ namespace QI4A
                 RecentlyProjectManager.Add(path);
                 updateTitle();
                 log.Info("Project Open : " + path);
-                ResponseManager.SetStateTextAsync("프로젝트를 열었습니다.", StateTextType.NORMAL);
+                ResponseManager.SetStateTextAsync(ResourceManager.resources.GetString("stateTextProjectOpened"), StateTextType.NORMAL);
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                ResponseManager.popUpErrorUserMessageBox("프로젝트를 열 수 없습니다.", ex);
+                ResponseManager.popUpErrorUserMessageBox(ResourceManager.resources.GetString("messageProjectOpenFailed"), ex);
             }
         }
 
@@ -174,13 +180,13 @@ namespace QI4A
                 RecentlyProjectManager.Add(path);
                 updateTitle();
                 log.Info("Project Save : " + path);
-                ResponseManager.SetStateTextAsync("프로젝트를 저장하였습니다.", StateTextType.NORMAL);
+                ResponseManager.SetStateTextAsync(ResourceManager.resources.GetString("stateTextProjectSaved"), StateTextType.NORMAL);
                 return true;
             }
             catch (Exception ex)
             {
                 log.Error(ex);
-                ResponseManager.popUpErrorUserMessageBox("프로젝트를 저장할 수 없습니다.", ex);
+                ResponseManager.popUpErrorUserMessageBox(ResourceManager.resources.GetString("messageProjectSaveFailed"), ex);
                 return false;
             }
         }
@@ -266,7 +272,7 @@ namespace QI4A
             }
 
             if (!opened)
-                ResponseManager.SetStateTextAsync("결과를 다시 열 수 없습니다.", StateTextType.ERROR);
+                ResponseManager.SetStateTextAsync(ResourceManager.resources.GetString("stateTextResultNotOpened"), StateTextType.ERROR);
         }
 
         private void showView(EngineResultItem item)
