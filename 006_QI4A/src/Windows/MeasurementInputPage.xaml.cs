@@ -91,6 +91,10 @@ namespace QI4A
             toleranceIncludeRadioButton1.IsChecked = true;
             upperSpeclowerSpecStackPanel.Visibility = Visibility.Collapsed;
 
+            var gageRnRStudy = ProjectManager.Config.Qda.GageStudy.GageRnRStudy;
+            removeInteractionTextBox.Text = (msaWizardType == MsaWizardType.MeasurementNoRepeat
+                ? gageRnRStudy.GageRnRStudyNestedAnovaOption : gageRnRStudy.GageRnRStudyAnovaOption).RemoveInteraction.Value;
+
             foreach (DataGridColumn column in operatorsDataGrid.Columns)
             {
                 column.Width = new DataGridLength(1, DataGridLengthUnitType.Star);
