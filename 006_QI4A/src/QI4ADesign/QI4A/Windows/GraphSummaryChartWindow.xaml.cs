@@ -143,6 +143,7 @@ namespace QI4A
         private void setHistogramPlot(ChartXY xy)
         {
             // 히스토그램 설정
+            dataLinearBarSeries.ItemsSource = dataLinearBarPoints;
             ChartManager.setHistogramStyle(chartPlot, dataLinearBarSeries, leftLinearAxis, bottomLinearAxis, histoBin, xy, "COLUMN CHART");
             bottomLinearAxis.Title = String.Empty;
             leftLinearAxis.Title = String.Empty;
