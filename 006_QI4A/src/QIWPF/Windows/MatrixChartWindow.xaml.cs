@@ -141,6 +141,7 @@ namespace QI4A
             CombinedGeometry cg = new CombinedGeometry() { GeometryCombineMode = GeometryCombineMode.Xor };
             cg.Geometry1 = new EllipseGeometry() { RadiusX = 10, RadiusY = 10 };
             cg.Geometry2 = new EllipseGeometry() { RadiusX = 5, RadiusY = 5 };
+            shape1.Data = cg;
 
             shape1.MouseLeftButtonDown += shape_MouseLeftButtonDown;
 
@@ -148,6 +149,8 @@ namespace QI4A
             shape2.Width = 20;
             shape2.Height = 20;
             shape2.Stroke = Brushes.Black;
+            shape2.Fill = Brushes.Transparent;
+            shape2.MouseLeftButtonDown += shape_MouseLeftButtonDown;
 
             Polygon shape3 = new Polygon();
             Point point1 = new Point(0, 20);
@@ -163,6 +166,8 @@ namespace QI4A
             shape3.Width = 20;
             shape3.Height = 20;
             shape3.HorizontalAlignment = HorizontalAlignment.Right;
+            shape3.Fill = Brushes.Transparent;
+            shape3.MouseLeftButtonDown += shape_MouseLeftButtonDown;
 
 
             innerGrid.Children.Add(shape1);
@@ -176,13 +181,15 @@ namespace QI4A
 
         private void shape_MouseLeftButtonDown(object sender, MouseButtonEventArgs e)
         {
-            Border border = sender as Border;
+            // 기호 → innerGrid → containerBoarder → 셀 Border
+            Border border = (((sender as FrameworkElement)?.Parent as FrameworkElement)?.Parent as FrameworkElement)?.Parent as Border;
             if (border == null) return;
 
-            TextBlock textBlock = border.Child as TextBlock;
-            if (textBlock == null) return;
+            TextBlock textBlock = new TextBlock() { HorizontalAlignment = HorizontalAlignment.Center, VerticalAlignment = VerticalAlignment.Center, Foreground = ResourceManager.IndigoSubTitleBrush };
+            border.Child = textBlock;
+            e.Handled = true; // 셀의 border_MouseLeftButtonDown이 기호를 다시 띄우지 않도록
 
-            string senderType = sender.GetType().ToString();
+            string senderType = sender.GetType().Name;
             switch (senderType)
             {
                 case "Path":
@@ -240,6 +247,7 @@ namespace QI4A
             border.BorderBrush = ResourceManager.IndigoSubGridBrush;
             border.BorderThickness = new Thickness(0.5);
             border.Padding = new Thickness(2, 0, 2, 0);
+            border.Background = Brushes.Transparent; // 배경이 없으면 셀 안쪽 클릭이 닿지 않음
 
             textblock.HorizontalAlignment = HorizontalAlignment.Center;
             textblock.VerticalAlignment = VerticalAlignment.Center;
