@@ -218,6 +218,9 @@ namespace QI4A
                 case ControlChartType.C:
                 case ControlChartType.R:
                 case ControlChartType.S:
+                case ControlChartType.XbarRange:
+                case ControlChartType.XbarStDev:
+                case ControlChartType.XrmMR:
                     {
                         options.Add((OptionClass)(configOptionsElement.Option1));
                         options.Add((OptionClass)(configOptionsElement.Option2));
@@ -443,9 +446,13 @@ namespace QI4A
             var lcl1Sigma = this.lcl1Sigma;
             var lcl2Sigma = this.lcl2Sigma;
             var cl = this.mean;
+            int testTypeIndex = Convert.ToInt32(configOptionsElement.TestTypeIndex.Value); // 0 모든 검정 수행, 1 선택한 검정 수행, 2 검정 수행 안 함
 
             for (int optionIndex = 0; optionIndex < options.Count; optionIndex++)
             {
+                if (testTypeIndex == 2 || (testTypeIndex == 1 && !options[optionIndex].IsChecked))
+                    continue;
+
                 if (optionIndex == 0)   //옵션1.관리한계선 이탈
                 {
                     foreach (var item in dataLinePoints)
