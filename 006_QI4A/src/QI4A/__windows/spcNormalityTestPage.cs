@@ -21,6 +21,10 @@ namespace QI4A
 
         public CommonQILibrary.Models.SpcWizardWindow configElement = ProjectManager.Config.Qda.SpcWizard.SpcWizardWindow;
 
+        // 사용자가 입력한 규격 (Box-Cox 변환은 늘 이 값에서, 다른 길로 나갈 때는 이 값으로 되돌림)
+        string lowerSpec = ProjectManager.Config.Qda.SpcWizard.SpcWizardWindow.LowerSpec.Value;
+        string upperSpec = ProjectManager.Config.Qda.SpcWizard.SpcWizardWindow.UpperSpec.Value;
+
         /// <summary>
         /// 1.2.3.1. Normality Test page 생성자
         /// </summary>
@@ -121,6 +125,8 @@ namespace QI4A
         //Box-Cox 미적용
         private void nextButton_Click(object sender, RoutedEventArgs e)
         {
+            configElement.LowerSpec.Value = lowerSpec;
+            configElement.UpperSpec.Value = upperSpec;
             spcWizardModel.capabilityAnalysisType = CapabilityAnalysisType.Normal;
             spcWizardModel.capabilityAnalysisNormalDataList = spcWizardModel.dataList;
 
@@ -130,6 +136,8 @@ namespace QI4A
 
         private void beforeButton_Click(object sender, RoutedEventArgs e)
         {
+            configElement.LowerSpec.Value = lowerSpec;
+            configElement.UpperSpec.Value = upperSpec;
             if (SpcManager.navigationService.CanGoBack)
             {
                 SpcManager.navigationService.GoBack();
@@ -163,37 +171,29 @@ namespace QI4A
 
 
                 double lambda;
+                double x;
+                double y;
+                // 입력된 규격만 변환
+                bool hasLower = double.TryParse(lowerSpec, out x);
+                bool hasUpper = double.TryParse(upperSpec, out y);
                 /// 람다가 숫자이면서 0이 아닐 때만 Pow
                 if (double.TryParse(result.Contents.Lambda, out lambda)
                    && lambda != 0
                    )
                 {
-                    double x;
-                    // Pow(LSL ** Lambda)
-                    if (double.TryParse(configElement.LowerSpec.Value, out x))
-                    {
-                        configElement.LowerSpec.Value = Math.Pow(x, lambda).ToString();
-                    }
-
-                    double y;
-                    // Pow(USL ** Lambda)
-                    if (double.TryParse(configElement.UpperSpec.Value, out y))
-                    {
-                        configElement.UpperSpec.Value = Math.Pow(y, lambda).ToString();
-                    }
-
+                    // Pow(LSL ** Lambda), Pow(USL ** Lambda)
+                    x = Math.Pow(x, lambda);
+                    y = Math.Pow(y, lambda);
                 }
                 else
                 {
-                    // 화면에 보이는 랩퍼에 넣어줌(공정능력분석 시 제월소 화면 미노출)
-                    configElement.LowerSpec.Value =
-                        Math.Log(Convert.ToDouble(configElement.LowerSpec.Value)
-                        ).ToString();
-
-                    configElement.UpperSpec.Value =
-                        Math.Log(Convert.ToDouble(configElement.UpperSpec.Value)
-                        ).ToString();
+                    x = Math.Log(x);
+                    y = Math.Log(y);
                 }
+
+                // 화면에 보이는 랩퍼에 넣어줌(공정능력분석 시 제월소 화면 미노출), λ < 0 이면 대소가 바뀌므로 하한과 상한을 바꿈
+                configElement.LowerSpec.Value = lambda < 0 ? (hasUpper ? y.ToString() : string.Empty) : (hasLower ? x.ToString() : string.Empty);
+                configElement.UpperSpec.Value = lambda < 0 ? (hasLower ? x.ToString() : string.Empty) : (hasUpper ? y.ToString() : string.Empty);
 
                 spcWizardModel.boxCoxTransformOutputContents = result.Contents;
                 spcWizardModel.capabilityAnalysisNormalDataList = result.Contents.ConversionValues;
@@ -209,6 +209,8 @@ namespace QI4A
 
         private void runNonNormaldistributionButton_Click(object sender, RoutedEventArgs e)
         {
+            configElement.LowerSpec.Value = lowerSpec;
+            configElement.UpperSpec.Value = upperSpec;
             spcWizardModel.capabilityAnalysisType = CapabilityAnalysisType.NonNormal;
             SpcManager.navigationService.Navigate(new SpcNonNormalDistributionTypeSettingPage(spcWizardModel));
         }
