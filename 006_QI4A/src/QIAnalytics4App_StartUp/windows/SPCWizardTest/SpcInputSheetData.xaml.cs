@@ -32,7 +32,6 @@ namespace QI4A
         private void initUIElement()
         {
             Background = Brushes.Transparent;
-            beforeButton.IsEnabled = SpcManager.navigationService.CanGoBack;
 
             if (SheetManager.readColumnItemForLists(ref listItemContainer) == 0)
             {
