@@ -39,7 +39,7 @@ namespace QI4A
 
             //======================================================================
 
-            if (this.type == CapabilityAnalysisType.Normal)
+            if (this.type != CapabilityAnalysisType.NonNormal)
             {
                 foreach (var point in results.Points.ShortTerm)
                 {

@@ -234,7 +234,7 @@ namespace QI4A
                     return;
                 }
 
-                CapabilityAnalysisParams elementParams = new CapabilityAnalysisParams(CapabilityAnalysisType.Normal, result.Contents, dataList,
+                CapabilityAnalysisParams elementParams = new CapabilityAnalysisParams(type, result.Contents, dataList,
                     ControlChartNormalityTestCapabilityAnalysisNormalCallerType.singleMenu, distributionTestNormalOutput.Contents);
                 CapabilityAnalysisNormalChartUserControl userControl = new CapabilityAnalysisNormalChartUserControl(elementParams);
                 EngineResult engineResult = new EngineResult
