@@ -45,7 +45,7 @@ namespace QI4A
                 }
                 else
                 {
-                    cpmTextBlock.Text = string.IsNullOrEmpty(longTerm.Cpm) ? "*" : longTerm.Cpm;
+                    cpmTextBlock.Text = string.IsNullOrEmpty((string)longTerm.Cpm) ? "*" : longTerm.Cpm;
                     sampleMeanTextBlock.Text = results.ProcessData.SampleMean;
                     sampleNTextBlock.Text = results.ProcessData.SampleN;
                     stDevOverallTextBlock.Text = results.ProcessData.OverallStandardDeviation;
