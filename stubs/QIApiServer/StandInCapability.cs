@@ -35,8 +35,8 @@ namespace QIApiServer
             Normal longTerm = new Normal(mean, overall), shortTerm = new Normal(mean, within);
             Indices o = new Indices(lsl, usl, mean, k * overall / 2, k * overall / 2, longTerm.CumulativeDistribution);
             Indices w = new Indices(lsl, usl, mean, k * within / 2, k * within / 2, shortTerm.CumulativeDistribution);
-            // Cpm = min(T − LSL, USL − T) / ((k/2)·√(σ_o² + (μ − T)²)) over the given sides: (USL − LSL)/(k·τ) for a centred target.
-            double? cpm = target == null ? null : new[] { target - lsl, usl - target }.Where(d => d != null).Min() / (k / 2 * Math.Sqrt(overall * overall + Math.Pow(mean - target.Value, 2)));
+            // Cpm = (USL − LSL)/(k·√(σ_o² + (μ − T)²)), only with a target and both spec limits.
+            double? cpm = target == null || lsl == null || usl == null ? null : (usl - lsl) / (k * Math.Sqrt(overall * overall + Math.Pow(mean - target.Value, 2)));
             List<double> grid = Grid(x, lsl, usl, double.NegativeInfinity);
             return new ProcessCapabilityNormalOutputContents
             {
