@@ -11,6 +11,7 @@ using System.Reflection;
 using MathNet.Numerics;
 using MathNet.Numerics.Distributions;
 using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
 using QIEngineWrapper.Models;
 using QIEngineWrapper.Models.Enums;
 
@@ -123,6 +124,20 @@ namespace QIApiServer
             double rounded = Math.Round(value, 6, MidpointRounding.AwayFromZero);
             return (rounded == 0 ? 0 : rounded).ToString("0.######", CultureInfo.InvariantCulture);
         }
+
+        /// <summary>A confidence level given as a fraction ("0.95"; 0.95 when empty).</summary>
+        public static double Level(string text)
+        {
+            double level = NumOrNull(text, "ConfidenceLevel") ?? 0.95;
+            if (!(level > 0 && level < 1))
+            {
+                throw Fail(QIResponseCode.QI_ERR_CL_RANGE, "신뢰수준은 0과 1 사이의 값이어야 합니다.");
+            }
+            return level;
+        }
+
+        /// <summary>The answer in the route's own model type (members it lacks are dropped).</summary>
+        public static T As<T>(object contents) => JObject.FromObject(contents).ToObject<T>();
 
         /// <summary>An integer string.</summary>
         public static string I(long value) => value.ToString(CultureInfo.InvariantCulture);

@@ -8,7 +8,6 @@ using System.Collections.Generic;
 using System.Linq;
 using MathNet.Numerics.Distributions;
 using MathNet.Numerics.Statistics;
-using Newtonsoft.Json.Linq;
 using QIEngineWrapper.Models;
 using QIEngineWrapper.Models.Enums;
 
@@ -21,13 +20,13 @@ namespace QIApiServer
             Test(1, input.Values, input.ConfidenceLevel, input.EstimatedMode);
 
         public static DistributionTestLognormalOutputContents DistributionTestLognormal(DistributionTestLognormalInput input) =>
-            ProbabilityPlot.As<DistributionTestLognormalOutputContents>(Test(3, input.Values, input.ConfidenceLevel, input.EstimatedMode));
+            Calc.As<DistributionTestLognormalOutputContents>(Test(3, input.Values, input.ConfidenceLevel, input.EstimatedMode));
 
         public static DistributionTestExponentialOutputContents DistributionTestExponential(DistributionTestExponentialInput input) =>
-            ProbabilityPlot.As<DistributionTestExponentialOutputContents>(Test(2, input.Values, input.ConfidenceLevel, input.EstimatedMode));
+            Calc.As<DistributionTestExponentialOutputContents>(Test(2, input.Values, input.ConfidenceLevel, input.EstimatedMode));
 
         public static DistributionTestWeibullOutputContents DistributionTestWeibull(DistributionTestWeibullInput input) =>
-            ProbabilityPlot.As<DistributionTestWeibullOutputContents>(Test(4, input.Values, input.ConfidenceLevel, input.EstimatedMode));
+            Calc.As<DistributionTestWeibullOutputContents>(Test(4, input.Values, input.ConfidenceLevel, input.EstimatedMode));
 
         // Normal: x̄ and s; lognormal: the same of ln x; exponential: θ = x̄; Weibull: rank regression on the plotting positions.
         private static DistributionTestNormalOutputContents Test(int code, IList<string> texts, string confidenceText, int mode)
@@ -99,8 +98,6 @@ namespace QIApiServer
     internal static class ProbabilityPlot
     {
         private static readonly double[] references = { 0.001, 0.005, 0.01, 0.02, 0.05, 0.1, 0.2, 0.3, 0.4, 0.5, 0.6, 0.7, 0.8, 0.9, 0.95, 0.98, 0.99, 0.995, 0.999 };
-
-        public static T As<T>(object contents) => JObject.FromObject(contents).ToObject<T>();
 
         public static EngineInputException NoSpread() => Calc.Fail(QIResponseCode.QI_ERR_MIN_DISTINCT_COUNT_2, "서로 다른 값이 2개 이상 있어야 합니다.");
 

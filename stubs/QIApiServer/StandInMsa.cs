@@ -9,7 +9,6 @@ using MathNet.Numerics;
 using MathNet.Numerics.Distributions;
 using MathNet.Numerics.RootFinding;
 using MathNet.Numerics.Statistics;
-using Newtonsoft.Json.Linq;
 using QIEngineWrapper.Models;
 using QIEngineWrapper.Models.Enums;
 
@@ -49,12 +48,12 @@ namespace QIApiServer
             object total = Row(ssO + ssP + ssOP + ssE, o * p * r - 1);
             return new GageRNRAnovaCrossedOutputContents
             {
-                TableWithInteraction = As<GageRNRAnovaCrossedOutputTableWithInteraction>(new
+                TableWithInteraction = Calc.As<GageRNRAnovaCrossedOutputTableWithInteraction>(new
                 {
                     Samples = Row(ssP, dfP, msOP, dfOP), Operators = Row(ssO, dfO, msOP, dfOP), SamplesCrossOperators = Row(ssOP, dfOP, msE, dfE),
                     Repeatability = Row(ssE, dfE), Total = total
                 }),
-                TableWithoutInteraction = As<GageRNRAnovaCrossedOutputTableWithoutInteraction>(new
+                TableWithoutInteraction = Calc.As<GageRNRAnovaCrossedOutputTableWithoutInteraction>(new
                 {
                     Samples = Row(ssP, dfP, msPooled, dfOP + dfE), Operators = Row(ssO, dfO, msPooled, dfOP + dfE),
                     Repeatability = Row(ssOP + ssE, dfOP + dfE), Total = total
@@ -77,7 +76,7 @@ namespace QIApiServer
             double msO = ssO / dfO, msPO = ssPO / dfPO, msE = ssE / dfE;
             return new GageRNRAnovaNestedOutputContents
             {
-                Table = As<GageRNRAnovaNestedOutputTable>(new
+                Table = Calc.As<GageRNRAnovaNestedOutputTable>(new
                 {
                     Operators = Row(ssO, dfO, msPO, dfPO), SamplesOnOperators = Row(ssPO, dfPO, msE, dfE), Repeatability = Row(ssE, dfE),
                     Total = Row(ssO + ssPO + ssE, o * p * r - 1)
@@ -90,7 +89,7 @@ namespace QIApiServer
         public static GageVariationBiasOutputContents GageVariationBias(GageVariationBiasInput input)
         {
             double[] x = Calc.Nums(input.Measures, "Measures", 2);
-            double reference = Calc.Num(input.StandardValue, "StandardValue"), level = Level(input.ConfidenceLevel);
+            double reference = Calc.Num(input.StandardValue, "StandardValue"), level = Calc.Level(input.ConfidenceLevel);
             double? process = Positive(input.KnownStandardDeviation, "KnownStandardDeviation", QIResponseCode.QI_ERR_STANDARD_DEVIATION_POSITIVE);
             double? tolerance = Positive(input.Tolerance, "Tolerance", QIResponseCode.QI_ERR_TOLERANCE_POSITIVE);
             (double sigma, double df) = Repeatability(new[] { x }, input.StandardDeviationEstimateMode);
@@ -115,7 +114,7 @@ namespace QIApiServer
             {
                 throw Calc.Fail(QIResponseCode.QI_ERR_ARRAY_COUNT_DIFF, "부품, 기준값, 측정값의 개수가 같아야 합니다.");
             }
-            double level = Level(input.ConfidenceLevel);
+            double level = Calc.Level(input.ConfidenceLevel);
             double processVariation = Positive(input.StudyVariation, "StudyVariation", QIResponseCode.QI_ERR_REQUIRE_TOLERANCE_OR_STUDYVARIATION, true).Value * measures.StandardDeviation();
             double[] bias = measures.Select((m, i) => m - x[i]).ToArray();
             var references = Enumerable.Range(0, x.Length).GroupBy(i => x[i]).OrderBy(g => g.Key)
@@ -194,7 +193,7 @@ namespace QIApiServer
         // run from the last part all appraisers rated bad to the first they all rated good (and back); d = their mean width.
         public static AttributeRNRKnownSignalOutputContents AttributeRNRKnownSignal(AttributeRNRKnownSignalInput input)
         {
-            var contents = As<AttributeRNRKnownSignalOutputContents>(
+            var contents = Calc.As<AttributeRNRKnownSignalOutputContents>(
                 Agreement(input.Appraisers, input.Samples, input.Attributes, input.KnownStandard, input.SuccessValue, out Func<string, bool> good));
             double[] values = Calc.Nums(input.KnownStandard2, "KnownStandard2", 1);
             if (values.Length != input.Samples.Count)
@@ -288,7 +287,7 @@ namespace QIApiServer
                 return 100 * ((c[0] + c[3]) / total - chance) / (1 - chance);
             }
             bool Right(int a, int j) => rated[a][j].All(v => v == truth[j]);
-            return As<AttributeRNRKnownOutputContents>(new
+            return Calc.As<AttributeRNRKnownOutputContents>(new
             {
                 Accuracy = new
                 {
@@ -378,7 +377,7 @@ namespace QIApiServer
             {
                 sources["SamplesCrossOperators"] = Source(interaction.Value);
             }
-            return As<T>(sources);
+            return Calc.As<T>(sources);
         }
 
         // One ANOVA row; F and P against the given mean square when there is one.
@@ -422,18 +421,6 @@ namespace QIApiServer
         private static double TwoSided(double t, double df) => 2 * (1 - StudentT.CDF(0, 1, df, Math.Abs(t)));
 
         private static double Sq(double v) => v * v;
-
-        private static T As<T>(object value) => JObject.FromObject(value).ToObject<T>();
-
-        private static double Level(string text)
-        {
-            double level = Calc.Num(text, "ConfidenceLevel");
-            if (level <= 0 || level >= 1)
-            {
-                throw Calc.Fail(QIResponseCode.QI_ERR_CL_RANGE, "신뢰수준은 0과 1 사이여야 합니다.");
-            }
-            return level;
-        }
 
         // A positive number; an optional one is null when empty.
         private static double? Positive(string text, string member, QIResponseCode code, bool required = false)

@@ -86,11 +86,11 @@ namespace QIApiServer
             Analyse(input.Measures, null, null, input.ConfidenceLevel, input.EstimatedMode, input.TimeForReliability, input.BearingLifeTime);
 
         public static ReliabilityType1OutputContents ReliabilityType1(ReliabilityType1Input input) =>
-            ProbabilityPlot.As<ReliabilityType1OutputContents>(Analyse(input.Measures, Calc.Num(input.Type1CensoredTime, "Type1CensoredTime"), null,
+            Calc.As<ReliabilityType1OutputContents>(Analyse(input.Measures, Calc.Num(input.Type1CensoredTime, "Type1CensoredTime"), null,
                                                                        input.ConfidenceLevel, input.EstimatedMode, input.TimeForReliability, input.BearingLifeTime));
 
         public static ReliabilityType2OutputContents ReliabilityType2(ReliabilityType2Input input) =>
-            ProbabilityPlot.As<ReliabilityType2OutputContents>(Analyse(input.Measures, null, Calc.Num(input.Type2CensoredCount, "Type2CensoredCount"),
+            Calc.As<ReliabilityType2OutputContents>(Analyse(input.Measures, null, Calc.Num(input.Type2CensoredCount, "Type2CensoredCount"),
                                                                        input.ConfidenceLevel, input.EstimatedMode, input.TimeForReliability, input.BearingLifeTime));
 
         // Type I: times beyond the censoring time are suspended at it; type II: the r smallest are failures, the rest suspended at the r-th.
@@ -126,7 +126,7 @@ namespace QIApiServer
 
             double[] positions = ProbabilityPlot.Positions(failed, mode);
             FittedDistribution fit = ProbabilityPlot.Weibull(times, failed, positions);
-            ReliabilityTotalOutputWeibull weibull = ProbabilityPlot.As<ReliabilityTotalOutputWeibull>(ProbabilityPlot.Plot(fit, times, failed, positions, confidence));
+            ReliabilityTotalOutputWeibull weibull = Calc.As<ReliabilityTotalOutputWeibull>(ProbabilityPlot.Plot(fit, times, failed, positions, confidence));
             double eta = Math.Exp(fit.A), b = fit.B, mtbf = eta * SpecialFunctions.Gamma(1 + b), psi = SpecialFunctions.DiGamma(1 + b);
             weibull.AD = null;
             weibull.Shape = Calc.F(1 / b);

@@ -20,7 +20,7 @@ namespace QIApiServer
         public static BasicStatisticsOutputContents BasicStatistics(BasicStatisticsInput input)
         {
             double[] x = Calc.Nums(input.Values, "Values", 1);
-            double level = Level(input.ConfidenceLevel);
+            double level = Calc.Level(input.ConfidenceLevel);
             double[] sorted = x.OrderBy(v => v).ToArray();
             int n = x.Length, trim = (int)Math.Round(0.05 * n, MidpointRounding.AwayFromZero);
             // With one value the spread's members (s and what is made of it) stay null.
@@ -265,17 +265,6 @@ namespace QIApiServer
 
         /// <summary>A plain number, or null where the value is not there (a missing spec side, a spread of one value) or not finite.</summary>
         internal static string F(double? value) => value == null || double.IsNaN(value.Value) || double.IsInfinity(value.Value) ? null : Calc.F(value.Value);
-
-        /// <summary>A confidence level given as a fraction ("0.95").</summary>
-        internal static double Level(string text)
-        {
-            double level = Calc.NumOrNull(text, "ConfidenceLevel") ?? 0.95;
-            if (!(level > 0 && level < 1))
-            {
-                throw Calc.Fail(QIResponseCode.QI_ERR_CL_RANGE, "신뢰수준은 0과 1 사이의 값이어야 합니다.");
-            }
-            return level;
-        }
 
         /// <summary>The (n+1)p quantile of sorted values, kept within the smallest and the largest.</summary>
         private static double Quartile(double[] sorted, double p) => SortedArrayStatistics.QuantileCustom(sorted, p, QuantileDefinition.Nist);

@@ -21,20 +21,20 @@ namespace QIApiServer
         public static TestEstimation1POPMEANOutputContents TestEstimation1POPMEAN(TestEstimation1POPMEANInput input)
         {
             double[] x = Calc.Nums(input.Measures, "Measures", 2);
-            return Shape<TestEstimation1POPMEANOutputContents>(OneMean(x.Length, x.Mean(), x.StandardDeviation(), input.KnownStandardDeviation, Of(input, "HypothesizedMean"), true));
+            return Calc.As<TestEstimation1POPMEANOutputContents>(OneMean(x.Length, x.Mean(), x.StandardDeviation(), input.KnownStandardDeviation, Of(input, "HypothesizedMean"), true));
         }
 
         public static TestEstimation1POPMEANSUMMARYOutputContents TestEstimation1POPMEANSUMMARY(TestEstimation1POPMEANSUMMARYInput input)
         {
             double n = Whole(input.SampleCount, "SampleCount", 1);
-            return Shape<TestEstimation1POPMEANSUMMARYOutputContents>(OneMean(n, Calc.Num(input.SampleMean, "SampleMean"),
+            return Calc.As<TestEstimation1POPMEANSUMMARYOutputContents>(OneMean(n, Calc.Num(input.SampleMean, "SampleMean"),
                 Sd(input.SampleStandardDeviation, input.SampleVariance, input.SampleSumOfSquares, n, ""), input.KnownStandardDeviation, Of(input, "HypothesizedMean"), false));
         }
 
         public static TestEstimation1POPVARIANCEOutputContents TestEstimation1POPVARIANCE(TestEstimation1POPVARIANCEInput input)
         {
             double[] x = Calc.Nums(input.Measures, "Measures", 2);
-            return Shape<TestEstimation1POPVARIANCEOutputContents>(OneVariance(x.Length, x.StandardDeviation(), Of(input, "HypothesizedStandardDeviation")));
+            return Calc.As<TestEstimation1POPVARIANCEOutputContents>(OneVariance(x.Length, x.StandardDeviation(), Of(input, "HypothesizedStandardDeviation")));
         }
 
         public static TestEstimation1POPVARIANCESUMMARYOutputContents TestEstimation1POPVARIANCESUMMARY(TestEstimation1POPVARIANCESUMMARYInput input)
@@ -45,51 +45,51 @@ namespace QIApiServer
             {
                 throw Calc.Fail(QIResponseCode.QI_ERR_REQUIRE_STANDARD_DEVIATION, "표본 표준편차가 없습니다.");
             }
-            return Shape<TestEstimation1POPVARIANCESUMMARYOutputContents>(OneVariance(n, s.Value, Of(input, "HypothesizedStandardDeviation")));
+            return Calc.As<TestEstimation1POPVARIANCESUMMARYOutputContents>(OneVariance(n, s.Value, Of(input, "HypothesizedStandardDeviation")));
         }
 
         public static TestEstimation1POPNONCONFORMINGOutputContents TestEstimation1POPNONCONFORMING(TestEstimation1POPNONCONFORMINGInput input)
         {
             (double x, double n) = Events(input.Text, input.EventText, "Text");
-            return Shape<TestEstimation1POPNONCONFORMINGOutputContents>(Proportion(x, n, Of(input, "HypothesizedCount"), true));
+            return Calc.As<TestEstimation1POPNONCONFORMINGOutputContents>(Proportion(x, n, Of(input, "HypothesizedCount"), true));
         }
 
         public static TestEstimation1POPNONCONFORMINGSUMMARYOutputContents TestEstimation1POPNONCONFORMINGSUMMARY(TestEstimation1POPNONCONFORMINGSUMMARYInput input)
         {
-            return Shape<TestEstimation1POPNONCONFORMINGSUMMARYOutputContents>(Proportion(Whole(input.EventCount, "EventCount", 0), Whole(input.SampleCount, "SampleCount", 1), Of(input, "HypothesizedCount"), true));
+            return Calc.As<TestEstimation1POPNONCONFORMINGSUMMARYOutputContents>(Proportion(Whole(input.EventCount, "EventCount", 0), Whole(input.SampleCount, "SampleCount", 1), Of(input, "HypothesizedCount"), true));
         }
 
         public static TestEstimation1POPPROPORTIONOutputContents TestEstimation1POPPROPORTION(TestEstimation1POPPROPORTIONInput input)
         {
             (double x, double n) = Events(input.Text, input.EventText, "Text");
-            return Shape<TestEstimation1POPPROPORTIONOutputContents>(Proportion(x, n, Of(input, "HypothesizedRatio"), false));
+            return Calc.As<TestEstimation1POPPROPORTIONOutputContents>(Proportion(x, n, Of(input, "HypothesizedRatio"), false));
         }
 
         public static TestEstimation1POPPROPORTIONSUMMARYOutputContents TestEstimation1POPPROPORTIONSUMMARY(TestEstimation1POPPROPORTIONSUMMARYInput input)
         {
-            return Shape<TestEstimation1POPPROPORTIONSUMMARYOutputContents>(Proportion(Whole(input.EventCount, "EventCount", 0), Whole(input.SampleCount, "SampleCount", 1), Of(input, "HypothesizedRatio"), false));
+            return Calc.As<TestEstimation1POPPROPORTIONSUMMARYOutputContents>(Proportion(Whole(input.EventCount, "EventCount", 0), Whole(input.SampleCount, "SampleCount", 1), Of(input, "HypothesizedRatio"), false));
         }
 
         public static TestEstimation1POPDEFECTOutputContents TestEstimation1POPDEFECT(TestEstimation1POPDEFECTInput input)
         {
             (double x, double n) = Defects(input.Measures, input.Frequencies, "");
-            return Shape<TestEstimation1POPDEFECTOutputContents>(Defect(x, n, Of(input, "HypothesizedCount"), false));
+            return Calc.As<TestEstimation1POPDEFECTOutputContents>(Defect(x, n, Of(input, "HypothesizedCount"), false));
         }
 
         public static TestEstimation1POPDEFECTSUMMARYOutputContents TestEstimation1POPDEFECTSUMMARY(TestEstimation1POPDEFECTSUMMARYInput input)
         {
-            return Shape<TestEstimation1POPDEFECTSUMMARYOutputContents>(Defect(Whole(input.EventCount, "EventCount", 0), Whole(input.SampleCount, "SampleCount", 1), Of(input, "HypothesizedCount"), false));
+            return Calc.As<TestEstimation1POPDEFECTSUMMARYOutputContents>(Defect(Whole(input.EventCount, "EventCount", 0), Whole(input.SampleCount, "SampleCount", 1), Of(input, "HypothesizedCount"), false));
         }
 
         public static TestEstimation1POPDEFECTRATEOutputContents TestEstimation1POPDEFECTRATE(TestEstimation1POPDEFECTRATEInput input)
         {
             (double x, double n) = Defects(input.Measures, input.Frequencies, "");
-            return Shape<TestEstimation1POPDEFECTRATEOutputContents>(Defect(x, n, Of(input, "HypothesizedRatio"), true));
+            return Calc.As<TestEstimation1POPDEFECTRATEOutputContents>(Defect(x, n, Of(input, "HypothesizedRatio"), true));
         }
 
         public static TestEstimation1POPDEFECTRATESUMMARYOutputContents TestEstimation1POPDEFECTRATESUMMARY(TestEstimation1POPDEFECTRATESUMMARYInput input)
         {
-            return Shape<TestEstimation1POPDEFECTRATESUMMARYOutputContents>(Defect(Whole(input.EventCount, "EventCount", 0), Whole(input.SampleCount, "SampleCount", 1), Of(input, "HypothesizedRatio"), true));
+            return Calc.As<TestEstimation1POPDEFECTRATESUMMARYOutputContents>(Defect(Whole(input.EventCount, "EventCount", 0), Whole(input.SampleCount, "SampleCount", 1), Of(input, "HypothesizedRatio"), true));
         }
 
         public static TestEstimation1POP2MEANOutputContents TestEstimation1POP2MEAN(TestEstimation1POP2MEANInput input)
@@ -100,7 +100,7 @@ namespace QIApiServer
                 throw Calc.Fail(QIResponseCode.QI_ERR_MEASURES_MEASURES2_SIZE, "대응되는 두 표본(Measures, Measures2)의 개수가 같아야 합니다.");
             }
             double[] d = x1.Zip(x2, (a, b) => a - b).ToArray();
-            return Shape<TestEstimation1POP2MEANOutputContents>(Paired(d.Length, d.Mean(), d.StandardDeviation(), Of(input, "HypothesizedMeanDifference"),
+            return Calc.As<TestEstimation1POP2MEANOutputContents>(Paired(d.Length, d.Mean(), d.StandardDeviation(), Of(input, "HypothesizedMeanDifference"),
                 Group(x1.Length, x1.Mean(), x1.StandardDeviation(), x1.StandardDeviation() / Math.Sqrt(x1.Length)),
                 Group(x2.Length, x2.Mean(), x2.StandardDeviation(), x2.StandardDeviation() / Math.Sqrt(x2.Length))));
         }
@@ -108,26 +108,26 @@ namespace QIApiServer
         public static TestEstimation1POP2MEANDIFFERECEOutputContents TestEstimation1POP2MEANDIFFERECE(TestEstimation1POP2MEANDIFFERECEInput input)
         {
             double[] d = Calc.Nums(input.Measures, "Measures", 2);
-            return Shape<TestEstimation1POP2MEANDIFFERECEOutputContents>(Paired(d.Length, d.Mean(), d.StandardDeviation(), Of(input, "HypothesizedMeanDifference"), null, null));
+            return Calc.As<TestEstimation1POP2MEANDIFFERECEOutputContents>(Paired(d.Length, d.Mean(), d.StandardDeviation(), Of(input, "HypothesizedMeanDifference"), null, null));
         }
 
         public static TestEstimation1POP2MEANSUMMARYOutputContents TestEstimation1POP2MEANSUMMARY(TestEstimation1POP2MEANSUMMARYInput input)
         {
-            return Shape<TestEstimation1POP2MEANSUMMARYOutputContents>(Paired(Whole(input.SampleCount, "SampleCount", 2), Calc.Num(input.SampleDifferenceMean, "SampleDifferenceMean"),
+            return Calc.As<TestEstimation1POP2MEANSUMMARYOutputContents>(Paired(Whole(input.SampleCount, "SampleCount", 2), Calc.Num(input.SampleDifferenceMean, "SampleDifferenceMean"),
                 Calc.Num(input.SampleDifferenceStandardDeviation, "SampleDifferenceStandardDeviation"), Of(input, "HypothesizedMeanDifference"), null, null));
         }
 
         public static TestEstimation2POPMEANOutputContents TestEstimation2POPMEAN(TestEstimation2POPMEANInput input)
         {
             double[] x1 = Calc.Nums(input.Measures, "Measures", 2), x2 = Calc.Nums(input.Measures2, "Measures2", 2);
-            return Shape<TestEstimation2POPMEANOutputContents>(TwoMeans(x1.Length, x1.Mean(), x1.StandardDeviation(), x2.Length, x2.Mean(), x2.StandardDeviation(),
+            return Calc.As<TestEstimation2POPMEANOutputContents>(TwoMeans(x1.Length, x1.Mean(), x1.StandardDeviation(), x2.Length, x2.Mean(), x2.StandardDeviation(),
                 input.KnownStandardDeviation, input.KnownStandardDeviation2, input.EqualVarianceMode, Of(input, "HypothesizedMeanDifference")));
         }
 
         public static TestEstimation2POPMEANSUMMARYOutputContents TestEstimation2POPMEANSUMMARY(TestEstimation2POPMEANSUMMARYInput input)
         {
             double n1 = Whole(input.SampleCount, "SampleCount", 1), n2 = Whole(input.SampleCount2, "SampleCount2", 1);
-            return Shape<TestEstimation2POPMEANSUMMARYOutputContents>(TwoMeans(
+            return Calc.As<TestEstimation2POPMEANSUMMARYOutputContents>(TwoMeans(
                 n1, Calc.Num(input.SampleMean, "SampleMean"), Sd(input.SampleStandardDeviation, input.SampleVariance, input.SampleSumOfSquares, n1, ""),
                 n2, Calc.Num(input.SampleMean2, "SampleMean2"), Sd(input.SampleStandardDeviation2, input.SampleVariance2, input.SampleSumOfSquares2, n2, "2"),
                 input.KnownStandardDeviation, input.KnownStandardDeviation2, input.EqualVarianceMode, Of(input, "HypothesizedMeanDifference")));
@@ -136,7 +136,7 @@ namespace QIApiServer
         public static TestEstimation2POPVARIANCEOutputContents TestEstimation2POPVARIANCE(TestEstimation2POPVARIANCEInput input)
         {
             double[] x1 = Calc.Nums(input.Measures, "Measures", 2), x2 = Calc.Nums(input.Measures2, "Measures2", 2);
-            return Shape<TestEstimation2POPVARIANCEOutputContents>(TwoVariances(x1.Length, x1.Mean(), x1.StandardDeviation(), x2.Length, x2.Mean(), x2.StandardDeviation(),
+            return Calc.As<TestEstimation2POPVARIANCEOutputContents>(TwoVariances(x1.Length, x1.Mean(), x1.StandardDeviation(), x2.Length, x2.Mean(), x2.StandardDeviation(),
                 Of(input, "HypothesizedRatioStandardDeviation")));
         }
 
@@ -149,19 +149,19 @@ namespace QIApiServer
             {
                 throw Calc.Fail(s1 == null ? QIResponseCode.QI_ERR_REQUIRE_STANDARD_DEVIATION : QIResponseCode.QI_ERR_REQUIRE_STANDARD_DEVIATION2, "두 표본의 표준편차(또는 분산, 제곱합)가 모두 있어야 합니다.");
             }
-            return Shape<TestEstimation2POPVARIANCESUMMARYOutputContents>(TwoVariances(n1, null, s1.Value, n2, null, s2.Value, Of(input, "HypothesizedRatioStandardDeviation")));
+            return Calc.As<TestEstimation2POPVARIANCESUMMARYOutputContents>(TwoVariances(n1, null, s1.Value, n2, null, s2.Value, Of(input, "HypothesizedRatioStandardDeviation")));
         }
 
         public static TestEstimation2POPNONCONFORMINGOutputContents TestEstimation2POPNONCONFORMING(TestEstimation2POPNONCONFORMINGInput input)
         {
             (double x1, double n1) = Events(input.Text, input.EventText, "Text");
             (double x2, double n2) = Events(input.Text2, input.EventText2, "Text2");
-            return Shape<TestEstimation2POPNONCONFORMINGOutputContents>(TwoProportions(x1, n1, x2, n2, Of(input, "HypothesizedCountDifference"), true));
+            return Calc.As<TestEstimation2POPNONCONFORMINGOutputContents>(TwoProportions(x1, n1, x2, n2, Of(input, "HypothesizedCountDifference"), true));
         }
 
         public static TestEstimation2POPNONCONFORMINGSUMMARYOutputContents TestEstimation2POPNONCONFORMINGSUMMARY(TestEstimation2POPNONCONFORMINGSUMMARYInput input)
         {
-            return Shape<TestEstimation2POPNONCONFORMINGSUMMARYOutputContents>(TwoProportions(Whole(input.EventCount, "EventCount", 0), Whole(input.SampleCount, "SampleCount", 1),
+            return Calc.As<TestEstimation2POPNONCONFORMINGSUMMARYOutputContents>(TwoProportions(Whole(input.EventCount, "EventCount", 0), Whole(input.SampleCount, "SampleCount", 1),
                 Whole(input.EventCount2, "EventCount2", 0), Whole(input.SampleCount2, "SampleCount2", 1), Of(input, "HypothesizedCountDifference"), true));
         }
 
@@ -169,12 +169,12 @@ namespace QIApiServer
         {
             (double x1, double n1) = Events(input.Text, input.EventText, "Text");
             (double x2, double n2) = Events(input.Text2, input.EventText2, "Text2");
-            return Shape<TestEstimation2POPPROPORTIONOutputContents>(TwoProportions(x1, n1, x2, n2, Of(input, "HypothesizedRatioDifference"), false));
+            return Calc.As<TestEstimation2POPPROPORTIONOutputContents>(TwoProportions(x1, n1, x2, n2, Of(input, "HypothesizedRatioDifference"), false));
         }
 
         public static TestEstimation2POPPROPORTIONSUMMARYOutputContents TestEstimation2POPPROPORTIONSUMMARY(TestEstimation2POPPROPORTIONSUMMARYInput input)
         {
-            return Shape<TestEstimation2POPPROPORTIONSUMMARYOutputContents>(TwoProportions(Whole(input.EventCount, "EventCount", 0), Whole(input.SampleCount, "SampleCount", 1),
+            return Calc.As<TestEstimation2POPPROPORTIONSUMMARYOutputContents>(TwoProportions(Whole(input.EventCount, "EventCount", 0), Whole(input.SampleCount, "SampleCount", 1),
                 Whole(input.EventCount2, "EventCount2", 0), Whole(input.SampleCount2, "SampleCount2", 1), Of(input, "HypothesizedRatioDifference"), false));
         }
 
@@ -182,12 +182,12 @@ namespace QIApiServer
         {
             (double x1, double n1) = Defects(input.Measures, input.Frequencies, "");
             (double x2, double n2) = Defects(input.Measures2, input.Frequencies2, "2");
-            return Shape<TestEstimation2POPDEFECTOutputContents>(TwoDefects(x1, n1, x2, n2, Of(input, "HypothesizedCountDifference"), false));
+            return Calc.As<TestEstimation2POPDEFECTOutputContents>(TwoDefects(x1, n1, x2, n2, Of(input, "HypothesizedCountDifference"), false));
         }
 
         public static TestEstimation2POPDEFECTSUMMARYOutputContents TestEstimation2POPDEFECTSUMMARY(TestEstimation2POPDEFECTSUMMARYInput input)
         {
-            return Shape<TestEstimation2POPDEFECTSUMMARYOutputContents>(TwoDefects(Whole(input.EventCount, "EventCount", 0), Whole(input.SampleCount, "SampleCount", 1),
+            return Calc.As<TestEstimation2POPDEFECTSUMMARYOutputContents>(TwoDefects(Whole(input.EventCount, "EventCount", 0), Whole(input.SampleCount, "SampleCount", 1),
                 Whole(input.EventCount2, "EventCount2", 0), Whole(input.SampleCount2, "SampleCount2", 1), Of(input, "HypothesizedCountDifference"), false));
         }
 
@@ -195,12 +195,12 @@ namespace QIApiServer
         {
             (double x1, double n1) = Defects(input.Measures, input.Frequencies, "");
             (double x2, double n2) = Defects(input.Measures2, input.Frequencies2, "2");
-            return Shape<TestEstimation2POPDEFECTRATEOutputContents>(TwoDefects(x1, n1, x2, n2, Of(input, "HypothesizedRatioDifference"), true));
+            return Calc.As<TestEstimation2POPDEFECTRATEOutputContents>(TwoDefects(x1, n1, x2, n2, Of(input, "HypothesizedRatioDifference"), true));
         }
 
         public static TestEstimation2POPDEFECTRATESUMMARYOutputContents TestEstimation2POPDEFECTRATESUMMARY(TestEstimation2POPDEFECTRATESUMMARYInput input)
         {
-            return Shape<TestEstimation2POPDEFECTRATESUMMARYOutputContents>(TwoDefects(Whole(input.EventCount, "EventCount", 0), Whole(input.SampleCount, "SampleCount", 1),
+            return Calc.As<TestEstimation2POPDEFECTRATESUMMARYOutputContents>(TwoDefects(Whole(input.EventCount, "EventCount", 0), Whole(input.SampleCount, "SampleCount", 1),
                 Whole(input.EventCount2, "EventCount2", 0), Whole(input.SampleCount2, "SampleCount2", 1), Of(input, "HypothesizedRatioDifference"), true));
         }
 
@@ -219,8 +219,8 @@ namespace QIApiServer
                 throw Calc.Fail(QIResponseCode.QI_ERR_MIN_DISTINCT_COUNT_2, "X(Measures)에 서로 다른 값이 2개 이상 있어야 합니다.");
             }
             double b1 = sxy / sxx, b0 = my - b1 * mx, ssr = b1 * sxy, sse = Math.Max(0, syy - ssr), mse = sse / (n - 2), s = Math.Sqrt(mse);
-            double t = StudentT.InvCDF(0, 1, n - 2, (1 + Level(input.ConfidenceLevel)) / 2), min = x.Min(), max = x.Max();
-            return Shape<TwoGroupsAnalysisLinearRegressionOutputContents>(new
+            double t = StudentT.InvCDF(0, 1, n - 2, (1 + Calc.Level(input.ConfidenceLevel)) / 2), min = x.Min(), max = x.Max();
+            return Calc.As<TwoGroupsAnalysisLinearRegressionOutputContents>(new
             {
                 LinearRegression = new { Beta0 = Calc.F(b0), Beta1 = Calc.F(b1), StandardError = Calc.F(s), RSquare = Calc.F(100 * ssr / syy), RSquareAdj = Calc.F(100 * (1 - mse / (syy / (n - 1)))) },
                 AnalysisOfVariance = new
@@ -450,24 +450,11 @@ namespace QIApiServer
 
         private static object Point(Dist d, double x) => new { X = Calc.F(x), Y = Calc.F(d.Pdf(x)) };
 
-        /// <summary>The answer in the route's own model type (members it lacks are dropped).</summary>
-        private static T Shape<T>(object contents) => JObject.FromObject(contents).ToObject<T>();
-
-        private static double Level(string text)
-        {
-            double level = Calc.Num(text, "ConfidenceLevel");
-            if (level <= 0 || level >= 1)
-            {
-                throw Calc.Fail(QIResponseCode.QI_ERR_CL_RANGE, "신뢰수준(ConfidenceLevel)은 0보다 크고 1보다 작아야 합니다.");
-            }
-            return level;
-        }
-
         /// <summary>The shared settings of a route's input, with its hypothesised value under the given member.</summary>
         private static Setting Of(object input, string member)
         {
             Func<string, object> get = name => input.GetType().GetProperty(name).GetValue(input);
-            return new Setting(Level((string)get("ConfidenceLevel")), (int)get("EstimationMode"), (int)get("HypothesisTest") == 1, (string)get(member), member);
+            return new Setting(Calc.Level((string)get("ConfidenceLevel")), (int)get("EstimationMode"), (int)get("HypothesisTest") == 1, (string)get(member), member);
         }
 
         /// <summary>A whole number of at least min.</summary>
