@@ -125,16 +125,19 @@ namespace QIApiServer
             return (rounded == 0 ? 0 : rounded).ToString("0.######", CultureInfo.InvariantCulture);
         }
 
-        /// <summary>A confidence level given as a fraction ("0.95"; 0.95 when empty).</summary>
-        public static double Level(string text)
+        /// <summary>A required number strictly between 0 and 1; name begins the message ("신뢰수준은").</summary>
+        public static double Fraction(string text, string member, QIResponseCode code, string name)
         {
-            double level = NumOrNull(text, "ConfidenceLevel") ?? 0.95;
-            if (!(level > 0 && level < 1))
+            double value = Num(text, member);
+            if (!(value > 0 && value < 1))
             {
-                throw Fail(QIResponseCode.QI_ERR_CL_RANGE, "신뢰수준은 0과 1 사이의 값이어야 합니다.");
+                throw Fail(code, name + " 0과 1 사이여야 합니다.");
             }
-            return level;
+            return value;
         }
+
+        /// <summary>A confidence level given as a fraction ("0.95"; 0.95 when empty).</summary>
+        public static double Level(string text) => string.IsNullOrWhiteSpace(text) ? 0.95 : Fraction(text, "ConfidenceLevel", QIResponseCode.QI_ERR_CL_RANGE, "신뢰수준은");
 
         /// <summary>The answer in the route's own model type (members it lacks are dropped).</summary>
         public static T As<T>(object contents) => JObject.FromObject(contents).ToObject<T>();

@@ -36,7 +36,7 @@ namespace QIApiServer
             {
                 throw Calc.Fail(QIResponseCode.QI_ERR_DATA_POSITIVE, "값은 모두 0보다 커야 합니다.");
             }
-            double confidence = ProbabilityPlot.Fraction(confidenceText, "ConfidenceLevel", QIResponseCode.QI_ERR_CL_RANGE, "신뢰수준은");
+            double confidence = Calc.Fraction(confidenceText, "ConfidenceLevel", QIResponseCode.QI_ERR_CL_RANGE, "신뢰수준은");
             double[] scaled = code == 3 ? values.Select(v => Math.Log(v)).ToArray() : values;
             double mean = values.Mean(), deviation = values.StandardDeviation(), location = scaled.Mean(), scale = scaled.StandardDeviation();
             if (!(deviation > 0 && scale > 0))
@@ -100,17 +100,6 @@ namespace QIApiServer
         private static readonly double[] references = { 0.001, 0.005, 0.01, 0.02, 0.05, 0.1, 0.2, 0.3, 0.4, 0.5, 0.6, 0.7, 0.8, 0.9, 0.95, 0.98, 0.99, 0.995, 0.999 };
 
         public static EngineInputException NoSpread() => Calc.Fail(QIResponseCode.QI_ERR_MIN_DISTINCT_COUNT_2, "서로 다른 값이 2개 이상 있어야 합니다.");
-
-        /// <summary>A number strictly between 0 and 1.</summary>
-        public static double Fraction(string text, string member, QIResponseCode code, string name)
-        {
-            double value = Calc.Num(text, member);
-            if (!(value > 0 && value < 1))
-            {
-                throw Calc.Fail(code, name + " 0과 1 사이여야 합니다.");
-            }
-            return value;
-        }
 
         /// <summary>The plot's axis value of a probability: Φ⁻¹(p) (normal, lognormal), −ln(1−p) (exponential), ln(−ln(1−p)) (Weibull).</summary>
         public static double Z(int code, double p) => code == 2 ? -Math.Log(1 - p) : code == 4 ? Math.Log(-Math.Log(1 - p)) : Normal.InvCDF(0, 1, p);

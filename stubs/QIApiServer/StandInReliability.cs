@@ -47,8 +47,8 @@ namespace QIApiServer
         public static SampleSizeP1OutputContents SampleSizeP1(SampleSizeP1Input input)
         {
             (double alpha, double power) = Levels(input.ConfidenceLevel, input.StatisticalPower);
-            double p0 = ProbabilityPlot.Fraction(input.ResponseRate, "ResponseRate", QIResponseCode.QI_ERR_RESPONSE_RATE_RANGE, "응답률은");
-            double margin = ProbabilityPlot.Fraction(input.MarginOfError, "MarginOfError", QIResponseCode.QI_ERR_MARGIN_OF_ERROR_RANGE, "허용 오차는");
+            double p0 = Calc.Fraction(input.ResponseRate, "ResponseRate", QIResponseCode.QI_ERR_RESPONSE_RATE_RANGE, "응답률은");
+            double margin = Calc.Fraction(input.MarginOfError, "MarginOfError", QIResponseCode.QI_ERR_MARGIN_OF_ERROR_RANGE, "허용 오차는");
             double p1 = p0 <= 0.5 ? p0 + margin : p0 - margin;
             if (!(p1 > 0 && p1 < 1))
             {
@@ -63,8 +63,8 @@ namespace QIApiServer
         public static SampleSizeP2OutputContents SampleSizeP2(SampleSizeP2Input input)
         {
             (double alpha, double power) = Levels(input.ConfidenceLevel, input.StatisticalPower);
-            double p1 = ProbabilityPlot.Fraction(input.ResponseRate, "ResponseRate", QIResponseCode.QI_ERR_RESPONSE_RATE_RANGE, "응답률은");
-            double p2 = ProbabilityPlot.Fraction(input.ResponseRate2, "ResponseRate2", QIResponseCode.QI_ERR_RESPONSE_RATE_RANGE2, "응답률 2는");
+            double p1 = Calc.Fraction(input.ResponseRate, "ResponseRate", QIResponseCode.QI_ERR_RESPONSE_RATE_RANGE, "응답률은");
+            double p2 = Calc.Fraction(input.ResponseRate2, "ResponseRate2", QIResponseCode.QI_ERR_RESPONSE_RATE_RANGE2, "응답률 2는");
             if (p1 == p2)
             {
                 throw Calc.Fail(QIResponseCode.QI_ERR_RESPONSE_RATE_RANGE2, "두 응답률이 같으면 표본 크기를 정할 수 없습니다.");
@@ -77,8 +77,8 @@ namespace QIApiServer
         // Zero failures among n demonstrate reliability R at confidence C when Rⁿ ≤ 1 − C.
         public static SampleSizeROutputContents SampleSizeR(SampleSizeRInput input)
         {
-            double confidence = ProbabilityPlot.Fraction(input.ConfidenceLevel, "ConfidenceLevel", QIResponseCode.QI_ERR_CL_RANGE, "신뢰수준은");
-            double reliability = ProbabilityPlot.Fraction(input.RequiredReliability, "RequiredReliability", QIResponseCode.QI_ERR_REQUIRED_RANGE, "신뢰도는");
+            double confidence = Calc.Fraction(input.ConfidenceLevel, "ConfidenceLevel", QIResponseCode.QI_ERR_CL_RANGE, "신뢰수준은");
+            double reliability = Calc.Fraction(input.RequiredReliability, "RequiredReliability", QIResponseCode.QI_ERR_REQUIRED_RANGE, "신뢰도는");
             return new SampleSizeROutputContents { SampleSize = Calc.I((long)Math.Ceiling(Math.Log(1 - confidence) / Math.Log(reliability) - 1e-9)) };
         }
 
@@ -102,7 +102,7 @@ namespace QIApiServer
             {
                 throw Calc.Fail(QIResponseCode.QI_ERR_DATA_POSITIVE, "값은 모두 0보다 커야 합니다.");
             }
-            double confidence = ProbabilityPlot.Fraction(confidenceText, "ConfidenceLevel", QIResponseCode.QI_ERR_CL_RANGE, "신뢰수준은");
+            double confidence = Calc.Fraction(confidenceText, "ConfidenceLevel", QIResponseCode.QI_ERR_CL_RANGE, "신뢰수준은");
             double time = Calc.Num(timeText, "TimeForReliability"), ratio = Calc.Num(ratioText, "BearingLifeTime");
             if (time < 0)
             {
@@ -155,8 +155,8 @@ namespace QIApiServer
         private static int Tails(int tailMode) => tailMode == 1 ? 1 : 2;
 
         private static (double alpha, double power) Levels(string confidence, string power) =>
-            (1 - ProbabilityPlot.Fraction(confidence, "ConfidenceLevel", QIResponseCode.QI_ERR_CL_RANGE, "신뢰수준은"),
-             ProbabilityPlot.Fraction(power, "StatisticalPower", QIResponseCode.QI_ERR_STATISTICAL_POWER_RANGE, "검정력은"));
+            (1 - Calc.Fraction(confidence, "ConfidenceLevel", QIResponseCode.QI_ERR_CL_RANGE, "신뢰수준은"),
+             Calc.Fraction(power, "StatisticalPower", QIResponseCode.QI_ERR_STATISTICAL_POWER_RANGE, "검정력은"));
 
         private static double Positive(string text, string member, QIResponseCode code, string name)
         {
