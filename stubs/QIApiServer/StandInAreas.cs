@@ -125,11 +125,22 @@ namespace QIApiServer
             return (rounded == 0 ? 0 : rounded).ToString("0.######", CultureInfo.InvariantCulture);
         }
 
-        /// <summary>A required number strictly between 0 and 1; name begins the message ("신뢰수준은").</summary>
-        public static double Fraction(string text, string member, QIResponseCode code, string name)
+        /// <summary>A required number above 0; name begins the message ("표준 편차는").</summary>
+        public static double Positive(string text, string member, QIResponseCode code, string name)
         {
             double value = Num(text, member);
-            if (!(value > 0 && value < 1))
+            if (!(value > 0))
+            {
+                throw Fail(code, name + " 0보다 커야 합니다.");
+            }
+            return value;
+        }
+
+        /// <summary>A required number between 0 and 1, the ends themselves only when closed; name begins the message ("신뢰수준은").</summary>
+        public static double Fraction(string text, string member, QIResponseCode code, string name, bool closed = false)
+        {
+            double value = Num(text, member);
+            if (!(closed ? value >= 0 && value <= 1 : value > 0 && value < 1))
             {
                 throw Fail(code, name + " 0과 1 사이여야 합니다.");
             }

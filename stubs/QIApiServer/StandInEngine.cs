@@ -1,5 +1,6 @@
 // Stand-in for the product's statistics engine server (QIApiServer), which is a separate product and not part of this project.
-// It computes the CalculateProbability{distribution}{PDF,CDF,InverseCDF} routes and the RandomGenerate{distribution} routes here;
+// It computes the CalculateProbability{distribution}{PDF,CDF,InverseCDF} routes and the RandomGenerate{distribution} routes here
+// (bad input, e.g. an inverse-CDF value outside [0, 1] or a standard deviation of 0, is refused through Calc as in the areas);
 // the analysis routes are computed by the area files (StandInAreas.cs). Any other route answers a RootOutput saying the engine is not here.
 using System;
 using System.Collections.Generic;
@@ -41,7 +42,7 @@ namespace QIApiServer
             }
             if (input == null)
             {
-                return new RootOutput { Code = (int)QIResponseCode.QI_JSON_PARSE_ERROR, Message = "The request holds no input." };
+                return new RootOutput { Code = (int)QIResponseCode.QI_JSON_PARSE_ERROR, Message = "입력이 없습니다." };
             }
 
             try
@@ -49,42 +50,29 @@ namespace QIApiServer
                 if (probability.Success)
                 {
                     Distribution distribution = Distribution.Of(probability.Groups[1].Value, input, new System.Random(0));
-                    Func<double, double> calculate = probability.Groups[2].Value switch
+                    Func<string, double> calculate = probability.Groups[2].Value switch
                     {
-                        "PDF" => distribution.Density,
-                        "CDF" => distribution.Cumulative,
-                        _ => distribution.Inverse,
+                        "PDF" => v => distribution.Density(Calc.Num(v, "Values")),
+                        "CDF" => v => distribution.Cumulative(Calc.Num(v, "Values")),
+                        _ => v => distribution.Inverse(Calc.Fraction(v, "Values", QIResponseCode.QI_ERROR, "누적 확률은", true)),
                     };
-                    IList<string> values = (input.Values ?? new List<string>()).Select(v => Format(calculate(Number(v, "Values")), input.DecimalPlace)).ToList();
+                    IList<string> values = (input.Values ?? new List<string>()).Select(v => Format(calculate(v), input.DecimalPlace)).ToList();
                     return new Output { Contents = new CalculateProbabilityNormalPDFOutputContents { CalculateValue = values } };
                 }
 
                 Distribution generator = Distribution.Of(random.Groups[1].Value, input, new System.Random(input.Seed));
-                int count = (int)Number(input.Count, "Count");
+                int count = (int)Calc.Num(input.Count, "Count");
                 if (count < 1)
                 {
-                    return new RootOutput { Code = (int)QIResponseCode.QI_ERR_MIN_COUNT_1, Message = "Count must be at least 1." };
+                    return new RootOutput { Code = (int)QIResponseCode.QI_ERR_MIN_COUNT_1, Message = "개수는 1 이상이어야 합니다." };
                 }
                 IList<string> data = Enumerable.Range(0, count).Select(i => Format(generator.Sample(), input.DecimalPoint)).ToList();
                 return new Output { Contents = new RandomGenerateNormalOutputContents { RandomData = data } };
             }
-            catch (ArgumentException ex)
+            catch (EngineInputException bad)
             {
-                return new RootOutput { Code = (int)QIResponseCode.QI_ERROR, Message = ex.Message };
+                return new RootOutput { Code = (int)bad.Code, Message = bad.Message };
             }
-        }
-
-        internal static double Number(string text, string member)
-        {
-            if (string.IsNullOrWhiteSpace(text))
-            {
-                throw new ArgumentException(member + " is required.");
-            }
-            if (!double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out double value))
-            {
-                throw new ArgumentException(string.Format("{0} '{1}' is not a number.", member, text));
-            }
-            return value;
         }
 
         private static string Format(double value, string decimalPlaces)
@@ -142,7 +130,7 @@ namespace QIApiServer
         }
 
         public double Density(double x) => distribution.Density(x - location);
-        public double Cumulative(double x) => distribution.CumulativeDistribution(x - location);
+        public double Cumulative(double x) => x - location < distribution.Minimum ? 0 : distribution.CumulativeDistribution(x - location);
         public double Inverse(double p) => inverse(p) + location;
         public double Sample() => distribution.Sample() + location;
 
@@ -152,7 +140,7 @@ namespace QIApiServer
             {
                 case "Normal":
                     {
-                        Normal d = new Normal(StandInEngine.Number(input.Mean, "Mean"), StandInEngine.Number(input.StandardDeviation, "StandardDeviation"), random);
+                        Normal d = new Normal(Calc.Num(input.Mean, "Mean"), Calc.Positive(input.StandardDeviation, "StandardDeviation", QIResponseCode.QI_ERR_STANDARD_DEVIATION_POSITIVE, "표준 편차는"), random);
                         return new Distribution(d, d.InverseCumulativeDistribution, 0);
                     }
                 case "Exponential":
@@ -162,45 +150,70 @@ namespace QIApiServer
                     }
                 case "Gamma":
                     {
-                        Gamma d = new Gamma(StandInEngine.Number(input.Shape, "Shape"), Rate(input), random);
+                        Gamma d = new Gamma(Shape(input), Rate(input), random);
                         return new Distribution(d, d.InverseCumulativeDistribution, Location(input));
                     }
                 case "Lognormal":
                     {
-                        LogNormal d = new LogNormal(StandInEngine.Number(input.lnXMean, "lnXMean"), StandInEngine.Number(input.lnXStandardDeviation, "lnXStandardDeviation"), random);
+                        LogNormal d = new LogNormal(Calc.Num(input.lnXMean, "lnXMean"), Calc.Positive(input.lnXStandardDeviation, "lnXStandardDeviation", QIResponseCode.QI_ERR_LNX_STANDARD_DEVIATION_POSITIVE, "ln(X) 표준 편차는"), random);
                         return new Distribution(d, d.InverseCumulativeDistribution, Location(input));
                     }
                 case "Triangular":
                     {
-                        Triangular d = new Triangular(StandInEngine.Number(input.MinValue, "MinValue"), StandInEngine.Number(input.MaxValue, "MaxValue"), StandInEngine.Number(input.Mode, "Mode"), random);
+                        (double min, double max) = Range(input);
+                        double mode = Calc.Num(input.Mode, "Mode");
+                        if (mode < min || mode > max)
+                        {
+                            throw Calc.Fail(QIResponseCode.QI_ERR_MAXVAL_MODE_MINVAL, "최빈값은 최솟값과 최댓값 사이여야 합니다.");
+                        }
+                        Triangular d = new Triangular(min, max, mode, random);
                         return new Distribution(d, d.InverseCumulativeDistribution, 0);
                     }
                 case "Uniform":
                     {
-                        ContinuousUniform d = new ContinuousUniform(StandInEngine.Number(input.MinValue, "MinValue"), StandInEngine.Number(input.MaxValue, "MaxValue"), random);
+                        (double min, double max) = Range(input);
+                        ContinuousUniform d = new ContinuousUniform(min, max, random);
                         return new Distribution(d, d.InverseCumulativeDistribution, 0);
                     }
                 case "Weibull":
                     {
-                        double shape = StandInEngine.Number(input.Shape, "Shape");
+                        double shape = Shape(input);
                         double scale = 1.0 / Rate(input);
                         Weibull d = new Weibull(shape, scale, random);
                         return new Distribution(d, p => scale * Math.Pow(-Math.Log(1.0 - p), 1.0 / shape), Location(input));
                     }
                 default:
-                    throw new ArgumentException("Unknown distribution: " + name);
+                    throw Calc.Fail(QIResponseCode.QI_ERR_DIST_NOT_SUPPORT, "지원하지 않는 분포입니다: " + name);
             }
         }
 
         // FailureRate or Scale (= 1 / FailureRate): the windows send one of the two and leave the other empty.
         private static double Rate(DistributionInput input)
         {
-            return string.IsNullOrWhiteSpace(input.FailureRate) ? 1.0 / StandInEngine.Number(input.Scale, "Scale") : StandInEngine.Number(input.FailureRate, "FailureRate");
+            return string.IsNullOrWhiteSpace(input.FailureRate)
+                ? 1.0 / Calc.Positive(input.Scale, "Scale", QIResponseCode.QI_ERR_SCALE_POSITIVE, "척도는")
+                : Calc.Positive(input.FailureRate, "FailureRate", QIResponseCode.QI_ERR_FAILURERATE_POSITIVE, "고장률은");
+        }
+
+        private static double Shape(DistributionInput input)
+        {
+            return Calc.Positive(input.Shape, "Shape", QIResponseCode.QI_ERR_SHAPE_POSITIVE, "형상은");
+        }
+
+        // MinValue and MaxValue, the maximum above the minimum.
+        private static (double min, double max) Range(DistributionInput input)
+        {
+            double min = Calc.Num(input.MinValue, "MinValue"), max = Calc.Num(input.MaxValue, "MaxValue");
+            if (!(max > min))
+            {
+                throw Calc.Fail(QIResponseCode.QI_ERR_MAXVAL_GT_MINVAL, "최댓값은 최솟값보다 커야 합니다.");
+            }
+            return (min, max);
         }
 
         private static double Location(DistributionInput input)
         {
-            return string.IsNullOrWhiteSpace(input.Location) ? 0 : StandInEngine.Number(input.Location, "Location");
+            return Calc.NumOrNull(input.Location, "Location") ?? 0;
         }
     }
 }

@@ -19,8 +19,8 @@ namespace QIApiServer
         public static SampleSizeZOutputContents SampleSizeZ(SampleSizeZInput input)
         {
             (double alpha, double power) = Levels(input.ConfidenceLevel, input.StatisticalPower);
-            double difference = Positive(input.StandardError, "StandardError", QIResponseCode.QI_ERR_STANDARD_ERROR_POSITIVE, "표준 오차는");
-            double sigma = Positive(input.StandardDeviation, "StandardDeviation", QIResponseCode.QI_ERR_STANDARD_DEVIATION_POSITIVE, "표준 편차는");
+            double difference = Calc.Positive(input.StandardError, "StandardError", QIResponseCode.QI_ERR_STANDARD_ERROR_POSITIVE, "표준 오차는");
+            double sigma = Calc.Positive(input.StandardDeviation, "StandardDeviation", QIResponseCode.QI_ERR_STANDARD_DEVIATION_POSITIVE, "표준 편차는");
             (long n, double reached) = Search(m => NormalPower(input.TailMode, alpha, difference * Math.Sqrt(m), sigma, sigma), power,
                                               Start(input.TailMode, alpha, power, difference, sigma, sigma), 1);
             return new SampleSizeZOutputContents { SampleSize = Calc.I(n), RealStatisticalPower = Calc.F(reached) };
@@ -30,8 +30,8 @@ namespace QIApiServer
         public static SampleSizeTOutputContents SampleSizeT(SampleSizeTInput input)
         {
             (double alpha, double power) = Levels(input.ConfidenceLevel, input.StatisticalPower);
-            double delta = Positive(input.StandardError, "StandardError", QIResponseCode.QI_ERR_STANDARD_ERROR_POSITIVE, "표준 오차는")
-                         / Positive(input.StandardDeviationExpected, "StandardDeviationExpected", QIResponseCode.QI_ERR_STANDARD_DEVIATION_POSITIVE, "기대 표준 편차는");
+            double delta = Calc.Positive(input.StandardError, "StandardError", QIResponseCode.QI_ERR_STANDARD_ERROR_POSITIVE, "표준 오차는")
+                         / Calc.Positive(input.StandardDeviationExpected, "StandardDeviationExpected", QIResponseCode.QI_ERR_STANDARD_DEVIATION_POSITIVE, "기대 표준 편차는");
             Func<long, double> tPower = m =>
             {
                 double nu = m - 1, c = StudentT.InvCDF(0, 1, nu, 1 - alpha / Tails(input.TailMode)), d = delta * Math.Sqrt(m);
@@ -157,16 +157,6 @@ namespace QIApiServer
         private static (double alpha, double power) Levels(string confidence, string power) =>
             (1 - Calc.Fraction(confidence, "ConfidenceLevel", QIResponseCode.QI_ERR_CL_RANGE, "신뢰수준은"),
              Calc.Fraction(power, "StatisticalPower", QIResponseCode.QI_ERR_STATISTICAL_POWER_RANGE, "검정력은"));
-
-        private static double Positive(string text, string member, QIResponseCode code, string name)
-        {
-            double value = Calc.Num(text, member);
-            if (!(value > 0))
-            {
-                throw Calc.Fail(code, name + " 0보다 커야 합니다.");
-            }
-            return value;
-        }
 
         // Power of a z test of a difference shift (= d·√n) with standard deviation s0 under H0 and s1 under H1.
         private static double NormalPower(int tailMode, double alpha, double shift, double s0, double s1)

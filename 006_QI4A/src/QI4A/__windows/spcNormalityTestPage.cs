@@ -127,6 +127,7 @@ namespace QI4A
         {
             configElement.LowerSpec.Value = lowerSpec;
             configElement.UpperSpec.Value = upperSpec;
+            spcWizardModel.boxCoxTransformOutputContents = new BoxCoxTransformOutputContents();
             spcWizardModel.capabilityAnalysisType = CapabilityAnalysisType.Normal;
             spcWizardModel.capabilityAnalysisNormalDataList = spcWizardModel.dataList;
 
@@ -211,6 +212,7 @@ namespace QI4A
         {
             configElement.LowerSpec.Value = lowerSpec;
             configElement.UpperSpec.Value = upperSpec;
+            spcWizardModel.boxCoxTransformOutputContents = new BoxCoxTransformOutputContents();
             spcWizardModel.capabilityAnalysisType = CapabilityAnalysisType.NonNormal;
             SpcManager.navigationService.Navigate(new SpcNonNormalDistributionTypeSettingPage(spcWizardModel));
         }
