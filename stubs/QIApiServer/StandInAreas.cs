@@ -45,10 +45,16 @@ namespace QIApiServer
         public static RootOutput Answer(string name, string body)
         {
             MethodInfo route = routes[name];
+            return Run(body, route.GetParameters()[0].ParameterType, input => route.Invoke(null, BindingFlags.DoNotWrapExceptions, null, new[] { input }, null));
+        }
+
+        /// <summary>Reads the body as inputType and answers route's contents, or bad input's Code and Message.</summary>
+        public static RootOutput Run(string body, Type inputType, Func<object, object> route)
+        {
             object input;
             try
             {
-                input = JsonConvert.DeserializeObject(body, route.GetParameters()[0].ParameterType);
+                input = JsonConvert.DeserializeObject(body, inputType);
             }
             catch (JsonException ex)
             {
@@ -60,15 +66,15 @@ namespace QIApiServer
             }
             try
             {
-                return new Output { Contents = route.Invoke(null, new[] { input }) };
+                return new Output { Contents = route(input) };
             }
-            catch (TargetInvocationException ex) when (ex.InnerException is EngineInputException bad)
+            catch (EngineInputException bad)
             {
                 return new RootOutput { Code = (int)bad.Code, Message = bad.Message };
             }
-            catch (TargetInvocationException ex) when (ex.InnerException is ArgumentException || ex.InnerException is ArithmeticException)
+            catch (Exception ex) when (ex is ArgumentException || ex is ArithmeticException)
             {
-                return new RootOutput { Code = (int)QIResponseCode.QI_ERROR, Message = ex.InnerException.Message };
+                return new RootOutput { Code = (int)QIResponseCode.QI_ERROR, Message = ex.Message };
             }
         }
 

@@ -8,7 +8,6 @@ using System.Globalization;
 using System.Linq;
 using System.Text.RegularExpressions;
 using MathNet.Numerics.Distributions;
-using Newtonsoft.Json;
 using QIEngineWrapper.Models;
 using QIEngineWrapper.Models.Enums;
 
@@ -31,22 +30,9 @@ namespace QIApiServer
                 return new RootOutput { Code = (int)QIResponseCode.QI_ERR_ANALYSIS_NOT_SUPPORT, Message = NotAvailableMessage };
             }
 
-            DistributionInput input;
-            try
+            return EngineAreas.Run(body, typeof(DistributionInput), read =>
             {
-                input = JsonConvert.DeserializeObject<DistributionInput>(body);
-            }
-            catch (JsonException ex)
-            {
-                return new RootOutput { Code = (int)QIResponseCode.QI_JSON_PARSE_ERROR, Message = ex.Message };
-            }
-            if (input == null)
-            {
-                return new RootOutput { Code = (int)QIResponseCode.QI_JSON_PARSE_ERROR, Message = "입력이 없습니다." };
-            }
-
-            try
-            {
+                DistributionInput input = (DistributionInput)read;
                 if (probability.Success)
                 {
                     Distribution distribution = Distribution.Of(probability.Groups[1].Value, input, new System.Random(0));
@@ -57,22 +43,18 @@ namespace QIApiServer
                         _ => v => distribution.Inverse(Calc.Fraction(v, "Values", QIResponseCode.QI_ERROR, "누적 확률은", true)),
                     };
                     IList<string> values = (input.Values ?? new List<string>()).Select(v => Format(calculate(v), input.DecimalPlace)).ToList();
-                    return new Output { Contents = new CalculateProbabilityNormalPDFOutputContents { CalculateValue = values } };
+                    return new CalculateProbabilityNormalPDFOutputContents { CalculateValue = values };
                 }
 
                 Distribution generator = Distribution.Of(random.Groups[1].Value, input, new System.Random(input.Seed));
                 int count = (int)Calc.Num(input.Count, "Count");
                 if (count < 1)
                 {
-                    return new RootOutput { Code = (int)QIResponseCode.QI_ERR_MIN_COUNT_1, Message = "개수는 1 이상이어야 합니다." };
+                    throw Calc.Fail(QIResponseCode.QI_ERR_MIN_COUNT_1, "개수는 1 이상이어야 합니다.");
                 }
                 IList<string> data = Enumerable.Range(0, count).Select(i => Format(generator.Sample(), input.DecimalPoint)).ToList();
-                return new Output { Contents = new RandomGenerateNormalOutputContents { RandomData = data } };
-            }
-            catch (EngineInputException bad)
-            {
-                return new RootOutput { Code = (int)bad.Code, Message = bad.Message };
-            }
+                return new RandomGenerateNormalOutputContents { RandomData = data };
+            });
         }
 
         private static string Format(double value, string decimalPlaces)
@@ -82,11 +64,6 @@ namespace QIApiServer
                 return Math.Round(value, places, MidpointRounding.AwayFromZero).ToString("F" + places, CultureInfo.InvariantCulture);
             }
             return value.ToString("R", CultureInfo.InvariantCulture);
-        }
-
-        private class Output : RootOutput
-        {
-            public object Contents { get; set; }
         }
     }
 
