@@ -6,7 +6,7 @@ namespace OBVETRA.UpdateConfig
         {
             var text = System.IO.File.ReadAllText(System.AppDomain.CurrentDomain.BaseDirectory + @"\ServerUrl.txt");
 
-            return text;
+            return text.Trim();
         }
         
         public static string serverIP = setServerIP();
