@@ -21,12 +21,34 @@ namespace QI4A.Tests
             client = new QIWebClient(standIn.ServerAddress);
         }
 
+        private static readonly string[] standard = { "G", "G", "NG", "NG" };
+
         [Fact]
         public void AttributeAgreementReportReadsTheEngineAnswer()
         {
             // 2 appraisers x 2 trials x 4 parts, one column per appraiser and trial; B rates the bad part 3 good once.
-            string[] standard = { "G", "G", "NG", "NG" };
-            string[][] columns = { standard, standard, new[] { "G", "G", "G", "NG" }, standard };
+            string html = Report(new[] { standard, standard, new[] { "G", "G", "G", "NG" }, standard });
+
+            Assert.Contains("<th>B</th>", html);
+            Assert.DoesNotContain("<td class=\"tar5\"></td>", html);
+            Assert.DoesNotMatch(@"\(, |, \)", html);
+            Assert.Contains("평균 90% 이상으로 적합하고", html);
+            Assert.Contains("측정자 B  의 Kappa((K)) 계수가 75% 로 낮다.", html);
+            Assert.Contains("측정자 B의 효과성이 87.5%로 가장 낮다.", html);
+            Assert.Contains("β 오류가 25%로 부적합", html);
+        }
+
+        [Fact]
+        public void AttributeAgreementReportWithoutAlphaOrBetaErrorsKeepsItsLineBreak()
+        {
+            string html = Report(new[] { standard, standard, standard, standard });
+
+            Assert.Contains("가장 낮다.<br>", html);
+            Assert.DoesNotContain("하다. <br>", html);
+        }
+
+        private string Report(string[][] columns)
+        {
             var attributes = columns.SelectMany(column => column).ToList();
             var appraisers = new List<string>();
             AttributeReportHelper.getAppraisersString(attributes.Count, new List<string> { "A", "B" }, ref appraisers);
@@ -41,15 +63,7 @@ namespace QI4A.Tests
             }).Result;
             Assert.Equal(0, output.Code);
 
-            string html = AttributeReportHelper.createAttributeAgreementAnalysisKnownResultTable(null, output.Contents.Accuracy.Appraisers.Count, output.Contents, null);
-
-            Assert.Contains("<th>B</th>", html);
-            Assert.DoesNotContain("<td class=\"tar5\"></td>", html);
-            Assert.DoesNotMatch(@"\(, |, \)", html);
-            Assert.Contains("평균 90% 이상으로 적합하고", html);
-            Assert.Contains("측정자 B  의 Kappa((K)) 계수가 75% 로 낮다.", html);
-            Assert.Contains("측정자 B의 효과성이 87.5%로 가장 낮다.", html);
-            Assert.Contains("β 오류가 25%로 부적합", html);
+            return AttributeReportHelper.createAttributeAgreementAnalysisKnownResultTable(null, output.Contents.Accuracy.Appraisers.Count, output.Contents, null);
         }
     }
 }

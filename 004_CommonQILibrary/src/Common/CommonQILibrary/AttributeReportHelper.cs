@@ -261,8 +261,11 @@ namespace CommonQILibrary
                     }
                     count++;
                 }
-                result = result.Substring(0, result.Length - 1);
-                result += "하다. <br>";
+                if (result.EndsWith(", "))
+                {
+                    result = result.Substring(0, result.Length - 1);
+                    result += "하다. <br>";
+                }
             }
             catch (Exception e)
             {
@@ -308,7 +311,7 @@ namespace CommonQILibrary
                     {
                         minTotalAppraiser += ", " + appraiser.Name + " 양품";
                     }
-                    else if (minTotal > repeatabilityFail)
+                    if (minTotal > repeatabilityFail)
                     {
                         minTotal = repeatabilityFail;
                         minTotalAppraiser = appraiser.Name + " 불량품";
