@@ -2267,8 +2267,8 @@ namespace QI4A
 
             if(check && check1)
             {
-                Minimum = dataList.Where(x => x > Convert.ToDouble(output.Contents.Q1) - 1.5 * Convert.ToDouble(output.Contents.IQR)).Min();
-                Maximum = dataList.Where(x => x < Convert.ToDouble(output.Contents.Q3) + 1.5 * Convert.ToDouble(output.Contents.IQR)).Max();
+                Minimum = dataList.Where(x => x >= Convert.ToDouble(output.Contents.Q1) - 1.5 * Convert.ToDouble(output.Contents.IQR)).Min();
+                Maximum = dataList.Where(x => x <= Convert.ToDouble(output.Contents.Q3) + 1.5 * Convert.ToDouble(output.Contents.IQR)).Max();
             }
             else
             {
