@@ -226,6 +226,7 @@ namespace QI4A
         {
             var dataGrid = sender as DataGrid;
             if (dataGrid == null) { return; }
+            if (e.OriginalSource is TextBox) { return; }
 
             var selectedRow = dataGrid.SelectedItem as RowData;
             if (selectedRow == null) { return; }
