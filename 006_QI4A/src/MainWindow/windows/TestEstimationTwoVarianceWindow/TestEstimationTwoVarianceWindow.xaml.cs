@@ -453,6 +453,12 @@ namespace QI4A
 
                 return;
             }
+            catch (FormatException fe)
+            {
+                log.Error(fe);
+                alertTextBlockState(true, "실행하기 전에 정상적인 값이 입력되어야 합니다.");
+                return;
+            }
             log.Debug("결과 데이터를 정상적으로 정의하였습니다. 결과를 표시합니다.");
 
 
