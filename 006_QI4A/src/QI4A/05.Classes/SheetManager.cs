@@ -215,6 +215,7 @@ namespace QI4A
                 {
                     log.Error(e);
                     ResponseManager.popUpErrorUserMessageBox(e.Message);
+                    return false;
                 }
             }
 
@@ -250,6 +251,7 @@ namespace QI4A
             {
                 log.Error(e);
                 ResponseManager.popUpErrorUserMessageBox(e.Message);
+                return false;
             }
             return true;
         }
@@ -369,7 +371,7 @@ namespace QI4A
 
             if (headerRanges.Contains(e.Cell.Position))
             {
-                for (int col = 0; col < wSheet.MaxContentCol; col++)
+                for (int col = 0; col <= wSheet.MaxContentCol; col++)
                 {
                     string sheetStr = wSheet.Cells[0, col].Data?.ToString().Trim();
 
@@ -411,7 +413,7 @@ namespace QI4A
 
             if (headerRanges.IntersectWith(wSheet.SelectionRange))
             {
-                for (int col2 = 0; col2 < wSheet.MaxContentCol; col2++)
+                for (int col2 = 0; col2 <= wSheet.MaxContentCol; col2++)
                 {
                     string sheetStr = wSheet.Cells[0, col2].Data?.ToString().Trim();
 
@@ -462,7 +464,7 @@ namespace QI4A
 
             if (headerRanges.IntersectWith(wSheet.SelectionRange))
             {
-                for (int col2 = 0; col2 < wSheet.MaxContentCol; col2++)
+                for (int col2 = 0; col2 <= wSheet.MaxContentCol; col2++)
                 {
                     string sheetStr = wSheet.Cells[0, col2].Data?.ToString().Trim();
 
@@ -510,7 +512,7 @@ namespace QI4A
 
             if (headerRanges.IntersectWith(wSheet.SelectionRange))
             {
-                for (int col2 = 0; col2 < wSheet.MaxContentCol; col2++)
+                for (int col2 = 0; col2 <= wSheet.MaxContentCol; col2++)
                 {
                     string sheetStr = wSheet.Cells[0, col2].Data?.ToString().Trim();
 
