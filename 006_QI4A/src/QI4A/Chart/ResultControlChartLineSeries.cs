@@ -576,6 +576,7 @@ namespace QI4A
                             if (item.Item2 == QdaTriState.Middle)
                             {
                                 counter = 1;
+                                prevTuple = item;
                             }
                             else
                             {
@@ -655,7 +656,8 @@ namespace QI4A
 
                             if (item.Item2 == QdaTriState.Middle)
                             {
-                                counter = 1;
+                                counter = 0;
+                                prevTuple = item;
                             }
                             else
                             {
