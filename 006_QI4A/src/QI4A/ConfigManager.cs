@@ -143,7 +143,7 @@ namespace QI4A
             Boolean isSuccessTryRead = false;
             try
             {
-                using (var fw = File.Open(filePath, FileMode.Open))
+                using (var fw = File.Open(filePath, FileMode.Open, FileAccess.Read))
                 {
                     isSuccessTryRead = true;
                 }
