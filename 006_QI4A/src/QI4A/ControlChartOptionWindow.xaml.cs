@@ -41,6 +41,7 @@ namespace QI4A
                 case ControlChartType.C:
                 case ControlChartType.LaneyP:
                 case ControlChartType.LaneyU:
+                case ControlChartType.U:
                 case ControlChartType.R:
                 case ControlChartType.NP:
                 case ControlChartType.P:
