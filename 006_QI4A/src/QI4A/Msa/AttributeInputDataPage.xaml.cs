@@ -222,6 +222,7 @@ namespace QI4A
                     if (successValueTextBox.Text == "")
                     {
                         MsaManager.msaWindow.showMessageAsync("알림", "양품 값을 입력하지 않았습니다.");
+                        return;
                     }
                     else
                     {
@@ -289,6 +290,7 @@ namespace QI4A
                     if (successValueTextBox.Text == "")
                     {
                         MsaManager.msaWindow.showMessageAsync("알림", "양품 값을 입력하지 않았습니다.");
+                        return;
                     }
                     else
                     {
