@@ -399,7 +399,7 @@ namespace QI4A
       Double lcl = results.lcl;
       Double minLcl = lcl; ;
       Double mean = results.mean;
-      Double lclOriginalMin = Math.Max(lcl, 0);
+      Double lclOriginalMin = (type == ControlChartType.XbarR || type == ControlChartType.Xbar || type == ControlChartType.XbarS || type == ControlChartType.Xrm) ? lcl : Math.Max(lcl, 0);
       Double minDataLineX = upperDataLinePoints.Min(x => x.X);
       Int32 upperDataLineCnt = upperDataLinePoints.Count;
 
