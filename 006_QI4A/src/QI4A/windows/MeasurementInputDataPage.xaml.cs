@@ -50,6 +50,7 @@ namespace QI4A
 
         private int columnCount;
         private int rowCount;
+        private bool blankCellFound;
         public MeasurementInputDataPage(MsaWizardType type, IList<string> operators, IList<string> partNumbers, MeasurementInputPage.GeneralInfo generalInfo
             , int repeat)
         {
@@ -205,10 +206,15 @@ namespace QI4A
                 columnList.Add(i);
             }
 
+            blankCellFound = false;
             foreach (var col in columnList)
             {
                 /// 각 측정자별로 subValidDataList, samplesList 수집
                 getColValidDataStringAndSamplesString(col, ref subValidDataList, ref samplesList);
+                if (blankCellFound)
+                {
+                    return;
+                }
             }
 
             if (subValidDataList.Count == 0 || subValidDataList.Count != samplesList.Count)
@@ -221,6 +227,13 @@ namespace QI4A
 
             genAppraisers.Add(appraisers);
             genAppraisers.Add(samplesList);
+
+            if (msaWizardType == MsaWizardType.MeasurementRepeat)
+            {
+                options = gageRnRStudyRadioButton1.IsChecked == true
+                    ? ProjectManager.Config.Qda.GageStudy.GageRnRStudy.GageRnRStudyXbarAndROption
+                    : ProjectManager.Config.Qda.GageStudy.GageRnRStudy.GageRnRStudyAnovaOption;
+            }
 
             options.StudyVariation.Value = studyVariationTextBox.Text;
             options.RemoveInteraction.Value = removeInteractionTextBox.Text;
@@ -426,6 +439,7 @@ namespace QI4A
                     i++;
                     if (cell.Data.ToString() == "")
                     {
+                        blankCellFound = true;
                         MsaManager.msaWindow.showMessageAsync("알림", "보고서가 정상적으로 생성되지 않았습니다.");
                         return;
                     }
