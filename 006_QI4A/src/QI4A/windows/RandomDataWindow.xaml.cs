@@ -361,7 +361,7 @@ namespace QI4A
 
             alertTextBlockState(false);
 
-            if (!setOptionValue()) { log.Debug("옵션값을 저장하지 못했습니다."); }
+            if (!setOptionValue()) { log.Debug("옵션값을 저장하지 못했습니다."); return; }
 
             if (!checkValidation(type))
             {
