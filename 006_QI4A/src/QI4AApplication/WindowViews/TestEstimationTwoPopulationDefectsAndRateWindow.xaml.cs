@@ -861,6 +861,14 @@ namespace QI4A
                     return false;
                 }
 
+                int parsedCount;
+                if (!int.TryParse(numberOfEvents1TextBox.Text, out parsedCount) || !int.TryParse(numberOfEvents2TextBox.Text, out parsedCount) ||
+                    !int.TryParse(numberOfTrials1TextBox.Text, out parsedCount) || !int.TryParse(numberOfTrials2TextBox.Text, out parsedCount))
+                {
+                    alertTextBlockState(true, "실행하기 전에 정상적인 값이 입력되어야 합니다.");
+                    return false;
+                }
+
                 if (int.Parse(numberOfEvents1TextBox.Text) > int.Parse(numberOfTrials1TextBox.Text) ||
                     int.Parse(numberOfEvents2TextBox.Text) > int.Parse(numberOfTrials2TextBox.Text))
                 {
