@@ -362,6 +362,8 @@ namespace QI4A
             catch (Exception e)
             {
                 log.Error(e);
+                alertTextBlockState(true, e.Message);
+                return null;
             }
             return new SampleSizeResult(sampleSizes, realtatisticalPowers);
         }
