@@ -774,6 +774,8 @@ namespace QI4A
             }
             else
             {
+                int parsed;
+                double parsedDifference;
                 if (numberOfEvents1TextBox.Text == "" || numberOfEvents2TextBox.Text == "")
                 {
                     alertTextBlockState(true, "실행하기 전에 컬럼이 입력되어야 합니다.");
@@ -782,6 +784,12 @@ namespace QI4A
                 else if (numberOfTrials1TextBox.Text == "" || numberOfTrials2TextBox.Text == "")
                 {
                     alertTextBlockState(true, "실행하기 전에 컬럼이 입력되어야 합니다.");
+                    return false;
+                }
+                else if (!int.TryParse(numberOfEvents1TextBox.Text, out parsed) || !int.TryParse(numberOfTrials1TextBox.Text, out parsed)
+                    || !int.TryParse(numberOfEvents2TextBox.Text, out parsed) || !int.TryParse(numberOfTrials2TextBox.Text, out parsed))
+                {
+                    alertTextBlockState(true, "실행하기 전에 정상적인 값이 입력되어야 합니다.");
                     return false;
                 }
                 else if (int.Parse(numberOfEvents1TextBox.Text) > int.Parse(numberOfTrials1TextBox.Text)
@@ -802,7 +810,7 @@ namespace QI4A
                             }
                             break;
                         case TestEstimationTestType.TwoPopulationProportion:
-                            if (double.Parse(hypothesizedDataDifferenceTextBox.Text) <= -1 || double.Parse(hypothesizedDataDifferenceTextBox.Text) >= 1)
+                            if (double.TryParse(hypothesizedDataDifferenceTextBox.Text, out parsedDifference) && (parsedDifference <= -1 || parsedDifference >= 1))
                             {
                                 alertTextBlockState(true, "귀무 가설에서의 비율 차이는 -1보다 크고 1보다 작아야 합니다.");
                                 return false;
