@@ -316,11 +316,11 @@ namespace QI4A
                     biasValues.Add(ret.Contents.Bias);
                     biasValues.Add(ret.Contents.BiasLowerLimit);
                     biasValues.Add(ret.Contents.BiasUpperLimit);
-                    biasValues.Add(ret.Contents.BiasPercentageStudyVariation + "%");
                     if (Double.TryParse(ret.Contents.BiasPercentageTolerance, out _))
                     {
                         biasValues.Add(ret.Contents.BiasPercentageTolerance + "%");
                     }
+                    biasValues.Add(ret.Contents.BiasPercentageStudyVariation + "%");
                     biasValues.Add(ret.Contents.P);
 
                     // 결과 제목 추가
