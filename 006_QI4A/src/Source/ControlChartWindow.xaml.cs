@@ -338,7 +338,7 @@ namespace QI4A
 
                     log_msg = "Laney U' 차트를 표시합니다";
 
-                    controlChartParams = new ControlChartParams(ControlChartType.U, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.singleMenu, configElement, configOptionsElement, resultControlChartLineSeries);
+                    controlChartParams = new ControlChartParams(ControlChartType.LaneyU, ControlChartNormalityTestCapabilityAnalysisNormalCallerType.singleMenu, configElement, configOptionsElement, resultControlChartLineSeries);
 
                     break;
                 case ControlChartType.Xbar:

@@ -65,6 +65,7 @@ namespace QI4A
         case ControlChartType.P:
         case ControlChartType.NP:
         case ControlChartType.U:
+        case ControlChartType.LaneyU:
         case ControlChartType.C:
 
         // X bar, R, S 단독
@@ -255,6 +256,7 @@ namespace QI4A
         case ControlChartType.P:
         case ControlChartType.NP:
         case ControlChartType.U:
+        case ControlChartType.LaneyU:
         case ControlChartType.C:
         // X bar, R, S 단독
         case ControlChartType.Xbar:
@@ -320,6 +322,7 @@ namespace QI4A
         case ControlChartType.P:
         case ControlChartType.NP:
         case ControlChartType.U:
+        case ControlChartType.LaneyU:
         case ControlChartType.C:
         // X bar, R, S 단독
         case ControlChartType.Xbar:
@@ -409,6 +412,7 @@ namespace QI4A
         case ControlChartType.LaneyP:
         case ControlChartType.P:
         case ControlChartType.U:
+        case ControlChartType.LaneyU:
           for (var i = 0; i < results.ucls.Count(); i++)
           {
             if (i == 0) // 첫 군
