@@ -215,7 +215,7 @@ namespace QI4A
                 }
                 else
                 {
-                    if(attributeCheckBox.IsChecked== true)
+                    if((dataCountComboBox.SelectedIndex == 0 ? attributeCheckBox : twoDataAttributeCheckBox).IsChecked == true)
                     {
                         return true;
                     }
@@ -377,11 +377,13 @@ namespace QI4A
                 SheetManager.getColValidDataString(TextboxTool.getColumnIndex(listItemContainer, twoDataTextBox1.Text), ref attributeList);
 
                 if (!checkValidation(horizontalList, verticalList, pieChartList, attributeList)) return;
+                applyAttributeValue(attributeList, twoDataAttributeTextBox1.Text);
 
                 SheetManager.getColValidDataString(TextboxTool.getColumnIndex(listItemContainer, twoDataHorizontalTextBox2.Text), ref horizontalList2);
                 SheetManager.getColValidDataString(TextboxTool.getColumnIndex(listItemContainer, twoDataTextBox2.Text), ref attributeList2);
 
                 if (!checkValidation(horizontalList2, verticalList2, pieChartList2, attributeList2)) return;
+                applyAttributeValue(attributeList2, twoDataAttributeTextBox2.Text);
 
                 userInput.horizontal = twoDataHorizontalTextBox1.Text.Trim();
                 userInput.attribute = twoDataTextBox1.Text.Trim();
@@ -424,6 +426,18 @@ namespace QI4A
             Close();
         }
 
+        private void applyAttributeValue(List<string> list, string attributeText)
+        {
+            if (twoDataAttributeCheckBox.IsChecked != true) return;
+
+            // 계수치 값 ","로 구분하기
+            List<string> attributeCountList = attributeText.Split(',').Select(s => s.Trim()).ToList();
+            for (int i = 0; i < list.Count; i++)
+            {
+                list[i] = attributeCountList.Contains(list[i].Trim()) ? "1" : "0";
+            }
+        }
+
         private ChartXY getChartXY(ResultPareto results, ResultPareto results2)
         {
             
@@ -455,8 +469,8 @@ namespace QI4A
 
             #endregion
 
-            double minX = list1.Min(x => x.X);
-            double maxX = list1.Max(x=> x.X);
+            double minX = Math.Min(list1.Min(x => x.X), list2.Min(x => x.X));
+            double maxX = Math.Max(list1.Max(x => x.X), list2.Max(x => x.X));
             double minY = 0;
             double maxY = Math.Max(list1.Sum(x => x.Y), list2.Sum(x => x.Y));
 
