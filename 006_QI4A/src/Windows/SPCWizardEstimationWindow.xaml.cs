@@ -30,6 +30,7 @@ namespace QI4A
             configElement = ProjectManager.Config.Qda.SpcWizard.SpcWizardWindow;
 
             InitLangugeResource();
+            initUIElement();
             initOptionValues();
         }
         
@@ -40,13 +41,13 @@ namespace QI4A
         {
             if (configElement.SubGroupSize.Value > 1)
             {
-                forSubgroupSizeGrid1.Visibility = Visibility.Collapsed;
-                forSubgroupSizeGrid2.Visibility = Visibility.Visible;
+                forSubgroupSizeGrid1.Visibility = Visibility.Visible;
+                forSubgroupSizeGrid2.Visibility = Visibility.Collapsed;
             }
             else if (configElement.SubGroupSize.Value == 1)
             {
-                forSubgroupSizeGrid1.Visibility = Visibility.Visible;
-                forSubgroupSizeGrid2.Visibility = Visibility.Collapsed;
+                forSubgroupSizeGrid1.Visibility = Visibility.Collapsed;
+                forSubgroupSizeGrid2.Visibility = Visibility.Visible;
             }
         }
 
