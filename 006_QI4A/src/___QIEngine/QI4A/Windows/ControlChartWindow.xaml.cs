@@ -278,7 +278,7 @@ namespace QI4A
                 {
                     return;
                 }
-                if (tmpTextBlock.Text.Equals(textBlock.Text))
+                if (tmpBorder == border && tmpTextBlock.Text.Equals(textBlock.Text))
                 {
                     wrapPanel.Children.Remove(tmpBorder);
                     return;
