@@ -425,6 +425,12 @@ namespace QI4A
                 ResponseManager.popUpErrorUserMessageBox(ex.Message);
                 return;
             }
+            catch (FormatException fe)
+            {
+                log.Error(fe);
+                alertTextBlockState(true, "실행하기 전에 정상적인 값이 입력되어야 합니다.");
+                return;
+            }
 
             if (output.Code != 0)
             {
