@@ -785,6 +785,11 @@ namespace QI4A
                     this.alertTextBlockState(true, "실행하기 전에 컬럼이 입력되어야 합니다.");
                     return false;
                 }
+                else if (!Int32.TryParse(numberOfEventsTextBox.Text, out int parsedCount) || !Int32.TryParse(numberOfTrialsTextBox.Text, out parsedCount))
+                {
+                    this.alertTextBlockState(true, "실행하기 전에 정상적인 값이 입력되어야 합니다.");
+                    return false;
+                }
                 else if (Int32.Parse(numberOfEventsTextBox.Text) > Int32.Parse(numberOfTrialsTextBox.Text))
                 {
                     this.alertTextBlockState(true, "사건 발생 횟수는 시행 횟수보다 작거나 같아야 합니다.");
