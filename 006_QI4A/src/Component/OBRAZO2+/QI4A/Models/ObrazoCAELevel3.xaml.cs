@@ -163,6 +163,10 @@ namespace QI4A
                     childTextBoxCollection[i].Foreground = Brushes.Red;
                     text = text.Replace("[REDTEXT]", string.Empty);
                 }
+                else
+                {
+                    childTextBoxCollection[i].ClearValue(Control.ForegroundProperty);
+                }
                 childTextBoxCollection[i].Text = text;
             }
         }
