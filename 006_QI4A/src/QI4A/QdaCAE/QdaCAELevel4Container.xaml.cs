@@ -123,6 +123,10 @@ public partial class QdaCAELevel4Container : UserControl
             {
                 childTextBoxCollection[i].Foreground = Brushes.Red;
             }
+            else
+            {
+                childTextBoxCollection[i].ClearValue(Control.ForegroundProperty);
+            }
             childTextBoxCollection[i].Text = textCollection[i].Replace("[REDTEXT]", string.Empty);
         }
     }
