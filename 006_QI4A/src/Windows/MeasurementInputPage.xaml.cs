@@ -293,6 +293,7 @@ namespace QI4A
         {
             DataGrid dg = sender as DataGrid;
             if (dg == null) { return; }
+            if (e.OriginalSource is TextBox) { return; }
 
             RowData rowData = dg.SelectedItem as RowData;
 
