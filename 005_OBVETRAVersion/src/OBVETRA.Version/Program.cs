@@ -56,7 +56,7 @@ namespace OBVETRA.Version
             string serverUrl = IpSetting.serverUrl;
             string serverUpdateZipUrl = IpSetting.serverUpdateZipUrl;
 
-            string consepString = string.Format(
+            string versionXml = string.Format(
                 "<?xml version=\"1.0\" encoding=\"UTF-8\"?>\n" +
                 "<item>\n" +
                 "    <version>{0}</version>\n" +
@@ -74,7 +74,7 @@ namespace OBVETRA.Version
                 "true",
                 serverUpdateListUrl);
 
-            File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + "\\version.xml", consepString);
+            File.WriteAllText(AppDomain.CurrentDomain.BaseDirectory + "\\version.xml", versionXml);
 
         }
 
@@ -85,14 +85,14 @@ namespace OBVETRA.Version
             string contents = string.Empty;
             try
             {
-                Regex pv = new Regex("(?:\\\"ProductVersion\\\" = \\\"8.)([0-9]*)\\.([0-9]*)\\.([0-9]*)");
-                Regex pc = new Regex("(?:\\\"ProductCode\\\" = \\\"8.){([\\d\\w-]+)}");
-                Regex rc = new Regex("(?:\\\"PackageCode\\\" = \\\"8.){([\\d\\w-]+)}");
+                Regex productVersion = new Regex("(?:\\\"ProductVersion\\\" = \\\"8.)([0-9]*)\\.([0-9]*)\\.([0-9]*)");
+                Regex productCode = new Regex("(?:\\\"ProductCode\\\" = \\\"8.){([\\d\\w-]+)}");
+                Regex packageCode = new Regex("(?:\\\"PackageCode\\\" = \\\"8.){([\\d\\w-]+)}");
 
                 contents = sr.ReadToEnd();
-                contents = pv.Replace(contents, "\"ProductVersion\" = \"8:" + version);
-                contents = pc.Replace(contents, "\"ProductCode\" = \"8:{" + Guid.NewGuid().ToString().ToUpper() + "}");
-                contents = rc.Replace(contents, "\"PackageCode\" = \"8:{" + Guid.NewGuid().ToString().ToUpper() + "}");
+                contents = productVersion.Replace(contents, "\"ProductVersion\" = \"8:" + version);
+                contents = productCode.Replace(contents, "\"ProductCode\" = \"8:{" + Guid.NewGuid().ToString().ToUpper() + "}");
+                contents = packageCode.Replace(contents, "\"PackageCode\" = \"8:{" + Guid.NewGuid().ToString().ToUpper() + "}");
             }finally
             {
                 sr.Close();
@@ -105,11 +105,7 @@ namespace OBVETRA.Version
             string[] _versionFormat;
             _versionFormat = version.Split('.');
 
-            string afterVersion;
-            afterVersion = _versionFormat[0] + "." + _versionFormat[1] + "." + (Convert.ToInt32(_versionFormat[2]) + 1);
-
-
-            return afterVersion;
+            return _versionFormat[0] + "." + _versionFormat[1] + "." + (Convert.ToInt32(_versionFormat[2]) + 1);
         }
     }
 }
