@@ -8,6 +8,7 @@ using System.Windows.Media;
 using CommonQILibrary.Models;
 using NLog;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 
 namespace QI4A
 {
@@ -198,7 +199,7 @@ namespace QI4A
             {
                 ProcessCapabilityNormalInput processCapabilityNormalInput = new ProcessCapabilityNormalInput()
                 {
-                    DistributionCode = 1,
+                    DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_NORMAL,
                     Measures = dataList,  // 측정치
                     SubgroupSize = subgroupSize.ToString(),  // 군내 개수
                     LowerSpecLimit = configElement.LowerSpec.Value, // 규격하한
@@ -221,7 +222,7 @@ namespace QI4A
 
                 DistributionTestNormalInput distributionTestNormalInput = new DistributionTestNormalInput()
                 {
-                    DistributionCode = 1,
+                    DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_NORMAL,
                     ConfidenceLevel = "0.95",  // 신뢰수준
                     EstimatedMode = 1, // 모수 추정 방법
                     Values = dataList, // 값

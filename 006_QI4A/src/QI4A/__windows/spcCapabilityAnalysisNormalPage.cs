@@ -1,4 +1,5 @@
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using System;
 using System.Linq;
 using System.Windows.Controls;
@@ -59,7 +60,7 @@ namespace QI4A
                 /// 가.2 공정능력 분석 정규분포 가정 시 분석
                 ProcessCapabilityNormalInput processCapabilityNormalInput = new ProcessCapabilityNormalInput()
                 {
-                    DistributionCode = 1,
+                    DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_NORMAL,
                     Measures = spcWizardModel.capabilityAnalysisNormalDataList,  // 측정치 
                     SubgroupSize = configElement.SubGroupSize.Value.ToString(),  // 군내 개수
                     LowerSpecLimit = configElement.LowerSpec.Value, // 규격하한
@@ -92,7 +93,7 @@ namespace QI4A
                 /// 가.3 정규분포 가정 검정 
                 DistributionTestNormalInput distributionTestNormalInput = new DistributionTestNormalInput()
                 {
-                    DistributionCode = 1,
+                    DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_NORMAL,
                     ConfidenceLevel = "0.95",  // 신뢰수준
                     EstimatedMode = 1, // 모수 추정 방법 
                     Values = spcWizardModel.capabilityAnalysisNormalDataList, // 값

@@ -5,6 +5,7 @@ using System.Windows;
 using System.Windows.Media;
 using CommonQILibrary.Models;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 
 namespace QI4A
 {
@@ -58,7 +59,7 @@ namespace QI4A
                 /// 가.2.1. 정규분포 Test 과정 API Logic 호출
                 DistributionTestNormalInput input = new DistributionTestNormalInput()
                 {
-                    DistributionCode = 1,
+                    DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_NORMAL,
                     ConfidenceLevel = "0.95",  // 신뢰수준
                     EstimatedMode = 1,  // 모수 추정 방법 
                     Values = spcWizardModel.dataList,  // 값

@@ -2,6 +2,7 @@ using CommonQILibrary.Models;
 using NLog;
 using QIEngineWrapper;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -279,7 +280,7 @@ namespace QI4A
             {
                 DistributionTestNormalInput inputData = new DistributionTestNormalInput();
 
-                inputData.DistributionCode = 1;
+                inputData.DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_NORMAL;
                 inputData.ConfidenceLevel = "0.95";
                 inputData.EstimatedMode = 1;
                 inputData.Values = dataStrArray;

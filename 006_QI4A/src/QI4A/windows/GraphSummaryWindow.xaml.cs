@@ -7,6 +7,7 @@ using QI4A.Updater;
 using Newtonsoft.Json;
 using QIEngineWrapper;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -371,7 +372,7 @@ namespace QI4A
             {
                 DistributionTestNormalInput input = new DistributionTestNormalInput
                 {
-                    DistributionCode = 1,
+                    DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_NORMAL,
                     ConfidenceLevel = "0.95",
                     EstimatedMode = 1,
                     Values = dataList

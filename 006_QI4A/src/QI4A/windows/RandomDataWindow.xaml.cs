@@ -1,5 +1,6 @@
 using CommonQILibrary.Models;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -536,7 +537,7 @@ namespace QI4A
                         {
                             var input = new QIEngineWrapper.Models.RandomGenerateUniformInput
                             {
-                                DistributionCode = 5,
+                                DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_UNIFORM,
                                 Seed = 1,
                                 Count = this.numberOfRowsTextBox.Text,
                                 MinValue = this.configElement.Option1.Value,
@@ -556,7 +557,7 @@ namespace QI4A
                         {
                             var input = new QIEngineWrapper.Models.RandomGenerateNormalInput
                             {
-                                DistributionCode = 1,
+                                DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_NORMAL,
                                 Seed = 1,
                                 Count = this.numberOfRowsTextBox.Text,
                                 Mean = this.configElement.Option1.Value,
@@ -576,7 +577,7 @@ namespace QI4A
                         {
                             var input = new QIEngineWrapper.Models.RandomGenerateExponentialInput
                             {
-                                DistributionCode = 2,
+                                DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_EXPONENTIAL,
                                 Seed = 1,
                                 Count = this.numberOfRowsTextBox.Text,
                                 FailureRate = (this.scaleAndFailureRateComboBox.SelectedItem == this.FailureRateComboBoxItem) ? this.configElement.Option1.Value : "",
@@ -598,7 +599,7 @@ namespace QI4A
                         {
                             var input = new QIEngineWrapper.Models.RandomGenerateLognormalInput
                             {
-                                DistributionCode = 3,
+                                DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_LOGNORMAL,
                                 Seed = 1,
                                 Count = this.numberOfRowsTextBox.Text,
                                 lnXMean = this.configElement.Option1.Value,
@@ -620,7 +621,7 @@ namespace QI4A
                         {
                             var input = new QIEngineWrapper.Models.RandomGenerateTriangularInput
                             {
-                                DistributionCode = 6,
+                                DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_TRIANGULAR,
                                 Seed = 1,
                                 Count = this.numberOfRowsTextBox.Text,
                                 MinValue = this.configElement.Option1.Value,
@@ -642,7 +643,7 @@ namespace QI4A
                         {
                             var input = new QIEngineWrapper.Models.RandomGenerateWeibullInput
                             {
-                                DistributionCode = 4,
+                                DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_WEIBULL,
                                 Seed = 1,
                                 Count = this.numberOfRowsTextBox.Text,
                                 FailureRate = (this.scaleAndFailureRateComboBox.SelectedItem == this.FailureRateComboBoxItem) ? this.configElement.Option1.Value : "",
@@ -665,7 +666,7 @@ namespace QI4A
                         {
                             var input = new QIEngineWrapper.Models.RandomGenerateGammaInput
                             {
-                                DistributionCode = 7,
+                                DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_GAMMA,
                                 Seed = 1,
                                 Count = this.numberOfRowsTextBox.Text,
                                 FailureRate = (this.scaleAndFailureRateComboBox.SelectedItem == this.FailureRateComboBoxItem) ? this.configElement.Option1.Value : "",

@@ -10,6 +10,7 @@ using NLog;
 using CommonQILibrary.Models;
 using unvell.ReoGrid;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using RootOutput = QIEngineWrapper.Models.RootOutput;
 
 namespace QI4A
@@ -101,7 +102,7 @@ namespace QI4A
 
             var input = new ProcessCapabilityNormalInput
             {
-                DistributionCode = 1, // fixed - normal
+                DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_NORMAL, // fixed - normal
                 Measures = dataList,
                 SubgroupSize = configElement.SubGroupSize.Value.ToString(),
                 LowerSpecLimit = configElement.LowerSpec.Value,

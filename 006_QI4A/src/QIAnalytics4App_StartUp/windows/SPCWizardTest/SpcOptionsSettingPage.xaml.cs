@@ -8,6 +8,7 @@ using CommonQILibrary;
 using NLog;
 using CommonQILibrary.Models;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using RootOutput = QIEngineWrapper.Models.RootOutput;
 
 namespace QI4A
@@ -80,7 +81,7 @@ namespace QI4A
             {
                 var input = new ProcessCapabilityNormalInput
                 {
-                    DistributionCode = 1, // fixed - normal
+                    DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_NORMAL, // fixed - normal
                     Measures = spcWizardModel.dataList,
                     SubgroupSize = configElement.SubGroupSize.Value.ToString(),
                     LowerSpecLimit = configElement.LowerSpec.Value,

@@ -3,6 +3,7 @@ using Newtonsoft.Json;
 using NLog;
 using QI4A.Classes;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -164,28 +165,28 @@ namespace QI4A
 
                 if (distributions.Contains("Normal"))
                 {
-                    DistributionTestNormalInput input = new DistributionTestNormalInput { DistributionCode = 1, ConfidenceLevel = confidenceLevel, EstimatedMode = estimatedMode, Values = dataStrArray };
+                    DistributionTestNormalInput input = new DistributionTestNormalInput { DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_NORMAL, ConfidenceLevel = confidenceLevel, EstimatedMode = estimatedMode, Values = dataStrArray };
                     DistributionTestNormalOutput output = mainWindow.WebClient.DistributionTestNormalAsync(input).Result;
                     if (!isEngineSucceeded(output)) return;
                     normalResults = output.Contents;
                 }
                 if (distributions.Contains("Lognormal"))
                 {
-                    DistributionTestLognormalInput input = new DistributionTestLognormalInput { DistributionCode = 3, ConfidenceLevel = confidenceLevel, EstimatedMode = estimatedMode, Values = dataStrArray };
+                    DistributionTestLognormalInput input = new DistributionTestLognormalInput { DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_LOGNORMAL, ConfidenceLevel = confidenceLevel, EstimatedMode = estimatedMode, Values = dataStrArray };
                     DistributionTestLognormalOutput output = mainWindow.WebClient.DistributionTestLognormalAsync(input).Result;
                     if (!isEngineSucceeded(output)) return;
                     lognormalResults = output.Contents;
                 }
                 if (distributions.Contains("Exponential"))
                 {
-                    DistributionTestExponentialInput input = new DistributionTestExponentialInput { DistributionCode = 2, ConfidenceLevel = confidenceLevel, EstimatedMode = estimatedMode, Values = dataStrArray };
+                    DistributionTestExponentialInput input = new DistributionTestExponentialInput { DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_EXPONENTIAL, ConfidenceLevel = confidenceLevel, EstimatedMode = estimatedMode, Values = dataStrArray };
                     DistributionTestExponentialOutput output = mainWindow.WebClient.DistributionTestExponentialAsync(input).Result;
                     if (!isEngineSucceeded(output)) return;
                     exponentialResults = output.Contents;
                 }
                 if (distributions.Contains("Weibull"))
                 {
-                    DistributionTestWeibullInput input = new DistributionTestWeibullInput { DistributionCode = 4, ConfidenceLevel = confidenceLevel, EstimatedMode = estimatedMode, Values = dataStrArray };
+                    DistributionTestWeibullInput input = new DistributionTestWeibullInput { DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_WEIBULL, ConfidenceLevel = confidenceLevel, EstimatedMode = estimatedMode, Values = dataStrArray };
                     DistributionTestWeibullOutput output = mainWindow.WebClient.DistributionTestWeibullAsync(input).Result;
                     if (!isEngineSucceeded(output)) return;
                     weibullResults = output.Contents;

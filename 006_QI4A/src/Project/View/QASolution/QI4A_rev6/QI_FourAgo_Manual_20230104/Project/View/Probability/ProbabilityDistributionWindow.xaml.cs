@@ -2,6 +2,7 @@ using CommonQILibrary.Models;
 using NLog;
 using QI4A.Classes;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -569,7 +570,7 @@ namespace QI4A
 
                                         CalculateProbabilityUniformPDFInput input = new CalculateProbabilityUniformPDFInput
                                         {
-                                            DistributionCode = 5,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_UNIFORM,
                                             CalculateMode = (int)ProbabilityCalculationModeType.PDF,
                                             Values = column,
                                             MinValue = configElement.Option1.Value,
@@ -590,7 +591,7 @@ namespace QI4A
                                     {
                                         CalculateProbabilityUniformCDFInput input = new CalculateProbabilityUniformCDFInput
                                         {
-                                            DistributionCode = 5,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_UNIFORM,
                                             CalculateMode = (int)ProbabilityCalculationModeType.CDF,
                                             Values = column,
                                             MinValue = configElement.Option1.Value,
@@ -611,7 +612,7 @@ namespace QI4A
                                     {
                                         CalculateProbabilityUniformInverseCDFInput input = new CalculateProbabilityUniformInverseCDFInput
                                         {
-                                            DistributionCode = 5,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_UNIFORM,
                                             CalculateMode = (int)ProbabilityCalculationModeType.InverseCDF,
                                             Values = column,
                                             MinValue = configElement.Option1.Value,
@@ -645,7 +646,7 @@ namespace QI4A
 
                                         CalculateProbabilityNormalPDFInput input = new CalculateProbabilityNormalPDFInput
                                         {
-                                            DistributionCode = 1,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_NORMAL,
                                             CalculateMode = (int)ProbabilityCalculationModeType.PDF,
                                             Values = column,
                                             Mean = configElement.Option1.Value,
@@ -666,7 +667,7 @@ namespace QI4A
                                     {
                                         CalculateProbabilityNormalCDFInput input = new CalculateProbabilityNormalCDFInput
                                         {
-                                            DistributionCode = 1,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_NORMAL,
                                             CalculateMode = (int)ProbabilityCalculationModeType.CDF,
                                             Values = column,
                                             Mean = configElement.Option1.Value,
@@ -687,7 +688,7 @@ namespace QI4A
                                     {
                                         CalculateProbabilityNormalInverseCDFInput input = new CalculateProbabilityNormalInverseCDFInput
                                         {
-                                            DistributionCode = 1,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_NORMAL,
                                             CalculateMode = (int)ProbabilityCalculationModeType.InverseCDF,
                                             Values = column,
                                             Mean = configElement.Option1.Value,
@@ -721,7 +722,7 @@ namespace QI4A
 
                                         CalculateProbabilityExponentialPDFInput input = new CalculateProbabilityExponentialPDFInput
                                         {
-                                            DistributionCode = 2,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_EXPONENTIAL,
                                             CalculateMode = (int)ProbabilityCalculationModeType.PDF,
                                             Values = column,
                                             FailureRate = scaleAndFailureRateComboBox.SelectedItem == FailureRateComboBoxItem ? configElement.Option1.Value : string.Empty,
@@ -743,7 +744,7 @@ namespace QI4A
                                     {
                                         CalculateProbabilityExponentialCDFInput input = new CalculateProbabilityExponentialCDFInput
                                         {
-                                            DistributionCode = 2,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_EXPONENTIAL,
                                             CalculateMode = (int)ProbabilityCalculationModeType.CDF,
                                             Values = column,
                                             FailureRate = scaleAndFailureRateComboBox.SelectedItem == FailureRateComboBoxItem ? configElement.Option1.Value : string.Empty,
@@ -765,7 +766,7 @@ namespace QI4A
                                     {
                                         CalculateProbabilityExponentialInverseCDFInput input = new CalculateProbabilityExponentialInverseCDFInput
                                         {
-                                            DistributionCode = 2,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_EXPONENTIAL,
                                             CalculateMode = (int)ProbabilityCalculationModeType.InverseCDF,
                                             Values = column,
                                             FailureRate = scaleAndFailureRateComboBox.SelectedItem == FailureRateComboBoxItem ? configElement.Option1.Value : string.Empty,
@@ -800,7 +801,7 @@ namespace QI4A
 
                                         CalculateProbabilityLognormalPDFInput input = new CalculateProbabilityLognormalPDFInput
                                         {
-                                            DistributionCode = 3,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_LOGNORMAL,
                                             CalculateMode = (int)ProbabilityCalculationModeType.PDF,
                                             Values = column,
                                             lnXMean = configElement.Option1.Value,
@@ -822,7 +823,7 @@ namespace QI4A
                                     {
                                         CalculateProbabilityLognormalCDFInput input = new CalculateProbabilityLognormalCDFInput
                                         {
-                                            DistributionCode = 3,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_LOGNORMAL,
                                             CalculateMode = (int)ProbabilityCalculationModeType.CDF,
                                             Values = column,
                                             lnXMean = configElement.Option1.Value,
@@ -844,7 +845,7 @@ namespace QI4A
                                     {
                                         CalculateProbabilityLognormalInverseCDFInput input = new CalculateProbabilityLognormalInverseCDFInput
                                         {
-                                            DistributionCode = 3,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_LOGNORMAL,
                                             CalculateMode = (int)ProbabilityCalculationModeType.InverseCDF,
                                             Values = column,
                                             lnXMean = configElement.Option1.Value,
@@ -879,7 +880,7 @@ namespace QI4A
 
                                         CalculateProbabilityTriangularPDFInput input = new CalculateProbabilityTriangularPDFInput
                                         {
-                                            DistributionCode = 6,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_TRIANGULAR,
                                             CalculateMode = (int)ProbabilityCalculationModeType.PDF,
                                             Values = column,
                                             MinValue = configElement.Option1.Value,
@@ -901,7 +902,7 @@ namespace QI4A
                                     {
                                         CalculateProbabilityTriangularCDFInput input = new CalculateProbabilityTriangularCDFInput
                                         {
-                                            DistributionCode = 6,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_TRIANGULAR,
                                             CalculateMode = (int)ProbabilityCalculationModeType.CDF,
                                             Values = column,
                                             MinValue = configElement.Option1.Value,
@@ -923,7 +924,7 @@ namespace QI4A
                                     {
                                         CalculateProbabilityTriangularInverseCDFInput input = new CalculateProbabilityTriangularInverseCDFInput
                                         {
-                                            DistributionCode = 6,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_TRIANGULAR,
                                             CalculateMode = (int)ProbabilityCalculationModeType.InverseCDF,
                                             Values = column,
                                             MinValue = configElement.Option1.Value,
@@ -958,7 +959,7 @@ namespace QI4A
 
                                         CalculateProbabilityWeibullPDFInput input = new CalculateProbabilityWeibullPDFInput
                                         {
-                                            DistributionCode = 4,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_WEIBULL,
                                             CalculateMode = (int)ProbabilityCalculationModeType.PDF,
                                             Values = column,
                                             FailureRate = scaleAndFailureRateComboBox.SelectedItem == FailureRateComboBoxItem ? configElement.Option1.Value : string.Empty,
@@ -981,7 +982,7 @@ namespace QI4A
                                     {
                                         CalculateProbabilityWeibullCDFInput input = new CalculateProbabilityWeibullCDFInput
                                         {
-                                            DistributionCode = 4,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_WEIBULL,
                                             CalculateMode = (int)ProbabilityCalculationModeType.CDF,
                                             Values = column,
                                             FailureRate = scaleAndFailureRateComboBox.SelectedItem == FailureRateComboBoxItem ? configElement.Option1.Value : string.Empty,
@@ -1004,7 +1005,7 @@ namespace QI4A
                                     {
                                         CalculateProbabilityWeibullInverseCDFInput input = new CalculateProbabilityWeibullInverseCDFInput
                                         {
-                                            DistributionCode = 4,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_WEIBULL,
                                             CalculateMode = (int)ProbabilityCalculationModeType.InverseCDF,
                                             Values = column,
                                             FailureRate = scaleAndFailureRateComboBox.SelectedItem == FailureRateComboBoxItem ? configElement.Option1.Value : string.Empty,
@@ -1040,7 +1041,7 @@ namespace QI4A
 
                                         CalculateProbabilityGammaPDFInput input = new CalculateProbabilityGammaPDFInput
                                         {
-                                            DistributionCode = 7,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_GAMMA,
                                             CalculateMode = (int)ProbabilityCalculationModeType.PDF,
                                             Values = column,
                                             Shape = configElement.Option2.Value,
@@ -1063,7 +1064,7 @@ namespace QI4A
                                     {
                                         CalculateProbabilityGammaCDFInput input = new CalculateProbabilityGammaCDFInput
                                         {
-                                            DistributionCode = 7,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_GAMMA,
                                             CalculateMode = (int)ProbabilityCalculationModeType.CDF,
                                             Values = column,
                                             Shape = configElement.Option2.Value,
@@ -1086,7 +1087,7 @@ namespace QI4A
                                     {
                                         CalculateProbabilityGammaInverseCDFInput input = new CalculateProbabilityGammaInverseCDFInput
                                         {
-                                            DistributionCode = 7,
+                                            DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_GAMMA,
                                             CalculateMode = (int)ProbabilityCalculationModeType.InverseCDF,
                                             Values = column,
                                             FailureRate = scaleAndFailureRateComboBox.SelectedItem == FailureRateComboBoxItem ? configElement.Option1.Value : string.Empty,
