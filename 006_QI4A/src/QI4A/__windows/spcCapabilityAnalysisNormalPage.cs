@@ -95,7 +95,7 @@ namespace QI4A
                 {
                     DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_NORMAL,
                     ConfidenceLevel = "0.95",  // 신뢰수준
-                    EstimatedMode = 1, // 모수 추정 방법 
+                    EstimatedMode = (int)QI_PROBABILITY_ESTIMATE_METHOD.QI_EST_MTHD_MD, // 모수 추정 방법 
                     Values = spcWizardModel.capabilityAnalysisNormalDataList, // 값
                 };
                 DistributionTestNormalOutput distributionTestNormalOutput =

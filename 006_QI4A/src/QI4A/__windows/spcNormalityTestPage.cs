@@ -61,7 +61,7 @@ namespace QI4A
                 {
                     DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_NORMAL,
                     ConfidenceLevel = "0.95",  // 신뢰수준
-                    EstimatedMode = 1,  // 모수 추정 방법 
+                    EstimatedMode = (int)QI_PROBABILITY_ESTIMATE_METHOD.QI_EST_MTHD_MD,  // 모수 추정 방법 
                     Values = spcWizardModel.dataList,  // 값
                 };
                 DistributionTestNormalOutput result = mainWindow.WebClient.DistributionTestNormalAsync(input).Result;
@@ -159,7 +159,7 @@ namespace QI4A
                     Values = spcWizardModel.dataList, // 측정치
                     MinDifferenceBetweenLoop = "0",
                     SubgroupSize = (ProjectManager.Config.Qda.SpcWizard.SpcWizardWindow.SubGroupSize.Value).ToString(), // 반올림 되어있으므로 굳이 안해도 XXXXX
-                    UseRoundedValue = 1,// 연산 시 반올림의 배수 사용
+                    UseRoundedValue = (int)QI_ROUNDED_VALUE.QI_USE_ROUNDED_VALUE_TRUE,// 연산 시 반올림의 배수 사용
                 };
 
                 BoxCoxTransformOutput result = mainWindow.WebClient.BoxCoxTransformAsync(boxCoxTransformInput).Result;

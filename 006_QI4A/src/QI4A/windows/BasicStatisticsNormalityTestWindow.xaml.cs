@@ -282,7 +282,7 @@ namespace QI4A
 
                 inputData.DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_NORMAL;
                 inputData.ConfidenceLevel = "0.95";
-                inputData.EstimatedMode = 1;
+                inputData.EstimatedMode = (int)QI_PROBABILITY_ESTIMATE_METHOD.QI_EST_MTHD_MD;
                 inputData.Values = dataStrArray;
 
                 DistributionTestNormalOutput result = this.mainWindow.WebClient.DistributionTestNormalAsync(inputData).Result;

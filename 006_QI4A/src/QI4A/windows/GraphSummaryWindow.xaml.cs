@@ -374,7 +374,7 @@ namespace QI4A
                 {
                     DistributionCode = (int)QI_DISTIBUTION_CODE.QI_DIST_NORMAL,
                     ConfidenceLevel = "0.95",
-                    EstimatedMode = 1,
+                    EstimatedMode = (int)QI_PROBABILITY_ESTIMATE_METHOD.QI_EST_MTHD_MD,
                     Values = dataList
                 };
 

@@ -17,6 +17,7 @@ using OxyPlot.Wpf;
 using QI4A.Properties;
 using QIApiServer.WebClient;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 
 using System;
 using System.Collections.Generic;
@@ -2190,7 +2191,7 @@ namespace QI4A
 
             var input = new HistogramInput
             {
-                HistogramMode = 1,
+                HistogramMode = (int)QI_HISTOGRAM_MODE.QI_HISTOGRAM_MID_POINT,
                 Values = dataList,
             };
 
