@@ -2197,7 +2197,7 @@ namespace QI4A
 
 
             var output = mainWindow.WebClient.HistogramAsync(input).Result;
-            if (output.Code != 0)
+            if (output.Code != Constant.QI_SUCCESS)
             {
                 log.Error(output.Message);
                 return null;
@@ -2252,7 +2252,7 @@ namespace QI4A
             };
 
             var output = mainWindow.WebClient.BasicStatisticsAsync(input).Result;
-            if (output.Code != 0)
+            if (output.Code != Constant.QI_SUCCESS)
             {               
                 log.Error(output.Message);
                 return null;               

@@ -578,7 +578,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityUniformPDFOutput output = mainWindow.WebClient.CalculateProbabilityUniformPDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -599,7 +599,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityUniformCDFOutput output = mainWindow.WebClient.CalculateProbabilityUniformCDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -620,7 +620,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityUniformInverseCDFOutput output = mainWindow.WebClient.CalculateProbabilityUniformInverseCDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -654,7 +654,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityNormalPDFOutput output =  mainWindow.WebClient.CalculateProbabilityNormalPDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -675,7 +675,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityNormalCDFOutput output =  mainWindow.WebClient.CalculateProbabilityNormalCDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -696,7 +696,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityNormalInverseCDFOutput output =  mainWindow.WebClient.CalculateProbabilityNormalInverseCDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -731,7 +731,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityExponentialPDFOutput output =  mainWindow.WebClient.CalculateProbabilityExponentialPDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -753,7 +753,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityExponentialCDFOutput output =  mainWindow.WebClient.CalculateProbabilityExponentialCDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -775,7 +775,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityExponentialInverseCDFOutput output =  mainWindow.WebClient.CalculateProbabilityExponentialInverseCDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -810,7 +810,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityLognormalPDFOutput output =  mainWindow.WebClient.CalculateProbabilityLognormalPDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -832,7 +832,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityLognormalCDFOutput output =  mainWindow.WebClient.CalculateProbabilityLognormalCDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -854,7 +854,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityLognormalInverseCDFOutput output =  mainWindow.WebClient.CalculateProbabilityLognormalInverseCDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -889,7 +889,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityTriangularPDFOutput output =  mainWindow.WebClient.CalculateProbabilityTriangularPDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -911,7 +911,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityTriangularCDFOutput output =  mainWindow.WebClient.CalculateProbabilityTriangularCDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -933,7 +933,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityTriangularInverseCDFOutput output =  mainWindow.WebClient.CalculateProbabilityTriangularInverseCDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -969,7 +969,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityWeibullPDFOutput output =  mainWindow.WebClient.CalculateProbabilityWeibullPDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -992,7 +992,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityWeibullCDFOutput output =  mainWindow.WebClient.CalculateProbabilityWeibullCDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -1015,7 +1015,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityWeibullInverseCDFOutput output =  mainWindow.WebClient.CalculateProbabilityWeibullInverseCDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -1051,7 +1051,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityGammaPDFOutput output =  mainWindow.WebClient.CalculateProbabilityGammaPDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -1074,7 +1074,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityGammaCDFOutput output =  mainWindow.WebClient.CalculateProbabilityGammaCDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
@@ -1097,7 +1097,7 @@ namespace QI4A
                                             DecimalPlace = configElement.DecimalPlace.Value
                                         };
                                         CalculateProbabilityGammaInverseCDFOutput output =  mainWindow.WebClient.CalculateProbabilityGammaInverseCDFAsync(input).Result;
-                                        if (output.Code != 0)
+                                        if (output.Code != Constant.QI_SUCCESS)
                                         {
                                             log.Error(output.Message);
                                             alertTextBlockState(true, output.Message);
