@@ -169,7 +169,7 @@ namespace QI4A
 
             foreach (int idx in idxList)
             {
-                SheetManager.ColumnItemForList lsel = listItemContainer[idx];
+                SheetManager.ColumnItemForList columnItem = listItemContainer[idx];
                 bool bFinded = false;
                 foreach (Border b in MainWindow.FindVisualChildren<Border>(multiListItemWrapPanel))
                 {
@@ -177,7 +177,7 @@ namespace QI4A
 
                     if (tb != null)
                     {
-                        if (tb.Text.Equals(lsel.columnName) || tb.Text.Equals(lsel.columnData))
+                        if (tb.Text.Equals(columnItem.columnName) || tb.Text.Equals(columnItem.columnData))
                         {
                             bFinded = true;
                             break;
@@ -189,7 +189,7 @@ namespace QI4A
                 {
                     string text = string.Empty;
 
-                    text = string.IsNullOrEmpty(lsel.columnData) ? lsel.columnName : lsel.columnData;
+                    text = string.IsNullOrEmpty(columnItem.columnData) ? columnItem.columnName : columnItem.columnData;
                     multiListItemWrapPanel.Children.Add(makeBorderTextBlock(text));
                 }
             }
@@ -233,14 +233,14 @@ namespace QI4A
             WrapPanel wp = b.Parent as WrapPanel;
             if (wp == null) return;
 
-            foreach (Border wpb in wp.Children)
+            foreach (Border border in wp.Children)
             {
-                TextBlock wptb = wpb.Child as TextBlock;
-                if (wptb == null) return;
+                TextBlock textBlock = border.Child as TextBlock;
+                if (textBlock == null) return;
 
-                if (wptb.Text.Equals(tb.Text))
+                if (textBlock.Text.Equals(tb.Text))
                 {
-                    wp.Children.Remove(wpb);
+                    wp.Children.Remove(border);
                     return;
                 }
             }
