@@ -83,8 +83,8 @@ namespace QI4A
 
             foreach (ListBoxItem item in itemListBox.SelectedItems)
             {
-                SheetManager.ColumnItemForList lsel = listItemContainer[itemListBox.Items.IndexOf(item)];
-                string text = string.IsNullOrEmpty(lsel.columnData) ? lsel.columnName : lsel.columnData;
+                SheetManager.ColumnItemForList columnItem = listItemContainer[itemListBox.Items.IndexOf(item)];
+                string text = string.IsNullOrEmpty(columnItem.columnData) ? columnItem.columnName : columnItem.columnData;
 
                 bool bFinded = false;
                 foreach (Border b in multiListItemWrapPanel.Children)
