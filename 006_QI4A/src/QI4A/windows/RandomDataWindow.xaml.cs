@@ -371,7 +371,7 @@ namespace QI4A
             }
 
             DataTable dataTable;
-            string tmssg;
+            string message;
 
             try
             {
@@ -389,9 +389,9 @@ namespace QI4A
                 return;
             }
 
-            tmssg = "Random Data 결과입니다.";
-            log.Debug(tmssg);
-            ResponseManager.SetStateTextAsync(tmssg, StateTextType.NORMAL);
+            message = "Random Data 결과입니다.";
+            log.Debug(message);
+            ResponseManager.SetStateTextAsync(message, StateTextType.NORMAL);
 
             SheetManager.setColumnItemForDataTable(selectedColumnNameList, dataTable);
 
