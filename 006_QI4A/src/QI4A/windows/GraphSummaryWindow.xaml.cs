@@ -187,9 +187,7 @@ namespace QI4A
 
                 if (!bFinded)
                 {
-                    string text = string.Empty;
-
-                    text = string.IsNullOrEmpty(columnItem.columnData) ? columnItem.columnName : columnItem.columnData;
+                    string text = string.IsNullOrEmpty(columnItem.columnData) ? columnItem.columnName : columnItem.columnData;
                     multiListItemWrapPanel.Children.Add(makeBorderTextBlock(text));
                 }
             }

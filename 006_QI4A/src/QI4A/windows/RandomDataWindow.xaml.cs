@@ -351,8 +351,7 @@ namespace QI4A
         {
             if (listItemContainer.Count == 0) { return; }
 
-            List<string> selectedColumnNameList = null;
-            selectedColumnNameList = getSelectColumnList(this.listItemWrapPanel);
+            List<string> selectedColumnNameList = getSelectColumnList(this.listItemWrapPanel);
 
             if (selectedColumnNameList.Count == 0)
             {

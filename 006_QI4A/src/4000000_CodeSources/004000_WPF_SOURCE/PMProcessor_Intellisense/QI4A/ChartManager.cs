@@ -2284,7 +2284,7 @@ namespace QI4A
                 if(data < Minimum || data > Maximum)
                 {
                     //수염을 특정 값 밖에 칠 경우 각 차트별로 이상치 지점을 표시해줌
-                    scatterPoints.Add(new ScatterPoint((double)scatterColumnIndex, data));
+                    scatterPoints.Add(new ScatterPoint(scatterColumnIndex, data));
                 }
             }       
 
