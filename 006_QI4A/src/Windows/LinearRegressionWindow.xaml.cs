@@ -12,6 +12,7 @@ using NLog;
 using Newtonsoft.Json;
 using unvell.ReoGrid;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using System.Text.RegularExpressions;
 using CommonQILibrary.Models;
 using System.IO;
@@ -293,7 +294,7 @@ namespace QI4A
                 // 3-4 결과 받아오기 (엔진과 연동하는 함수)
                 TwoGroupsAnalysisLinearRegressionInput analysisLinearRegressionInput = new TwoGroupsAnalysisLinearRegressionInput()
                 {
-                    TestMode = 16,
+                    TestMode = (int)QI_TEST_MODE.QI_TEST_2_POP_LINEAR_REGRESSION,
                     ConfidenceLevel = this.configElement.ConfidenceLevel.Value,
                     Measures = sample2Data,
                     Measures2 = sample1Data

@@ -1,6 +1,7 @@
 using CommonQILibrary.Models;
 using NLog;
 using QI4A.Classes;
+using QIEngineWrapper.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -503,7 +504,7 @@ namespace QI4A
                 {
                     QIEngineWrapper.Models.TestEstimation2POPMEANInput engineTestEstimation2POPMEANInput = new QIEngineWrapper.Models.TestEstimation2POPMEANInput
                     {
-                        TestMode = 2,
+                        TestMode = (int)QI_TEST_MODE.QI_TEST_2_POP_MEAN,
                         Measures = measures,
                         Measures2 = measures2,
                         HypothesizedMeanDifference = configElement.HypothesizedMeanDifference.Value,
@@ -527,7 +528,7 @@ namespace QI4A
                 {
                     QIEngineWrapper.Models.TestEstimation2POPMEANSUMMARYInput engineTestEstimation2POPMEANSUMMARYInput = new QIEngineWrapper.Models.TestEstimation2POPMEANSUMMARYInput
                     {
-                        TestMode = 2,
+                        TestMode = (int)QI_TEST_MODE.QI_TEST_2_POP_MEAN,
                         SampleCount = configElement.SampleCount.Value,
                         SampleCount2 = configElement.SampleCount2.Value,
                         SampleMean = configElement.SampleMean.Value,

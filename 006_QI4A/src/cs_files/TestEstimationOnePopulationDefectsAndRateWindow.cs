@@ -4,6 +4,7 @@ using NLog;
 using QI4A.Classes;
 using QIApiServer.WebClient;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -529,7 +530,7 @@ namespace QI4A
                             case QI4AEngineType.TestEstimation1PopDefects:
                                 TestEstimation1POPDEFECTInput testDefectInput = new TestEstimation1POPDEFECTInput
                                 {
-                                    TestMode = 10,
+                                    TestMode = (int)QI_TEST_MODE.QI_TEST_1_POP_DEFECT,
                                     Measures = measumentList,
                                     Frequencies = frequenciesList,
                                     HypothesisTest = this.configElement.HypothesisTestIsChecked.IsChecked == true ? 1 : 0,
@@ -553,7 +554,7 @@ namespace QI4A
                             case QI4AEngineType.TestEstimation1PopRate:
                                 TestEstimation1POPDEFECTRATEInput testDefectRateInput = new TestEstimation1POPDEFECTRATEInput
                                 {
-                                    TestMode = 12,
+                                    TestMode = (int)QI_TEST_MODE.QI_TEST_1_POP_DEFECT_RATE,
                                     Measures = measumentList,
                                     Frequencies = frequenciesList,
                                     HypothesisTest = this.configElement.HypothesisTestIsChecked.IsChecked == true ? 1 : 0,
@@ -586,7 +587,7 @@ namespace QI4A
                         case QI4AEngineType.TestEstimation1PopDefects:
                             TestEstimation1POPDEFECTSUMMARYInput testDefectSummaryInput = new TestEstimation1POPDEFECTSUMMARYInput
                             {
-                                TestMode = 10,
+                                TestMode = (int)QI_TEST_MODE.QI_TEST_1_POP_DEFECT,
                                 SampleCount = this.configElement.SampleCount.Value,
                                 EventCount = this.configElement.EventCount.Value,
                                 HypothesisTest = this.configElement.HypothesisTestIsChecked.IsChecked == true ? 1 : 0,
@@ -610,7 +611,7 @@ namespace QI4A
                         case QI4AEngineType.TestEstimation1PopRate:
                             TestEstimation1POPDEFECTRATESUMMARYInput testDefectRateSummaryInput = new TestEstimation1POPDEFECTRATESUMMARYInput
                             {
-                                TestMode = 12,
+                                TestMode = (int)QI_TEST_MODE.QI_TEST_1_POP_DEFECT_RATE,
                                 SampleCount = this.configElement.SampleCount.Value,
                                 EventCount = this.configElement.EventCount.Value,
                                 HypothesisTest = this.configElement.HypothesisTestIsChecked.IsChecked == true ? 1 : 0,

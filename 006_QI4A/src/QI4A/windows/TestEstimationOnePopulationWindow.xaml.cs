@@ -1,6 +1,7 @@
 using NLog;
 using QI4A.Classes;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -334,7 +335,7 @@ namespace QI4A
                                 Measures = measures,
                                 KnownStandardDeviation = knownStandardDeviation,
                                 HypothesizedMean = hypothesized
-                            }, 1);
+                            }, (int)QI_TEST_MODE.QI_TEST_1_POP_MEAN);
                             output = mainWindow.WebClient.TestEstimation1POPMEANAsync(meanInput).Result;
                         }
                         else
@@ -346,7 +347,7 @@ namespace QI4A
                                 SampleStandardDeviation = type == TestEstimationTestType.OneSampleTTest ? sampleStandardDeviationTextBox.Text : "",
                                 KnownStandardDeviation = knownStandardDeviation,
                                 HypothesizedMean = hypothesized
-                            }, 1)).Result;
+                            }, (int)QI_TEST_MODE.QI_TEST_1_POP_MEAN)).Result;
                         }
                         break;
 
@@ -360,7 +361,7 @@ namespace QI4A
                             {
                                 Measures = measures,
                                 HypothesizedStandardDeviation = hypothesizedStandardDeviation
-                            }, 4)).Result;
+                            }, (int)QI_TEST_MODE.QI_TEST_1_POP_VARIANCE)).Result;
                         }
                         else
                         {
@@ -369,7 +370,7 @@ namespace QI4A
                                 SampleCount = sampleSizeTextBox.Text,
                                 SampleStandardDeviation = sampleStandardDeviationTextBox.Text,
                                 HypothesizedStandardDeviation = hypothesizedStandardDeviation
-                            }, 4)).Result;
+                            }, (int)QI_TEST_MODE.QI_TEST_1_POP_VARIANCE)).Result;
                         }
                         break;
 
@@ -381,7 +382,7 @@ namespace QI4A
                                 Text = measures,
                                 EventText = eventTextTextBox.Text,
                                 HypothesizedCount = hypothesized
-                            }, 6)).Result;
+                            }, (int)QI_TEST_MODE.QI_TEST_1_POP_NON_CONFORMING)).Result;
                         }
                         else
                         {
@@ -390,7 +391,7 @@ namespace QI4A
                                 SampleCount = sampleSizeTextBox.Text,
                                 EventCount = eventCountTextBox.Text,
                                 HypothesizedCount = hypothesized
-                            }, 6)).Result;
+                            }, (int)QI_TEST_MODE.QI_TEST_1_POP_NON_CONFORMING)).Result;
                         }
                         break;
 
@@ -402,7 +403,7 @@ namespace QI4A
                                 Text = measures,
                                 EventText = eventTextTextBox.Text,
                                 HypothesizedRatio = hypothesized
-                            }, 8)).Result;
+                            }, (int)QI_TEST_MODE.QI_TEST_1_POP_PROPORTION)).Result;
                         }
                         else
                         {
@@ -411,7 +412,7 @@ namespace QI4A
                                 SampleCount = sampleSizeTextBox.Text,
                                 EventCount = eventCountTextBox.Text,
                                 HypothesizedRatio = hypothesized
-                            }, 8)).Result;
+                            }, (int)QI_TEST_MODE.QI_TEST_1_POP_PROPORTION)).Result;
                         }
                         break;
 

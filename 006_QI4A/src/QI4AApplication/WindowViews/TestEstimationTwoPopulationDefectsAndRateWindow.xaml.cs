@@ -9,6 +9,7 @@ using System.Windows.Media;
 using CommonQILibrary.Models;
 using NLog;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using QI4A.Classes;
 using QIEngineWrapper;
 
@@ -391,7 +392,7 @@ namespace QI4A
                         {
                             var input = new TestEstimation2POPDEFECTInput
                             {
-                                TestMode = 11, 
+                                TestMode = (int)QI_TEST_MODE.QI_TEST_2_POP_DEFECT, 
                                 Measures = sample1Data,
                                 Measures2 = sample2Data,
                                 Frequencies = frequencies1Data,
@@ -419,7 +420,7 @@ namespace QI4A
                         {
                             var input = new TestEstimation2POPDEFECTSUMMARYInput
                             {
-                                TestMode = 11,
+                                TestMode = (int)QI_TEST_MODE.QI_TEST_2_POP_DEFECT,
                                 SampleCount = configElement.SampleCount.Value,
                                 SampleCount2 = configElement.SampleCount2.Value,
                                 EventCount = configElement.EventCount.Value,
@@ -450,7 +451,7 @@ namespace QI4A
                         {
                             var input = new TestEstimation2POPDEFECTRATEInput()
                             {
-                                TestMode = 13,
+                                TestMode = (int)QI_TEST_MODE.QI_TEST_2_POP_DEFECT_RATE,
                                 Measures = sample1Data,
                                 Measures2 = sample2Data,
                                 Frequencies = frequencies1Data,
@@ -478,7 +479,7 @@ namespace QI4A
                         {
                             var input = new TestEstimation2POPDEFECTRATESUMMARYInput
                             {
-                                TestMode = 13,
+                                TestMode = (int)QI_TEST_MODE.QI_TEST_2_POP_DEFECT_RATE,
                                 SampleCount = configElement.SampleCount.Value,
                                 SampleCount2 = configElement.SampleCount2.Value,
                                 EventCount = configElement.EventCount.Value,

@@ -3,6 +3,7 @@ using NLog;
 using OxyPlot;
 using QIEngineWrapper;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -359,7 +360,7 @@ namespace QI4A
                         {
                             var apiParam_2PopNonConf = new TestEstimation2POPNONCONFORMINGInput
                             {
-                                TestMode = 7,
+                                TestMode = (int)QI_TEST_MODE.QI_TEST_2_POP_NON_CONFORMING,
                                 Text = listCharAndData1,
                                 Text2 = listCharAndData2,
                                 EventText = configElement.EventText.Value,
@@ -385,7 +386,7 @@ namespace QI4A
                         {
                             var apiParam_2PopNonConfSummary = new TestEstimation2POPNONCONFORMINGSUMMARYInput
                             {
-                                TestMode = 7,
+                                TestMode = (int)QI_TEST_MODE.QI_TEST_2_POP_NON_CONFORMING,
                                 SampleCount = configElement.SampleCount.Value,
                                 SampleCount2 = configElement.SampleCount2.Value,
                                 EventCount = configElement.EventCount.Value,
@@ -413,7 +414,7 @@ namespace QI4A
                         {
                             var apiParam_2PopProp = new TestEstimation2POPPROPORTIONInput
                             {
-                                TestMode = 9,
+                                TestMode = (int)QI_TEST_MODE.QI_TEST_2_POP_PROPORTION,
                                 Text = listCharAndData1,
                                 Text2 = listCharAndData2,
                                 EventText = configElement.EventText.Value,
@@ -439,7 +440,7 @@ namespace QI4A
                         {
                             var apiParam_2PopPropSummary = new TestEstimation2POPPROPORTIONSUMMARYInput
                             {
-                                TestMode = 9,
+                                TestMode = (int)QI_TEST_MODE.QI_TEST_2_POP_PROPORTION,
                                 SampleCount = configElement.SampleCount.Value,
                                 SampleCount2 = configElement.SampleCount2.Value,
                                 EventCount = configElement.EventCount.Value,

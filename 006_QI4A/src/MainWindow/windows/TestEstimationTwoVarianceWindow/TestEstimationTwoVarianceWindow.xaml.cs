@@ -3,6 +3,7 @@ using MahApps.Metro.IconPacks;
 using NLog;
 using QI4A.Classes;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using static QI4A.SheetManager;
 using System;
 using System.Collections.Generic;
@@ -378,7 +379,7 @@ namespace QI4A
                 {
                     TestEstimation2POPVARIANCEInput input = new TestEstimation2POPVARIANCEInput
                     {
-                        TestMode = 5, // 2모분산 검정
+                        TestMode = (int)QI_TEST_MODE.QI_TEST_2_POP_VARIANCE, // 2모분산 검정
                         Measures = sampleData1,
                         Measures2 = sampleData2,
                         HypothesizedRatioStandardDeviation
@@ -402,7 +403,7 @@ namespace QI4A
                 {
                     TestEstimation2POPVARIANCESUMMARYInput input = new TestEstimation2POPVARIANCESUMMARYInput
                     {
-                        TestMode = 5, // 2모분산 검정
+                        TestMode = (int)QI_TEST_MODE.QI_TEST_2_POP_VARIANCE, // 2모분산 검정
                         SampleCount = configElement.SampleCount.Value,
                         SampleCount2 = configElement.SampleCount2.Value,
                         SampleStandardDeviation

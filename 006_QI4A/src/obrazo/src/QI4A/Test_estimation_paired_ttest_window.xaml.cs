@@ -14,6 +14,7 @@ using CommonQILibrary.Models;
 using NLog;
 using QIEngineWrapper;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using QI4A.Classes;
 using Newtonsoft.Json;
 
@@ -359,7 +360,7 @@ namespace QI4A
                     case 0:
                         TestEstimation1POP2MEANInput rootInput1 = new TestEstimation1POP2MEANInput
                         {
-                            TestMode = 3,
+                            TestMode = (int)QI_TEST_MODE.QI_TEST_1_POP_2MEAN,
                             Measures = gr1,
                             Measures2 = gr2,
                             ConfidenceLevel = configElement.ConfidenceLevel.Value,
@@ -385,7 +386,7 @@ namespace QI4A
                     case 1:
                         TestEstimation1POP2MEANDIFFERECEInput rootInput2 = new TestEstimation1POP2MEANDIFFERECEInput
                         {
-                            TestMode = 3,
+                            TestMode = (int)QI_TEST_MODE.QI_TEST_1_POP_2MEAN,
                             Measures = gr1,
                             ConfidenceLevel = configElement.ConfidenceLevel.Value,
                             HypothesisTest = (configElement.HypothesisTestIsChecked.IsChecked ?? false ? 1 : 0),
@@ -409,7 +410,7 @@ namespace QI4A
                     case 2:
                         TestEstimation1POP2MEANSUMMARYInput rootInput3 = new TestEstimation1POP2MEANSUMMARYInput
                         {
-                            TestMode = 3,
+                            TestMode = (int)QI_TEST_MODE.QI_TEST_1_POP_2MEAN,
                             SampleCount = configElement.SampleCount.Value,
                             SampleDifferenceMean = configElement.SampleMean.Value,
                             SampleDifferenceStandardDeviation = configElement.SampleStandardDeviation.Value,
