@@ -1,6 +1,7 @@
 using CommonQILibrary.Models;
 using NLog;
 using QI4A.Classes;
+using QIEngineWrapper.Models;
 using QIEngineWrapper.Models.Enums;
 using System;
 using System.Collections.Generic;
@@ -516,7 +517,7 @@ namespace QI4A
                         EstimationMode = configElement.EstimationMode.Value
                     };
                     QIEngineWrapper.Models.TestEstimation2POPMEANOutput engineTestEstimation2POPMEANOutput = mainWindow.WebClient.TestEstimation2POPMEANAsync(engineTestEstimation2POPMEANInput).Result;
-                    if (0 != engineTestEstimation2POPMEANOutput.Code)
+                    if (engineTestEstimation2POPMEANOutput.Code != Constant.QI_SUCCESS)
                     {
                         log.Error(engineTestEstimation2POPMEANOutput.Message);
                         alertTextBlockState(true, engineTestEstimation2POPMEANOutput.Message);
@@ -549,7 +550,7 @@ namespace QI4A
                     };
                     QIEngineWrapper.Models.TestEstimation2POPMEANSUMMARYOutput engineTestEstimation2POPMEANSUMMARYOutput = mainWindow.WebClient.TestEstimation2POPMEANSUMMARYAsync(engineTestEstimation2POPMEANSUMMARYInput).Result;
 
-                    if (0 != engineTestEstimation2POPMEANSUMMARYOutput.Code)
+                    if (engineTestEstimation2POPMEANSUMMARYOutput.Code != Constant.QI_SUCCESS)
                     {
                         log.Error(engineTestEstimation2POPMEANSUMMARYOutput.Message);
                         alertTextBlockState(true, engineTestEstimation2POPMEANSUMMARYOutput.Message);

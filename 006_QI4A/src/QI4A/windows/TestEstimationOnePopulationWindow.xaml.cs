@@ -433,7 +433,7 @@ namespace QI4A
                 return;
             }
 
-            if (output.Code != 0)
+            if (output.Code != Constant.QI_SUCCESS)
             {
                 log.Error(output.Message);
                 alertTextBlockState(true, output.Message);

@@ -405,7 +405,7 @@ namespace QI4A
 
                             var output = mainWindow.WebClient.TestEstimation2POPDEFECTAsync(input).Result;
 
-                            if (output.Code != 0)
+                            if (output.Code != Constant.QI_SUCCESS)
                             {
                                 log.Error(output.Message);
                                 alertTextBlockState(true, output.Message);
@@ -433,7 +433,7 @@ namespace QI4A
 
                             var output = mainWindow.WebClient.TestEstimation2POPDEFECTSUMMARYAsync(input).Result;
 
-                            if (output.Code != 0)
+                            if (output.Code != Constant.QI_SUCCESS)
                             {
                                 log.Error(output.Message);
                                 alertTextBlockState(true, output.Message);
@@ -464,7 +464,7 @@ namespace QI4A
 
                             var output = mainWindow.WebClient.TestEstimation2POPDEFECTRATEAsync(input).Result;
 
-                            if (output.Code != 0)
+                            if (output.Code != Constant.QI_SUCCESS)
                             {
                                 log.Error(output.Message);
                                 alertTextBlockState(true, output.Message);
@@ -492,7 +492,7 @@ namespace QI4A
 
                             var output = mainWindow.WebClient.TestEstimation2POPDEFECTRATESUMMARYAsync(input).Result;
 
-                            if (output.Code != 0)
+                            if (output.Code != Constant.QI_SUCCESS)
                             {
                                 log.Error(output.Message);
                                 alertTextBlockState(true, output.Message);

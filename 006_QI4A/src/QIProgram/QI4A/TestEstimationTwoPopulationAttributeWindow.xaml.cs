@@ -372,7 +372,7 @@ namespace QI4A
                             };
 
                             var res_2PopNonConf = mainWindow.WebClient.TestEstimation2POPNONCONFORMINGAsync(apiParam_2PopNonConf).Result;
-                            if (res_2PopNonConf.Code != 0) {
+                            if (res_2PopNonConf.Code != Constant.QI_SUCCESS) {
 
                                 log.Error(res_2PopNonConf.Message);
                                 alertTextBlockState(true, res_2PopNonConf.Message);
@@ -398,7 +398,7 @@ namespace QI4A
                             };
 
                             var res_2PopNonConfSummary = mainWindow.WebClient.TestEstimation2POPNONCONFORMINGSUMMARYAsync(apiParam_2PopNonConfSummary).Result;
-                            if (res_2PopNonConfSummary.Code != 0)
+                            if (res_2PopNonConfSummary.Code != Constant.QI_SUCCESS)
                             {
                                 log.Error(res_2PopNonConfSummary.Message);
                                 alertTextBlockState(true, res_2PopNonConfSummary.Message);
@@ -426,7 +426,7 @@ namespace QI4A
                             };
 
                             var res_2PopProp = mainWindow.WebClient.TestEstimation2POPPROPORTIONAsync(apiParam_2PopProp).Result;
-                            if (res_2PopProp.Code != 0) 
+                            if (res_2PopProp.Code != Constant.QI_SUCCESS) 
                             {
                                 log.Error(res_2PopProp.Message);
                                 alertTextBlockState(true, res_2PopProp.Message);
@@ -452,7 +452,7 @@ namespace QI4A
                             };
 
                             var res_2PopPropSummary = mainWindow.WebClient.TestEstimation2POPPROPORTIONSUMMARYAsync(apiParam_2PopPropSummary).Result;
-                            if (res_2PopPropSummary.Code != 0)
+                            if (res_2PopPropSummary.Code != Constant.QI_SUCCESS)
                             {
                                 log.Error(res_2PopPropSummary.Message);
                                 alertTextBlockState(true, res_2PopPropSummary.Message);

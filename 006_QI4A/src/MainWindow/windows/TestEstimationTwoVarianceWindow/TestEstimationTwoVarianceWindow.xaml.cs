@@ -391,7 +391,7 @@ namespace QI4A
                     };
 
                     TestEstimation2POPVARIANCEOutput output = mainWindow.WebClient.TestEstimation2POPVARIANCEAsync(input).Result;
-                    if (output.Code != 0)
+                    if (output.Code != Constant.QI_SUCCESS)
                     {
                         log.Error(output.Message);
                         alertTextBlockState(true, output.Message);
@@ -437,7 +437,7 @@ namespace QI4A
 
                     TestEstimation2POPVARIANCESUMMARYOutput output = mainWindow.WebClient.TestEstimation2POPVARIANCESUMMARYAsync(input).Result;
 
-                    if (output.Code != 0)
+                    if (output.Code != Constant.QI_SUCCESS)
                     {
                         log.Error(output.Message);
                         alertTextBlockState(true, output.Message);
