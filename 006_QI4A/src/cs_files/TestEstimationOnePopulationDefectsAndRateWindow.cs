@@ -131,7 +131,7 @@ namespace QI4A
 
 
             //input 데이터 확인 후 done 버튼 활성/비활성 조건 처리
-            if ((inputTypeSelectionComboBox.SelectedIndex == 0) && (inputColumnreadItemListBox() == 0))
+            if ((inputTypeSelectionComboBox.SelectedIndex == (int)TestEstimationColumnUserInputType.PREVIOUSLY_OPENED_WORKSEET) && (inputColumnreadItemListBox() == 0))
             {
                 alertTextBlockState(true, "읽어들일 시트 데이터가 없습니다.");
                 this.okButton.IsEnabled = false;
@@ -420,7 +420,7 @@ namespace QI4A
         {
             switch (selectedIndex)
             {
-                case 0: //시트 가져오기
+                case (int)TestEstimationColumnUserInputType.PREVIOUSLY_OPENED_WORKSEET: //시트 가져오기
                     this.oneOrMoreDataInputGird.Visibility = Visibility.Visible;
                     this.summarizedDataInputGird.Visibility = Visibility.Collapsed;
 
@@ -434,7 +434,7 @@ namespace QI4A
                         this.selectButton.IsEnabled = false;
                     }
                     break;
-                case 1: //직접 입력
+                case (int)TestEstimationColumnUserInputType.USER_INPUT: //직접 입력
                     this.oneOrMoreDataInputGird.Visibility = Visibility.Collapsed;
                     this.summarizedDataInputGird.Visibility = Visibility.Visible;
 
@@ -844,7 +844,7 @@ namespace QI4A
                 case TestEstimationTestType.OnePopulationRate:
                     resultTableThead.Add("Sample");
 
-                    if (inputTypeSelectionComboBox.SelectedIndex != 0)
+                    if (inputTypeSelectionComboBox.SelectedIndex != (int)TestEstimationColumnUserInputType.PREVIOUSLY_OPENED_WORKSEET)
                     {
                         resultTableThead.Add("Total Occurrences");
                         resultTableThead.Add("N");
@@ -942,7 +942,7 @@ namespace QI4A
                     break;
 
                 case TestEstimationTestType.OnePopulationRate:
-                    if (inputTypeSelectionComboBox.SelectedIndex != 0)
+                    if (inputTypeSelectionComboBox.SelectedIndex != (int)TestEstimationColumnUserInputType.PREVIOUSLY_OPENED_WORKSEET)
                     {
                         resultTableTbody_td.Add(this.configElement.EventCount.Value);
                         resultTableTbody_td.Add(this.configElement.SampleCount.Value);
@@ -985,10 +985,10 @@ namespace QI4A
         {
             switch (this.inputTypeSelectionComboBox.SelectedIndex)
             {
-                case 0:
+                case (int)TestEstimationColumnUserInputType.PREVIOUSLY_OPENED_WORKSEET:
                     return true;
 
-                case 1:
+                case (int)TestEstimationColumnUserInputType.USER_INPUT:
                     return false;
 
                 default:

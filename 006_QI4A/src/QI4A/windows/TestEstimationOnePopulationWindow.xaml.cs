@@ -166,13 +166,13 @@ namespace QI4A
 
         private void setSelectionChangedComboBoxUI(int selectedIndex)
         {
-            eachSampleDataInputGird.Visibility = selectedIndex == 0 ? Visibility.Visible : Visibility.Collapsed;
-            summarizedDataInputGird.Visibility = selectedIndex == 0 ? Visibility.Collapsed : Visibility.Visible;
+            eachSampleDataInputGird.Visibility = selectedIndex == (int)TestEstimationColumnUserInputType.PREVIOUSLY_OPENED_WORKSEET ? Visibility.Visible : Visibility.Collapsed;
+            summarizedDataInputGird.Visibility = selectedIndex == (int)TestEstimationColumnUserInputType.PREVIOUSLY_OPENED_WORKSEET ? Visibility.Collapsed : Visibility.Visible;
             okButton.IsEnabled = true;
             selectButton.IsEnabled = true;
             alertTextBlockState(false);
 
-            if (selectedIndex == 0 && inputColumnreadItemListBox() == 0)
+            if (selectedIndex == (int)TestEstimationColumnUserInputType.PREVIOUSLY_OPENED_WORKSEET && inputColumnreadItemListBox() == 0)
             {
                 alertTextBlockState(true, "읽어들일 시트 데이터가 없습니다.");
                 okButton.IsEnabled = false;
@@ -239,7 +239,7 @@ namespace QI4A
         private bool checkValidation()
         {
             List<TextBox> required = new List<TextBox>();
-            if (inputTypeSelectionComboBox.SelectedIndex == 0)
+            if (inputTypeSelectionComboBox.SelectedIndex == (int)TestEstimationColumnUserInputType.PREVIOUSLY_OPENED_WORKSEET)
             {
                 if (!TextboxTool.isColumnItem(listItemContainer, sampleTextBox.Text))
                 {
@@ -310,7 +310,7 @@ namespace QI4A
             alertTextBlockState(false);
             setConfig();
 
-            bool isSheetData = inputTypeSelectionComboBox.SelectedIndex == 0;
+            bool isSheetData = inputTypeSelectionComboBox.SelectedIndex == (int)TestEstimationColumnUserInputType.PREVIOUSLY_OPENED_WORKSEET;
             List<string> measures = new List<string>();
             if (isSheetData)
             {

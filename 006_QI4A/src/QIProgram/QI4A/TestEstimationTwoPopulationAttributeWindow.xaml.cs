@@ -117,7 +117,7 @@ namespace QI4A
 
             setSelectionChangedComboBoxUI(inputTypeSelectionComboBox.SelectedIndex);
 
-            if ( inputTypeSelectionComboBox.SelectedIndex == 0 )
+            if ( inputTypeSelectionComboBox.SelectedIndex == (int)TestEstimationColumnUserInputType.PREVIOUSLY_OPENED_WORKSEET )
             {
                 if ( inputColumnreadItemListBox() == 0 )
                 {
@@ -133,7 +133,7 @@ namespace QI4A
         {
             switch (selectedIndex)
             {
-                case 0:
+                case (int)TestEstimationColumnUserInputType.PREVIOUSLY_OPENED_WORKSEET:
                         eachSampleDataInputGird.Visibility = Visibility.Visible;
                         summarizedDataInputGird.Visibility = Visibility.Collapsed;
                         eventValueGrid.Visibility = Visibility.Visible;
@@ -145,7 +145,7 @@ namespace QI4A
                             selectButton.IsEnabled = false;
                         }
                     break;
-                case 1:
+                case (int)TestEstimationColumnUserInputType.USER_INPUT:
                         eachSampleDataInputGird.Visibility = Visibility.Collapsed;
                         summarizedDataInputGird.Visibility = Visibility.Visible;
                         eventValueGrid.Visibility = Visibility.Collapsed;
@@ -748,7 +748,7 @@ namespace QI4A
         {
             var name = new List<string>();
 
-            if (inputTypeSelectionComboBox.SelectedIndex == 0)
+            if (inputTypeSelectionComboBox.SelectedIndex == (int)TestEstimationColumnUserInputType.PREVIOUSLY_OPENED_WORKSEET)
             {
                 name.Add(string.IsNullOrEmpty(configElement.CharacteristicItem.Value) ?  $"{sample1TextBox.Text}" : $"{configElement.CharacteristicItem.Value}" );
                 name.Add(string.IsNullOrEmpty(configElement.CharacteristicItem2.Value) ?  $"{sample2TextBox.Text}" : $"{configElement.CharacteristicItem2.Value}" );
@@ -842,9 +842,9 @@ namespace QI4A
         {
             switch (inputTypeSelectionComboBox.SelectedIndex)
             {
-                case 0:
+                case (int)TestEstimationColumnUserInputType.PREVIOUSLY_OPENED_WORKSEET:
                     return true;
-                case 1:
+                case (int)TestEstimationColumnUserInputType.USER_INPUT:
                     return false;
                 default:
                     log.Error("인풋 데이터 타입이 올바르게 선택되지 않았습니다.");
