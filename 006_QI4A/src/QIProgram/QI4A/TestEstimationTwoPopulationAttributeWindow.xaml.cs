@@ -309,8 +309,8 @@ namespace QI4A
         /// </summary>
         private void optionsButton_Click(object sender, RoutedEventArgs e)
         {
-            TestEstimationOptionsWindow teow = new TestEstimationOptionsWindow(this, this.type, (int)EngineFunctionType.NONE);
-            teow.ShowDialog();
+            TestEstimationOptionsWindow optionsWindow = new TestEstimationOptionsWindow(this, this.type, (int)EngineFunctionType.NONE);
+            optionsWindow.ShowDialog();
         }
 
         private void selectButton_Click(object sender, RoutedEventArgs e)

@@ -171,18 +171,18 @@ namespace QI4A
 
                 if (!isExist)
                 {
-                    string filerdCellValue = string.Empty;
+                    string headerCellValue = string.Empty;
 
                     try
                     {
                         if (worksheet.Cells[0, curCol].Data != null)
                         {
-                            filerdCellValue = (worksheet.Cells[0, curCol].Data).ToString();
+                            headerCellValue = (worksheet.Cells[0, curCol].Data).ToString();
                         }
 
                         var item = new ColumnItemForList(curCol,
                             SheetManager.sheetColumns.Where(z => z.Item1 == curCol).Single().Item2,
-                            filerdCellValue);
+                            headerCellValue);
 
                         listItemContainer.Add(item);
                     }

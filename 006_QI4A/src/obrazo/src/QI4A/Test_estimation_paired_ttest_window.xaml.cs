@@ -303,8 +303,8 @@ namespace QI4A
 
         private void optionsButton_Click(object sender, RoutedEventArgs e)
         {
-            TestEstimationOptionsWindow _teow = new TestEstimationOptionsWindow(this, TestEstimationTestType.PairedTTest);
-            _teow.ShowDialog();
+            TestEstimationOptionsWindow optionsWindow = new TestEstimationOptionsWindow(this, TestEstimationTestType.PairedTTest);
+            optionsWindow.ShowDialog();
         }
 
         private void selectButton_Click(object sender, RoutedEventArgs e)
