@@ -277,12 +277,10 @@ namespace QI4A
             alertTextBlockState(false);
             List<string> sample1Data = new List<string>();
             List<string> sample2Data = new List<string>();
-            List<object> inputPassingDataObj = new List<object>();
 
             SheetManager.setCurrentAllValidContents(SheetManager.getCurSheet());
             SheetManager.getColValidDataString(TextboxTool.getColumnIndex(this.listItemContainer, this.responseTextBox.Text), ref sample1Data);
             SheetManager.getColValidDataString(TextboxTool.getColumnIndex(this.listItemContainer, this.predictorTextBox.Text), ref sample2Data);
-            inputPassingDataObj.Add(sample2Data);
             // 2.유효성 검사 진행
             if (!checkValidation(sample1Data, sample2Data, confidenceLevelTextBox.Text)) { return; }
             configElement.ConfidenceLevel.Value = this.confidenceLevelTextBox.Text;
@@ -320,8 +318,7 @@ namespace QI4A
                 }
 
 
-                string reportTitle = string.Empty;
-                reportTitle = "회귀 분석 : " + this.responseTextBox.Text + " 대 " + this.predictorTextBox.Text;
+                string reportTitle = "회귀 분석 : " + this.responseTextBox.Text + " 대 " + this.predictorTextBox.Text;
 
                 int id = ProjectManager.GetNewId();
 

@@ -596,9 +596,8 @@ namespace QI4A
             //	[STEP4]. Result Ribbon Menu에 출력 - 결과 표시 작업 수행
             int _reportId = ProjectManager.GetNewId();
             EngineFunctionType functionType = EngineFunctionType.TEST_ESTIMATION;
-            string htmlText = htmlTXT;
             string _path = ProjectManager.GetReportFileName(functionType, _reportId, HTMLManager.REPORT_FILE_RESULT);
-            System.IO.File.WriteAllText(_path, htmlText);
+            System.IO.File.WriteAllText(_path, htmlTXT);
             if (configElement.ComboBoxSelectedIndex.Value == 0)
             {
                 IList<List<string>> area = new List<List<string>>();

@@ -742,10 +742,9 @@ namespace QI4A
             //Report파일 생성
             int resultId = ProjectManager.GetNewId();
             EngineFunctionType resultType = EngineFunctionType.TestEstimationResult;
-            string reportContent = reportContentString;
             string reportFileName = ProjectManager.GetReportFileName(resultType, resultId, HTMLManager.REPORT_FILE_RESULT);
 
-            File.WriteAllText(reportFileName, reportContent);
+            File.WriteAllText(reportFileName, reportContentString);
 
 
             //결과창 보여주기

@@ -535,9 +535,8 @@ namespace QI4A
             //결과를 파일로 저장하기 위한 코드
             var id = ProjectManager.GetNewId();
             var functionType = EngineFunctionType.TEST_ESTIMATION;
-            var htmlFull = html;
             var reportFilePath = ProjectManager.GetReportFileName(functionType, id, HTMLManager.REPORT_FILE_RESULT);
-            System.IO.File.WriteAllText(reportFilePath, htmlFull);
+            System.IO.File.WriteAllText(reportFilePath, html);
             //파일로 저장하기 위한 코드 끝
 
             //파일을 추가하기 위해서 객체를 생성

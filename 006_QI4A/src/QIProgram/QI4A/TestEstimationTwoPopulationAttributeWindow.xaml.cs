@@ -493,9 +493,8 @@ namespace QI4A
 
             var id = ProjectManager.GetNewId();
             EngineFunctionType functionType = EngineFunctionType.TEST_ESTIMATION_TWO_POPULATION_ATTRIBUTE;
-            string html = htmlTXT;
             string reportFilePath = ProjectManager.GetReportFileName(functionType, id, HTMLManager.REPORT_FILE_RESULT);
-            System.IO.File.WriteAllText(reportFilePath, html);
+            System.IO.File.WriteAllText(reportFilePath, htmlTXT);
 
             var reEngine = new EngineResult()
             {

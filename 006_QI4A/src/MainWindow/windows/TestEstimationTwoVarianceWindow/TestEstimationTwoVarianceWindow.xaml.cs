@@ -177,7 +177,7 @@ namespace QI4A
                     {
                         if (worksheet.Cells[0, curCol].Data != null)
                         {
-                            headerCellValue = (worksheet.Cells[0, curCol].Data).ToString();
+                            headerCellValue = worksheet.Cells[0, curCol].Data.ToString();
                         }
 
                         var item = new ColumnItemForList(curCol,
@@ -239,7 +239,7 @@ namespace QI4A
             targetTextBox.Enqueue(curFirst);
 
             curFirst.Background = this.inputTextBoxOrigBackGroundBrush;
-            targetTextBox.Peek().Background = (Brush)ResourceManager.TargetTextBoxBackGroundBrush;
+            targetTextBox.Peek().Background = ResourceManager.TargetTextBoxBackGroundBrush;
             return curFirst;
         }
         private void TextBox_PreviewTextInput(object sender, TextCompositionEventArgs e)
@@ -300,7 +300,7 @@ namespace QI4A
             }
             if (isMouseOverListBoxItem)
             {
-                curFirst.Background = (Brush)ResourceManager.TargetTextBoxBackGroundBrush;
+                curFirst.Background = ResourceManager.TargetTextBoxBackGroundBrush;
             }
             else
                 curFirst.Background = inputTextBoxOrigBackGroundBrush;
@@ -463,10 +463,9 @@ namespace QI4A
             log.Debug("결과 데이터를 정상적으로 정의하였습니다. 결과를 표시합니다.");
 
 
-            string sheetTitleTemp = string.Empty;
             characteristicItemNames = setCharacteristicItemName();
 
-            sheetTitleTemp += "두 모집단의 분산비 검정 추정: " + characteristicItemNames[0] + ", " + characteristicItemNames[1];
+            string sheetTitleTemp = "두 모집단의 분산비 검정 추정: " + characteristicItemNames[0] + ", " + characteristicItemNames[1];
 
             alertContent = sheetTitleTemp + "를 표시합니다.";
             log.Debug(alertContent);
@@ -475,8 +474,7 @@ namespace QI4A
             string htmlTXT = HTMLManager.GetHtmlForResultTable();
             htmlTXT = Regex.Replace(htmlTXT, "@{title}", sheetTitleTemp);
 
-            IList<string> comments;
-            comments = new List<string>();
+            IList<string> comments = new List<string>();
 
 
             string equalitySimbol = null;
@@ -505,7 +503,7 @@ namespace QI4A
             htmlTXT = Regex.Replace(htmlTXT, @"<div id=""next""></div>", HTMLManager.CreateResultTextHTML(comments).ToString());
             appendStatisticsResultTable(results, ref htmlTXT);
 
-            double lowerConstraint = ((double.Parse(configElement.ConfidenceLevel.Value))) * 100;
+            double lowerConstraint = double.Parse(configElement.ConfidenceLevel.Value) * 100;
             estimationModeIndex = configElement.EstimationMode.Value;
             string tableName = null;
             if (inputTypeSelectionComboBox.SelectedIndex == 0)
@@ -525,9 +523,8 @@ namespace QI4A
 
             var newId = ProjectManager.GetNewId();
             var engineFunction = EngineFunctionType.TestEstimationTwoVariance;
-            var htmlContents = htmlTXT;
             var htmlContentsPath = ProjectManager.GetReportFileName(engineFunction, newId, HTMLManager.REPORT_FILE_RESULT);
-            System.IO.File.WriteAllText(htmlContentsPath, htmlContents);
+            System.IO.File.WriteAllText(htmlContentsPath, htmlTXT);
             var engineResult = new EngineResult()
             {
                 Id = newId,

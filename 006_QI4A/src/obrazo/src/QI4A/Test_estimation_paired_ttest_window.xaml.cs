@@ -343,8 +343,7 @@ namespace QI4A
                 configElement.SampleStandardDeviation.Value = sampleStandardDeviationTextBox.Text;
             }
 
-            string resultTitle = string.Empty;
-            resultTitle = "대응되는 두 조의 모평균 차이 검정 추정";
+            string resultTitle = "대응되는 두 조의 모평균 차이 검정 추정";
 
             IList<string> characteristicItemNameList = setCharacteristicItemName();
             resultTitle += ": " + characteristicItemNameList[0] + ", " + characteristicItemNameList[1];
@@ -462,9 +461,8 @@ namespace QI4A
                 arrD.Add(diff.Select(x => x.ToString()).ToList());
                 var id = ProjectManager.GetNewId();
                 var efType = EngineFunctionType.GRAPH_AT_DIFF;
-                var dat = baseHtmlTXT;
                 string path = ProjectManager.GetReportFileName(efType, id, HTMLManager.REPORT_FILE_RESULT);
-                File.WriteAllText(path, dat);
+                File.WriteAllText(path, baseHtmlTXT);
                 MultiDataBoxChartParams multiDataChartParam = new MultiDataBoxChartParams(new List<string>() {characteristicItemNameList[0] + ", " + characteristicItemNameList[1] + " 차이" }, arrD, null);
                 var multiDataBoxWindow = new MultiDataBoxChartWindow(multiDataChartParam);
                 var engineResult = new EngineResult
@@ -483,9 +481,8 @@ namespace QI4A
             {
                 var id = ProjectManager.GetNewId();
                 var efType = EngineFunctionType.GRAPH_AT_DIFF;
-                var dat = baseHtmlTXT;
                 string path = ProjectManager.GetReportFileName(efType, id, HTMLManager.REPORT_FILE_RESULT);
-                File.WriteAllText(path, dat);
+                File.WriteAllText(path, baseHtmlTXT);
                 var engineResult = new EngineResult
                 {
                     Id = id,
