@@ -309,7 +309,7 @@ namespace QI4A
         /// </summary>
         private void optionsButton_Click(object sender, RoutedEventArgs e)
         {
-            TestEstimationOptionsWindow optionsWindow = new TestEstimationOptionsWindow(this, this.type, (int)EngineFunctionType.NONE);
+            TestEstimationOptionsWindow optionsWindow = new TestEstimationOptionsWindow(this, this.type);
             optionsWindow.ShowDialog();
         }
 
