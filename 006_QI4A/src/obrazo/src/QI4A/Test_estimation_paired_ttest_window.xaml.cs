@@ -180,15 +180,15 @@ namespace QI4A
                 }
                 if (skip) continue;
 
-                string dat = string.Empty;
+                string headerCellValue = string.Empty;
                 try
                 {
                     if (sheet.Cells[0, col].Data != null)
                     {
-                        dat = sheet.Cells[0, col].Data.ToString();
+                        headerCellValue = sheet.Cells[0, col].Data.ToString();
                     }
 
-                    listItemContainer.Add(new SheetManager.ColumnItemForList(col, SheetManager.sheetColumns.Where(z => z.Item1 == col).Single().Item2, dat));
+                    listItemContainer.Add(new SheetManager.ColumnItemForList(col, SheetManager.sheetColumns.Where(z => z.Item1 == col).Single().Item2, headerCellValue));
                 }
                 catch (Exception e)
                 {
