@@ -6,6 +6,7 @@ using System.Net.Http;
 using System.Windows;
 using System.Windows.Controls;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using QI4A.Properties;
 using Newtonsoft.Json;
 
@@ -246,7 +247,7 @@ namespace QI4A
                     Laney_P_input.Measures = dataList;
                     Laney_P_input.StandardDeviationFromCenterLine = (string)configOptionsElement.Option1.Value;
                     Laney_P_input.SubgroupSizes = subDataList;
-                    Laney_P_input.UseLaney = 1;
+                    Laney_P_input.UseLaney = (int)QI_LANEY_MODE.QI_USE_LANEY_TRUE;
 
                     // get result
                     ControlChartLaneyPOutput Laney_P_output = mainWindow.WebClient.ControlChartLaneyPAsync(Laney_P_input).Result;
@@ -313,7 +314,7 @@ namespace QI4A
                     Laney_U_input.Measures = dataList;
                     Laney_U_input.StandardDeviationFromCenterLine = (string)configOptionsElement.Option1.Value;
                     Laney_U_input.SubgroupSizes = subDataList;
-                    Laney_U_input.UseLaney = 1;
+                    Laney_U_input.UseLaney = (int)QI_LANEY_MODE.QI_USE_LANEY_TRUE;
 
                     // get result
                     ControlChartLaneyUOutput Laney_U_output = mainWindow.WebClient.ControlChartLaneyUAsync(Laney_U_input).Result;

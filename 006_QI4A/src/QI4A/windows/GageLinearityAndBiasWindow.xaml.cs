@@ -2,6 +2,7 @@ using CommonQILibrary.Models;
 using Newtonsoft.Json;
 using NLog;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -70,7 +71,7 @@ namespace QI4A
 
             var input = new GageVariationLinearityInput
             {
-                GageVariationMode = 4,
+                GageVariationMode = (int)QI_GAGEVARIATION_MODE.QI_GAGEVARIATION_LINEARITY,
                 Samples = samples,
                 References = references,
                 Measures = measures,

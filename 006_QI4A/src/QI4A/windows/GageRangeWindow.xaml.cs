@@ -1,6 +1,7 @@
 using CommonQILibrary.Models;
 using NLog;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -69,7 +70,7 @@ namespace QI4A
 
             var input = new GageVariationRangeInput
             {
-                GageVariationMode = 5,
+                GageVariationMode = (int)QI_GAGEVARIATION_MODE.QI_GAGEVARIATION_RANGE,
                 Measures = measures,
                 Measures2 = measures2,
                 Tolerance = configOptionsElement.Tolerance.Value,

@@ -3,6 +3,7 @@ using CommonQILibrary.Models;
 using Newtonsoft.Json;
 using NLog;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -265,7 +266,7 @@ namespace QI4A
                             {
                                 var request = new GageRNRXbarRInput
                                 {
-                                    GageRNRMode = 1,
+                                    GageRNRMode = (int)QI_GAGERNR_MODE.QI_GAGERNR_XBARR,
                                     Samples = samplesList,
                                     Measures = subValidDataList,
                                     Operators = appraisers
@@ -313,7 +314,7 @@ namespace QI4A
                             {
                                 var request = new QIEngineWrapper.Models.GageRNRAnovaCrossedInput
                                 {
-                                    GageRNRMode = 2,
+                                    GageRNRMode = (int)QI_GAGERNR_MODE.QI_GAGERNR_ANOVA_CROSSED,
                                     Samples = samplesList,
                                     Measures = subValidDataList,
                                     Operators = appraisers,
@@ -366,7 +367,7 @@ namespace QI4A
                         {
                             var request = new QIEngineWrapper.Models.GageRNRAnovaNestedInput
                             {
-                                GageRNRMode = 3,
+                                GageRNRMode = (int)QI_GAGERNR_MODE.QI_GAGERNR_ANOVA_NESTED,
                                 Samples = samplesList,
                                 Measures = subValidDataList,
                                 Operators = appraisers,

@@ -6,6 +6,7 @@ using Newtonsoft.Json;
 using QI4A.Classes;
 using QIEngineWrapper;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -400,7 +401,7 @@ namespace QI4A
 
                         ReliabilityTotalInput reliabilityTotalInput = new ReliabilityTotalInput()
                         {
-                            ReliabilityMode = 1,
+                            ReliabilityMode = (int)QI_RELIABILITY_MODE.QI_RELIABILITY_TOTAL,
                             Measures = dataList,
                             ConfidenceLevel = configElement.ConfidenceLevel.Value,
                             EstimatedMode = configElement.EstimatedMethod.Value,
@@ -425,7 +426,7 @@ namespace QI4A
 
                         ReliabilityType1Input reliabilityType1Input = new ReliabilityType1Input()
                         {
-                            ReliabilityMode = 2,
+                            ReliabilityMode = (int)QI_RELIABILITY_MODE.QI_RELIABILITY_TYPE1,
                             Measures = dataList,
                             ConfidenceLevel = configElement.ConfidenceLevel.Value,
                             EstimatedMode = configElement.EstimatedMethod.Value,
@@ -451,7 +452,7 @@ namespace QI4A
 
                         ReliabilityType2Input reliabilityType2Input = new ReliabilityType2Input()
                         {
-                            ReliabilityMode = 3,
+                            ReliabilityMode = (int)QI_RELIABILITY_MODE.QI_RELIABILITY_TYPE2,
                             Measures = dataList,
                             ConfidenceLevel = configElement.ConfidenceLevel.Value,
                             EstimatedMode = configElement.EstimatedMethod.Value,

@@ -1,5 +1,6 @@
 using CommonQILibrary.Models;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -252,8 +253,8 @@ namespace QI4A
                         {
                             var input = new SampleSizeP1Input()
                             {
-                                SampleSizeMethod = 3,
-                                PopulationCount = 1,
+                                SampleSizeMethod = (int)QI_SAMPLE_SIZE_METHOD.QI_SS_MTHD_P,
+                                PopulationCount = (int)QI_POPULATION_COUNT.QI_POPULATION_1,
                                 TailMode = configElement.TailMode.Value,
                                 ConfidenceLevel = configElement.ConfidenceLevel.Value,
                                 StatisticalPower = powerValue,
@@ -280,8 +281,8 @@ namespace QI4A
                         {
                             var input = new SampleSizeP2Input()
                             {
-                                SampleSizeMethod = 3,
-                                PopulationCount = 2,
+                                SampleSizeMethod = (int)QI_SAMPLE_SIZE_METHOD.QI_SS_MTHD_P,
+                                PopulationCount = (int)QI_POPULATION_COUNT.QI_POPULATION_2,
                                 TailMode = configElement.TailMode.Value,
                                 ConfidenceLevel = configElement.ConfidenceLevel.Value,
                                 StatisticalPower = powerValue,
@@ -308,7 +309,7 @@ namespace QI4A
                         {
                             var input = new SampleSizeTInput()
                             {
-                                SampleSizeMethod = 2,
+                                SampleSizeMethod = (int)QI_SAMPLE_SIZE_METHOD.QI_SS_MTHD_T,
                                 TailMode = configElement.TailMode.Value,
                                 ConfidenceLevel = configElement.ConfidenceLevel.Value,
                                 StatisticalPower = powerValue,
@@ -336,7 +337,7 @@ namespace QI4A
                         {
                             var input = new SampleSizeZInput()
                             {
-                                SampleSizeMethod = 1,
+                                SampleSizeMethod = (int)QI_SAMPLE_SIZE_METHOD.QI_SS_MTHD_Z,
                                 TailMode = configElement.TailMode.Value,
                                 ConfidenceLevel = configElement.ConfidenceLevel.Value,
                                 StatisticalPower = powerValue,

@@ -1,5 +1,6 @@
 using NLog;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -284,7 +285,7 @@ namespace QI4A
 
             GageVariationBiasInput gageVariationBiasInput = new GageVariationBiasInput()
             {
-                GageVariationMode = 1,
+                GageVariationMode = (int)QI_GAGEVARIATION_MODE.QI_GAGEVARIATION_BIAS,
                 Measures = listBoxColumnDatas,
                 KnownStandardDeviation = this.configOptionsElement.KnownStandardDeviation.Value,
                 ConfidenceLevel = this.configOptionsElement.ConfidenceLevel.Value,

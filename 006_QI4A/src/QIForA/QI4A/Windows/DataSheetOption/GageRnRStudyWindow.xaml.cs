@@ -8,6 +8,7 @@ using System.IO;
 using Newtonsoft.Json;
 using CommonQILibrary;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using CommonQILibrary.Models;
 
 namespace QI4A
@@ -145,7 +146,7 @@ namespace QI4A
                         {
                             QIEngineWrapper.Models.GageRNRAnovaCrossedInput gageRNRInput = new QIEngineWrapper.Models.GageRNRAnovaCrossedInput()
                             {
-                                GageRNRMode = 2,
+                                GageRNRMode = (int)QI_GAGERNR_MODE.QI_GAGERNR_ANOVA_CROSSED,
                                 Samples = samples,
                                 Measures = values,
                                 Operators = operators,
@@ -200,7 +201,7 @@ namespace QI4A
                         {
                             GageRNRXbarRInput gageRNRinput = new GageRNRXbarRInput()
                             {
-                                GageRNRMode = 1,
+                                GageRNRMode = (int)QI_GAGERNR_MODE.QI_GAGERNR_XBARR,
                                 Samples = samples,
                                 Measures = values,
                                 Operators = operators,
@@ -253,7 +254,7 @@ namespace QI4A
                         {
                             GageRNRAnovaNestedInput gageRNRinput = new GageRNRAnovaNestedInput()
                             {
-                                GageRNRMode = 3,
+                                GageRNRMode = (int)QI_GAGERNR_MODE.QI_GAGERNR_ANOVA_NESTED,
                                 Samples = samples,
                                 Measures = values,
                                 Operators = operators,

@@ -3,6 +3,7 @@ using NLog;
 using OxyPlot.Wpf;
 using QI4A.Classes;
 using QIEngineWrapper.Models;
+using QIEngineWrapper.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -151,7 +152,7 @@ namespace QI4A
                         {
                             QIEngineWrapper.Models.SampleSizeRInput input = new QIEngineWrapper.Models.SampleSizeRInput()
                             {
-                                SampleSizeMethod = 4, //SampleSizeMethod_Reliability = 4
+                                SampleSizeMethod = (int)QI_SAMPLE_SIZE_METHOD.QI_SS_MTHD_R,
                                 ConfidenceLevel = confidenceLevelArr[levelIdx],
                                 RequiredReliability = requiredReliabilityArr[requireIdx]
                             };
@@ -172,7 +173,7 @@ namespace QI4A
                     if (!checkValidation()) { return; }
                     QIEngineWrapper.Models.SampleSizeRInput input = new QIEngineWrapper.Models.SampleSizeRInput()
                     {
-                        SampleSizeMethod = 4, //SampleSizeMethod_Reliability = 4
+                        SampleSizeMethod = (int)QI_SAMPLE_SIZE_METHOD.QI_SS_MTHD_R,
                         ConfidenceLevel = this.configElement.ConfidenceLevel.Value,
                         RequiredReliability = this.configElement.RequiredReliability.Value
                     };
