@@ -298,7 +298,7 @@ namespace QI4A
             {
                 GageVariationBiasOutput ret = this.mainWindow.WebClient.GageVariationBiasAsync(gageVariationBiasInput).Result;
 
-                if (ret.Code == 0)
+                if (ret.Code == Constant.QI_SUCCESS)
                 {
                     IList<string> biasHeaders = new List<string>(new string[]
                     {
