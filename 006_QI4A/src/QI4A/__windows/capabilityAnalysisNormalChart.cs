@@ -67,13 +67,13 @@ namespace QI4A
                 log.Error(ex);
             }
 
-            conclusionTextBlock.Text = setConclusion(results, normalTestResult, isPpmPNum);
+            conclusionTextBlock.Text = setConclusion(results, normalTestResult, ppmFactor);
         }
 
         private string toPpmPNum(object value)
         {
             double number;
-            return double.TryParse(Convert.ToString(value), out number) ? (number * isPpmPNum).ToString("F3") : "*";
+            return double.TryParse(Convert.ToString(value), out number) ? (number * ppmFactor).ToString("F3") : "*";
         }
     }
 }

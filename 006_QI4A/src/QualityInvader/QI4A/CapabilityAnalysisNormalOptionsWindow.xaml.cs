@@ -148,18 +148,18 @@ namespace QI4A
             if (!checkValidation())
                 return;
 
-            int selectedDepiState = 0;
+            int selectedDisplay = 0;
             if (Convert.ToBoolean(autoRadioButton.IsChecked))
-                selectedDepiState = 0;
+                selectedDisplay = 0;
             else if (Convert.ToBoolean(partsPerRadioButton.IsChecked))
-                selectedDepiState = 1;
+                selectedDisplay = 1;
             else if (Convert.ToBoolean(percentsRadioButton.IsChecked))
-                selectedDepiState = 2;
+                selectedDisplay = 2;
 
 
             configOptionsElement.K.Value = toleranceTextBox.Text;
             configOptionsElement.Target.Value = targetTextBox.Text;
-            configOptionsElement.Display.Value = selectedDepiState;
+            configOptionsElement.Display.Value = selectedDisplay;
             configOptionsElement.CharacteristicItem.Value = characteristicItemTextBox.Text;
             configOptionsElement.Title.Value = titleTextBox.Text;
             
@@ -179,11 +179,11 @@ namespace QI4A
 
         private void toleranceTextBox_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
-            TextBox sdr = sender as TextBox;
-            if (sdr == null)
+            TextBox textBox = sender as TextBox;
+            if (textBox == null)
                 return;
 
-            TextboxTool.resetTextBox(sdr, callerWindow.generalTextBoxOrigBrush, callerWindow.generalTextBoxOrigThickness);
+            TextboxTool.resetTextBox(textBox, callerWindow.generalTextBoxOrigBrush, callerWindow.generalTextBoxOrigThickness);
         }
     }//endof CapabilityAnalysisNormalOptionsWin...
 }

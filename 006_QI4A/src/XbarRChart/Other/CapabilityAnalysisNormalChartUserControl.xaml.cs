@@ -27,20 +27,20 @@ namespace QI4A
             {
                 if (Convert.ToDouble(results.Performace.Observed.Total) < 1)
                 {
-                    this.isPpmPNum = 10000;
+                    this.ppmFactor = 10000;
                 }
                 else
                 {
-                    this.isPpmPNum = 1;
+                    this.ppmFactor = 1;
                 }
             }
             else if ((display == 1))
             {
-                this.isPpmPNum = 10000;
+                this.ppmFactor = 10000;
             }else 
             if ((display == 2))
             {
-                this.isPpmPNum = 1;
+                this.ppmFactor = 1;
             }
         }
 
@@ -83,7 +83,7 @@ namespace QI4A
                 textBlock8_Copy.FontSize = 10;
                 textBlock8_Copy1.FontSize = 10;
             }
-            if ( this.isPpmPNum == 10000){
+            if ( this.ppmFactor == 10000){
                 textBlock30.Text = "PPM < LSL";
                 textBlock31.Text = "PPM > USL";
                 textBlock32.Text = "PPM Total";

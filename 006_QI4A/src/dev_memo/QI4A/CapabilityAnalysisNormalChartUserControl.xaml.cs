@@ -16,7 +16,7 @@ namespace QI4A
         private dynamic configOptionsElement { get; set; }
 
         public System.Collections.Generic.IList<DataPoint> lslLinePoints { get; set; } = new System.Collections.Generic.List<DataPoint>();
-        public int isPpmPNum = 0;
+        public int ppmFactor = 0;
 
         private MainWindow mainWindow = System.Windows.Application.Current.Windows.OfType<MainWindow>().Single();
 

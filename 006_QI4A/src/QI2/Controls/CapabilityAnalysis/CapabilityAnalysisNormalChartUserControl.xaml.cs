@@ -10,7 +10,7 @@ namespace QI4A
     /// </summary>
     public partial class CapabilityAnalysisNormalChartUserControl : UserControl
     {
-        private string setConclusion(dynamic results, QIEngineWrapper.Models.DistributionTestNormalOutputContents normalTestResult, int isPpmPNum)
+        private string setConclusion(dynamic results, QIEngineWrapper.Models.DistributionTestNormalOutputContents normalTestResult, int ppmFactor)
         {
             string conclusion = null;
 
@@ -31,11 +31,11 @@ namespace QI4A
                 conclusion += string.Format("치우침 공정능력지수(Ppk)는 {0} (ZLSL = {1})이다.", results.Capability.LongTerm.Ppk, results.Capability.LongTerm.ZLSL);
                 conclusion += "따라서, 규격대비 " + characteristicItem + " ";
 
-                string ppmPPct = (isPpmPNum == 1) ? "%" : "PPM";
+                string ppmPPct = (ppmFactor == 1) ? "%" : "PPM";
 
                 if (type == CapabilityAnalysisType.CAPABILITY)
                 {
-                    conclusion += string.Format("불량률은 {0}{1} (으)로 추정되므로 ", (Convert.ToDouble(results.Performace.Expected.LongTerm.Total) * isPpmPNum).ToString("F3"), ppmPPct);
+                    conclusion += string.Format("불량률은 {0}{1} (으)로 추정되므로 ", (Convert.ToDouble(results.Performace.Expected.LongTerm.Total) * ppmFactor).ToString("F3"), ppmPPct);
                 }
 
                 double ppk = (double)Convert.ToDouble(results.Capability.LongTerm.Ppk);

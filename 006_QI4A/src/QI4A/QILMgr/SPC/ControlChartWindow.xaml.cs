@@ -278,10 +278,10 @@ namespace QI4A
             int subgroupSize = 1;
             string subgroupItem = subgroupSizeTextBox.Text.Trim().ToUpper();
             List<string> subDatas = null;
-            int tempIndex = observationColumnRowComboBox.SelectedIndex;
+            int orientationIndex = observationColumnRowComboBox.SelectedIndex;
             try
             {
-                if (tempIndex == 0)                 // 세로방향
+                if (orientationIndex == 0)                 // 세로방향
                 {
                     switch (type)
                     {
@@ -332,7 +332,7 @@ namespace QI4A
                             break;
                     }
                 }
-                else if (tempIndex == 1)            // 가로방향
+                else if (orientationIndex == 1)            // 가로방향
                 {
                     subgroupSize = colNumList.Count;
                 }
@@ -344,7 +344,7 @@ namespace QI4A
                 return;
             }
 
-            if ((tempIndex == 1) && (subgroupSize > 1))
+            if ((orientationIndex == 1) && (subgroupSize > 1))
             {
                 List<string[]> tempGroups = null;
                 QdaFormulas.setGroupsString(ref datas, subgroupSize, out tempGroups);

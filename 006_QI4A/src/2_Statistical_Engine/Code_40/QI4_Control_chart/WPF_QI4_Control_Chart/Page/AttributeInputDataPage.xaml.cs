@@ -26,50 +26,50 @@ namespace QI4A
         private string createAttributeAgreementAnalysisResultHTML(MsaWizardType type, out string resultFilename, AttributeRNRKnownOutputContents attributeRNRKnownResults = null, AttributeRNRKnownSignalOutputContents attributeRNRKnownSignalResults = null)
         {
             resultFilename = "msa_wizard.html";
-            string result1 = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory + @"\Report", HTMLManager.REPORT_FILE_MEASUREMENT_ATTRIBUTE));
+            string reportHtml = System.IO.File.ReadAllText(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory + @"\Report", HTMLManager.REPORT_FILE_MEASUREMENT_ATTRIBUTE));
             StringBuilder stringBuilder = new StringBuilder();
             AttributeInputPage.GeneralInfo generallInfo = prevPageData.generallInfo;
 
             try
             {
-                dynamic kpiValues = ((object)attributeRNRKnownResults != null) ? (object)attributeRNRKnownResults : attributeRNRKnownSignalResults;
+                dynamic results = ((object)attributeRNRKnownResults != null) ? (object)attributeRNRKnownResults : attributeRNRKnownSignalResults;
 
                 #region 결과영역
                 switch (type)
                 {
                     case MsaWizardType.AttributeStandardKnownVariableStandardUnknown:
-                        AttributeReportHelper.setJudgementTable(ref result1, attributeRNRKnownResults: kpiValues);
+                        AttributeReportHelper.setJudgementTable(ref reportHtml, attributeRNRKnownResults: results);
 
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.effectiveness, attributeRNRKnownResults: kpiValues));
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.standardKappa, attributeRNRKnownResults: kpiValues));
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.alphaError, attributeRNRKnownResults: kpiValues));
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.betaError, attributeRNRKnownResults: kpiValues));
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.signalDetection, attributeRNRKnownResults: kpiValues));
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.effectiveness, attributeRNRKnownResults: results));
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.standardKappa, attributeRNRKnownResults: results));
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.alphaError, attributeRNRKnownResults: results));
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.betaError, attributeRNRKnownResults: results));
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.signalDetection, attributeRNRKnownResults: results));
 
-                        result1 = Regex.Replace(result1, "@{conclusion}", AttributeReportHelper.getConclusionString(attributeRNRKnownResults: kpiValues));
+                        reportHtml = Regex.Replace(reportHtml, "@{conclusion}", AttributeReportHelper.getConclusionString(attributeRNRKnownResults: results));
                         break;
 
                     case MsaWizardType.AttributeStandardKnownVariableStandardKnown:
 
-                        AttributeReportHelper.setJudgementTable(ref result1, attributeRNRKnownSignalResults: kpiValues);
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.effectiveness, attributeRNRKnownSignalResults: kpiValues));
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.standardKappa, attributeRNRKnownSignalResults: kpiValues));
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.alphaError, attributeRNRKnownSignalResults: kpiValues));
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.betaError, attributeRNRKnownSignalResults: kpiValues));
-                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.signalDetection, attributeRNRKnownSignalResults: kpiValues));
-                        result1 = Regex.Replace(result1, "@{conclusion}", AttributeReportHelper.getConclusionString(attributeRNRKnownSignalResults: kpiValues));
+                        AttributeReportHelper.setJudgementTable(ref reportHtml, attributeRNRKnownSignalResults: results);
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.effectiveness, attributeRNRKnownSignalResults: results));
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.standardKappa, attributeRNRKnownSignalResults: results));
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.alphaError, attributeRNRKnownSignalResults: results));
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.betaError, attributeRNRKnownSignalResults: results));
+                        stringBuilder.Append(createResultReportTrHTML(AttributeAnalysisResultType.signalDetection, attributeRNRKnownSignalResults: results));
+                        reportHtml = Regex.Replace(reportHtml, "@{conclusion}", AttributeReportHelper.getConclusionString(attributeRNRKnownSignalResults: results));
                         break;
                 }
 
-                result1 = Regex.Replace(result1, "@{info.sampleName}", generallInfo.sampleName);
-                result1 = Regex.Replace(result1, "@{info.attribute}", generallInfo.attribute);
-                result1 = Regex.Replace(result1, "@{date}", DateTime.Now.ToString("yyyy/MM/dd"));
-                result1 = Regex.Replace(result1, "@{info.appraiser}", generallInfo.appraiser);
-                result1 = Regex.Replace(result1, "@{info.confidenceLevel}", generallInfo.confidenceLevel);
+                reportHtml = Regex.Replace(reportHtml, "@{info.sampleName}", generallInfo.sampleName);
+                reportHtml = Regex.Replace(reportHtml, "@{info.attribute}", generallInfo.attribute);
+                reportHtml = Regex.Replace(reportHtml, "@{date}", DateTime.Now.ToString("yyyy/MM/dd"));
+                reportHtml = Regex.Replace(reportHtml, "@{info.appraiser}", generallInfo.appraiser);
+                reportHtml = Regex.Replace(reportHtml, "@{info.confidenceLevel}", generallInfo.confidenceLevel);
 
-                result1 = Regex.Replace(result1, "@{reportTableTr}", stringBuilder.ToString());
+                reportHtml = Regex.Replace(reportHtml, "@{reportTableTr}", stringBuilder.ToString());
 
-                System.IO.File.WriteAllText(HTMLManager.MakeTargetReportPath(resultFilename), result1);
+                System.IO.File.WriteAllText(HTMLManager.MakeTargetReportPath(resultFilename), reportHtml);
                 #endregion
             }
             catch (QdaEngineException e)
@@ -78,7 +78,7 @@ namespace QI4A
                 MsaManager.msaWindow.showMessageAsync("알림", "보고서가 정상적으로 생성되지 않았습니다.");
             }
 
-            return result1;
+            return reportHtml;
         }
 
     }
