@@ -30,8 +30,8 @@ namespace QI4A
                 {
                     case ControlChartType.XbarR:    // Xbar-R
                     case ControlChartType.XbarS:    // Xbar-S
-                    case ControlChartType.Xrm:   // 群間分析
-                    case ControlChartType.Xbar: // 奇数群管理
+                    case ControlChartType.Xrm:   // X-Rm
+                    case ControlChartType.Xbar: // Xbar
                         characteristicItemTextBox.Text = configOptionsElement.CharacteristicItem.Value;
 
                         testSelectionComboBox.SelectedIndex = Convert.ToInt32(configOptionsElement.TestTypeIndex.Value);
@@ -85,8 +85,8 @@ namespace QI4A
                     case ControlChartType.NP: // np管理図
                     case ControlChartType.U: // u管理図
                     case ControlChartType.C: // c管理図
-                    case ControlChartType.LaneyP: // c管理図
-                    case ControlChartType.LaneyU: // u管理図
+                    case ControlChartType.LaneyP: // Laney p'管理図
+                    case ControlChartType.LaneyU: // Laney u'管理図
                         characteristicItemTextBox.Text = configOptionsElement.CharacteristicItem.Value;
 
                         testSelectionComboBox.SelectedIndex = Convert.ToInt32(configOptionsElement.TestTypeIndex.Value);
