@@ -106,7 +106,7 @@ namespace QI4A
 
                 Grid.SetColumn(sumBorder, i);
 
-                var percent = (value / (double)sum) * 100.0;
+                var percent = (value / sum) * 100.0;
                 sumPercent += percent;
 
                 var percentBorder = getBottomGridItemBorder(sumPercent.ToString("F1"), defaultTitleFontSize);
@@ -260,7 +260,7 @@ namespace QI4A
                 sb.Begin();
 
                 bRightFirstTextBlock.Text = "0";
-                bRightSecondTextBlock.Text = ((double)factor / 2).ToString("0.#");
+                bRightSecondTextBlock.Text = (factor / 2).ToString("0.#");
                 bRightThirdTextBlock.Text = factor.ToString();
             }
             catch (Exception ex)
@@ -436,7 +436,7 @@ namespace QI4A
             {
                 var item = point[i];
                 var name = item.Item1;
-                var value = (double)item.Item2 / (double)sum * 100.0;
+                var value = item.Item2 / sum * 100.0;
                 barPoints.Add(new QdaDataPoint(i + 1, item.Item2, 0, 0, value, "", xTitle, name));
             }
             barSeries.ItemsSource = barPoints;
@@ -449,7 +449,7 @@ namespace QI4A
                     break;
                 var item = point[i];
                 var name = item.Item1;
-                var value = (double)item.Item2 / (double)sum * 100.0;
+                var value = item.Item2 / sum * 100.0;
                 halfPoints.Add(new QdaDataPoint(i + 1, item.Item2, 0, 0, value, "", xTitle, name));
             }
             halfSeries.ItemsSource = halfPoints;
@@ -461,7 +461,7 @@ namespace QI4A
             foreach (var item in barPoints)
             {
                 halfSum += item.Y;
-                var percentOver = (double)halfSum / (double)sum * 100.0;
+                var percentOver = halfSum / sum * 100.0;
                 lineTotalPoints.Add(new QdaDataPoint(item.X + halfGap, halfSum, 0, 0, percentOver, "", xTitle, ""));
             }
             lineSeries.ItemsSource = lineTotalPoints;

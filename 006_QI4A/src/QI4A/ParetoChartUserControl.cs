@@ -86,7 +86,7 @@ namespace QI4A
                     string xVerticalName = point.Item1;
                     double xSum = point.Item2;
 
-                    double percent = (double)xSum / (double)totalSum;
+                    double percent = xSum / totalSum;
 
                     System.Windows.Media.Brush colorBrush;
                     if (itemi <= 1)
@@ -306,7 +306,7 @@ namespace QI4A
                 {
                     break;
                 }
-                var convertedPoint = (double)point.Item2 / (double)pointsParetoSum * 100;
+                var convertedPoint = point.Item2 / pointsParetoSum * 100;
                 convertedPointsPareto.Add(new Tuple<string, double>(point.Item1, convertedPoint));
             }
             count = 0;
@@ -317,7 +317,7 @@ namespace QI4A
                 {
                     break;
                 }
-                var convertedPoint = (double)point.items.Select(z => z.value).Sum() / (double)pointsVerticalSum * 100;
+                var convertedPoint = point.items.Select(z => z.value).Sum() / pointsVerticalSum * 100;
                 convertedPointsVertical.Add(new Tuple<string, double>(point.verticalName, convertedPoint));
             }
             count = 0;
@@ -328,7 +328,7 @@ namespace QI4A
                 {
                     break;
                 }
-                var convertedPoint = (double)point.Item2 / (double)pointsPieSum * 100;
+                var convertedPoint = point.Item2 / pointsPieSum * 100;
                 convertedPointsPie.Add(new Tuple<string, double>(point.Item1, convertedPoint));
             }
 

@@ -35,8 +35,8 @@ namespace CommonQILibrary
 
             var sections = new[]
             {
-                Tuple.Create("측정자 내 일치성", (dynamic)results.WithinAppraisers.ResponseAgreement.Appraisers),
-                Tuple.Create("측정자별 기준 대비 일치성", (dynamic)results.EachAppraiserVsStandard.ResponseAgreement.Appraisers)
+                Tuple.Create("측정자 내 일치성", results.WithinAppraisers.ResponseAgreement.Appraisers),
+                Tuple.Create("측정자별 기준 대비 일치성", results.EachAppraiserVsStandard.ResponseAgreement.Appraisers)
             };
             foreach (var section in sections)
             {
@@ -69,8 +69,8 @@ namespace CommonQILibrary
 
             var totalSections = new[]
             {
-                Tuple.Create("측정자 간 일치성", (dynamic)results.BetweenAppraisers.ResponseAgreement),
-                Tuple.Create("전체 측정자 기준 대비 일치성", (dynamic)results.AllAppraisersVsStandard.ResponseAgreement)
+                Tuple.Create("측정자 간 일치성", results.BetweenAppraisers.ResponseAgreement),
+                Tuple.Create("전체 측정자 기준 대비 일치성", results.AllAppraisersVsStandard.ResponseAgreement)
             };
             foreach (var section in totalSections)
             {

@@ -317,7 +317,7 @@ namespace QI4A
             {
                 var bottomGridItem = bottomGridData[i];
                 var gridItemName = bottomGridItem.Item1;
-                var percentage = (bottomGridItem.Item2 / (double)sum) * 100;
+                var percentage = (bottomGridItem.Item2 / sum) * 100;
                 dataPoints.Add(new QdaDataPoint(i + 1, bottomGridItem.Item2, 0, 0, percentage, "", attribute, gridItemName));
             }
 
@@ -331,7 +331,7 @@ namespace QI4A
 
                 var bottomGridItem = bottomGridData[i];
                 var gridItemName = bottomGridItem.Item1;
-                var percentage = (bottomGridItem.Item2 / (double)sum) * 100;
+                var percentage = (bottomGridItem.Item2 / sum) * 100;
                 dataPointsSecond.Add(new QdaDataPoint(i + 1, bottomGridItem.Item2, 0, 0, percentage, "", attribute, gridItemName));
             }
 
@@ -345,7 +345,7 @@ namespace QI4A
             {
                 dPercent += z.Y;
 
-                double percendAdded = (dPercent / (double)sum) * 100;
+                double percendAdded = (dPercent / sum) * 100;
                 double yValue = dPercent;
 
                 secondaryAxisDataPoints.Add(new QdaDataPoint(z.X + dSecond, yValue, 0, 0, percendAdded, "", attribute, ""));

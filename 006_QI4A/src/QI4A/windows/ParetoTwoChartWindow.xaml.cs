@@ -54,7 +54,7 @@ namespace QI4A
                 {
                     break;
                 }
-                double tmp = (double)item.Item2 / (double)leftOriginResultsSum * 100;
+                double tmp = item.Item2 / leftOriginResultsSum * 100;
                 leftTop2.Add(new Tuple<string, double>(item.Item1, tmp));
             }
 
@@ -67,7 +67,7 @@ namespace QI4A
                 {
                     break;
                 }
-                double tmp = (double)item.items.Select(z => z.value).Sum() / (double)rightOriginResultsSum * 100;
+                double tmp = item.items.Select(z => z.value).Sum() / rightOriginResultsSum * 100;
                 rightTop2.Add(new Tuple<string, double>(item.verticalName, tmp));
             }
 
@@ -80,7 +80,7 @@ namespace QI4A
                 {
                     break;
                 }
-                double tmp = (double)item.Item2 / (double)leftOriginResultsSum * 100;
+                double tmp = item.Item2 / leftOriginResultsSum * 100;
                 leftTop2_2.Add(new Tuple<string, double>(item.Item1, tmp));
             }
 
@@ -93,7 +93,7 @@ namespace QI4A
                 {
                     break;
                 }
-                double tmp = (double)item.items.Select(z => z.value).Sum() / (double)rightOriginResultsSum * 100;
+                double tmp = item.items.Select(z => z.value).Sum() / rightOriginResultsSum * 100;
                 rightTop2_2.Add(new Tuple<string, double>(item.verticalName, tmp));
             }
 

@@ -32,7 +32,7 @@ namespace QI4A
 
             try
             {
-                dynamic results = ((object)attributeRNRKnownResults != null) ? (object)attributeRNRKnownResults : attributeRNRKnownSignalResults;
+                dynamic results = (attributeRNRKnownResults != null) ? (object)attributeRNRKnownResults : attributeRNRKnownSignalResults;
 
                 #region 결과영역
                 switch (type)
