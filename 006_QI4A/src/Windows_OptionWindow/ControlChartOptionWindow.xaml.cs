@@ -14,6 +14,7 @@ using unvell.ReoGrid.Graphics;
 using Microsoft.Win32;
 using OxyPlot;
 using OxyPlot.Series;
+using QIEngineWrapper.Models.Enums;
 
 namespace QI4A
 {
@@ -67,10 +68,10 @@ namespace QI4A
                         {
                             switch ((int)estimateMode)
                             {
-                                case 2:
+                                case (int)QI_STANDARDDEVIATION_ESTIMATE_MODE.QI_STANDARDDEVIATION_ESTIMATE_RANGE:
                                     rBarRadioButton.IsChecked = true;
                                     break;
-                                case 3:
+                                case (int)QI_STANDARDDEVIATION_ESTIMATE_MODE.QI_STANDARDDEVIATION_ESTIMATE_POOL:
                                     pooledRadioButton.IsChecked = true;
                                     break;
                             }

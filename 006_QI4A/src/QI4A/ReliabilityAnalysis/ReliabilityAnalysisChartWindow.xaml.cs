@@ -2,6 +2,7 @@ using CommonQILibrary.Models;
 using OxyPlot;
 using OxyPlot.Axes;
 using OxyPlot.Series;
+using QIEngineWrapper.Models.Enums;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -88,13 +89,13 @@ namespace QI4A
             
             switch(options.EstimatedMethod.Value)
             {
-                case 1:
+                case (int)QI_PROBABILITY_ESTIMATE_METHOD.QI_EST_MTHD_MD:
                     userInputData.methodType = "메디안 등급법";
                     break;
-                case 2:
+                case (int)QI_PROBABILITY_ESTIMATE_METHOD.QI_EST_MTHD_MN:
                     userInputData.methodType = "평균 등급법";
                     break;
-                case 3:
+                case (int)QI_PROBABILITY_ESTIMATE_METHOD.QI_EST_MTHD_KM:
                     userInputData.methodType = "카플란-마이어 등급법";
                     break;
             }

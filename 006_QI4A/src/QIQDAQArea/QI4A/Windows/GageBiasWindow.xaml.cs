@@ -337,11 +337,11 @@ namespace QI4A
                     string subTitle = $"{ResourceManager.resources.GetString("textBlockConfidenceLevel")} {configOptionsElement.ConfidenceLevel.Value}";
                     switch (Convert.ToInt32(configOptionsElement.EstimatingRepeatabilityMode.Value))
                     {
-                        case 1:
+                        case (int)QI_STANDARDDEVIATION_ESTIMATE_MODE.QI_STANDARDDEVIATION_ESTIMATE_STDEV:
                             subTitle += $"&emsp; {ResourceManager.resources.GetString("textBlockEstimatingRepeatabilityMode")} "
                                       + $"{ResourceManager.resources.GetString("textBlockEstimateRepeatabilityStdev")}";
                             break;
-                        case 2:
+                        case (int)QI_STANDARDDEVIATION_ESTIMATE_MODE.QI_STANDARDDEVIATION_ESTIMATE_RANGE:
                             subTitle += $"&emsp; {ResourceManager.resources.GetString("textBlockEstimatingRepeatabilityMode")} "
                                       + $"{ResourceManager.resources.GetString("textBlockEstimateRepeatabilityRange")}";
                             break;
