@@ -47,7 +47,7 @@ namespace QI4A
             ShowMaxRestoreButton = false;
             ResizeMode = System.Windows.ResizeMode.CanResize;
 
-            partFrame.Source = new System.Uri("/src/OBVETRA/windows/MsaHomePage.xaml", System.UriKind.Relative);
+            partFrame.Source = new System.Uri("/src/QI4A/Msa/MsaHomePage.xaml", System.UriKind.Relative);
         }
 
         private void partFrame_Navigated(object sender, System.Windows.Navigation.NavigationEventArgs e)
