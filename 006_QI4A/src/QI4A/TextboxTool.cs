@@ -81,7 +81,7 @@ namespace QI4A
             return Regex.IsMatch(text, @"^[0-9.,\-]+$");
         }
 
-        public static bool isIntegerAndCommasText(string text)
+        public static bool isDigitsAndDotsText(string text)
         {
             return Regex.IsMatch(text, @"^[0-9.]+$");
         }

@@ -514,7 +514,7 @@ namespace QI4A
         /// <param name="e"></param>
         private void confidenceLevelTextBox_PreviewTextInput(object sender, TextCompositionEventArgs e)
         {
-            e.Handled = !TextboxTool.isIntegerAndCommasText(e.Text);
+            e.Handled = !TextboxTool.isDigitsAndDotsText(e.Text);
         }
 
         // 리스트 아이템 마우스 더블클릭시 동작 이벤트
