@@ -8,8 +8,6 @@ using System.Windows;
 using System.Windows.Controls;
 using unvell.ReoGrid;
 using unvell.ReoGrid.DataFormat;
-using static OxyPlot.Series.IntervalBarSeries;
-using static QI4A.ControlChartWindow;
 
 namespace QI4A
 {

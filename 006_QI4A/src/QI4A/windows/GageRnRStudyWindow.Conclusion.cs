@@ -10,7 +10,6 @@ using QIEngineWrapper.Models;
 using QIEngineWrapper;
 using Point = System.Windows.Point;
 using MathNet.Numerics.Distributions;
-using static System.Net.Mime.MediaTypeNames;
 using unvell.ReoGrid;
 
 namespace QI4A
