@@ -315,27 +315,7 @@ namespace QI4A
 
                 if (!checkValidation(horizontalList, verticalList, pieChartList, attributeList)) return;
 
-                if(attributeCheckBox.IsChecked  == true)
-                {
-                    // 계수치 값 ","로 구분하기
-                    IList<string> attributeCountList = new List<string>();
-                    foreach (var countItem in attributeTextBox.Text.Split(','))
-                    {
-                        attributeCountList.Add(countItem.Trim());
-                    }
-
-                    for(int i =0; i < attributeList.Count; i++)
-                    {
-                        if (attributeCountList.Contains(attributeList[i].Trim()))
-                        {
-                            attributeList[i] = "1";
-                        }
-                        else
-                        {
-                            attributeList[i] ="0";
-                        }
-                    }
-                }
+                applyAttributeValue(attributeCheckBox, attributeTextBox, attributeList);
 
                 userInput.horizontal = horizontalTextBox.Text.Trim();
                 userInput.vertical = verticalTextBox.Text.Trim();
@@ -377,13 +357,13 @@ namespace QI4A
                 SheetManager.getColValidDataString(TextboxTool.getColumnIndex(listItemContainer, twoDataTextBox1.Text), ref attributeList);
 
                 if (!checkValidation(horizontalList, verticalList, pieChartList, attributeList)) return;
-                applyAttributeValue(attributeList, twoDataAttributeTextBox1.Text);
+                applyAttributeValue(twoDataAttributeCheckBox, twoDataAttributeTextBox1, attributeList);
 
                 SheetManager.getColValidDataString(TextboxTool.getColumnIndex(listItemContainer, twoDataHorizontalTextBox2.Text), ref horizontalList2);
                 SheetManager.getColValidDataString(TextboxTool.getColumnIndex(listItemContainer, twoDataTextBox2.Text), ref attributeList2);
 
                 if (!checkValidation(horizontalList2, verticalList2, pieChartList2, attributeList2)) return;
-                applyAttributeValue(attributeList2, twoDataAttributeTextBox2.Text);
+                applyAttributeValue(twoDataAttributeCheckBox, twoDataAttributeTextBox2, attributeList2);
 
                 userInput.horizontal = twoDataHorizontalTextBox1.Text.Trim();
                 userInput.attribute = twoDataTextBox1.Text.Trim();
@@ -426,12 +406,13 @@ namespace QI4A
             Close();
         }
 
-        private void applyAttributeValue(List<string> list, string attributeText)
+        // 계수치 데이터이면 셀 값(","로 구분)에 든 값은 1, 아닌 값은 0으로 바꾼다.
+        private void applyAttributeValue(CheckBox checkBox, TextBox textBox, List<string> list)
         {
-            if (twoDataAttributeCheckBox.IsChecked != true) return;
+            if (checkBox.IsChecked != true) return;
 
             // 계수치 값 ","로 구분하기
-            List<string> attributeCountList = attributeText.Split(',').Select(s => s.Trim()).ToList();
+            List<string> attributeCountList = textBox.Text.Split(',').Select(s => s.Trim()).ToList();
             for (int i = 0; i < list.Count; i++)
             {
                 list[i] = attributeCountList.Contains(list[i].Trim()) ? "1" : "0";
