@@ -65,9 +65,9 @@ namespace QI4A
             originBackgroundBrush = confidenceLevelItemWrapPanel.Background;
             setSelectionChangedComboBoxUI(inputTypeSelectionComboBox.SelectedIndex);
 
-            if (inputTypeSelectionComboBox.SelectedIndex == 0 && inputColumnreadItemListBox() == 0)
+            if (inputTypeSelectionComboBox.SelectedIndex == 1 && inputColumnreadItemListBox() == 0)
             {
-                // 콤보 박스 선택 인덱스가 0이고 리스트 박스 작성 시 0개일 때
+                // 콤보 박스 선택 인덱스가 1이고 리스트 박스 작성 시 0개일 때
                 alertTextBlockState(isVisible: true, message: "읽어들일 시트 데이터가 없습니다.");
                 okButton.IsEnabled = false;
                 selectButton.IsEnabled = false;
@@ -477,21 +477,21 @@ namespace QI4A
                     this.rightCenterGrid.Visibility = Visibility.Collapsed;
                     this.confidenceLevelMultiDataInputGird.Visibility = Visibility.Collapsed;
                     this.confidenceLevelMultiTextBlock.Visibility = Visibility.Collapsed;
-                    if (inputColumnreadItemListBox() == 0)
-                    {
-                        // 콤보 박스 선택 인덱스가 0이고 리스트 박스 작성 시 0개일 때
-                        alertTextBlockState(isVisible: true, message: "읽어들일 시트 데이터가 없습니다.");
-                        okButton.IsEnabled = false;
-                        selectButton.IsEnabled = false;
-                    }
+                    okButton.IsEnabled = true;
+                    alertTextBlockState(isVisible: false);
                     break;
                 case 1:
                     this.oneDataInputGird.Visibility = Visibility.Collapsed;
                     this.rightCenterGrid.Visibility = Visibility.Visible;
                     this.confidenceLevelMultiDataInputGird.Visibility = Visibility.Visible;
                     this.confidenceLevelMultiTextBlock.Visibility = Visibility.Visible;
-                    okButton.IsEnabled = true;
-                    alertTextBlockState(isVisible: false);
+                    if (inputColumnreadItemListBox() == 0)
+                    {
+                        // 콤보 박스 선택 인덱스가 1이고 리스트 박스 작성 시 0개일 때
+                        alertTextBlockState(isVisible: true, message: "읽어들일 시트 데이터가 없습니다.");
+                        okButton.IsEnabled = false;
+                        selectButton.IsEnabled = false;
+                    }
                     break;
                 default:
                     log.Error("비 정상적인 인덱스입니다.");
